@@ -21,6 +21,44 @@ public static class Bpl
 
 public delegate void BplEventHandler(object sender, BplEventArgs e);
 
+/// <summary>
+/// Request or notification between the control, its dialogs and the host: Kennung names it, Value carries
+/// its data, and the receiver answers through Response (read right after Invoke returns) or ErrorMessage.
+/// </summary>
+public class BplEventArgs : EventArgs
+{
+    public BplEventArgs(string kennung)
+    {
+        Kennung = kennung;
+    }
+
+    public BplEventArgs(string kennung, object value)
+    {
+        Kennung = kennung;
+        Value = value;
+    }
+
+    /// <summary>
+    /// Creates the args that a dialog raises, with the data handed to it by BplSetUserData.
+    /// </summary>
+    public BplEventArgs(string kennung, object value, object userdata)
+    {
+        Kennung = kennung;
+        Value = value;
+        Userdata = userdata;
+    }
+
+    public string Kennung { get; }
+
+    public object Value { get; set; }
+
+    public object Response { get; set; }
+
+    public object Userdata { get; }
+
+    public string ErrorMessage { get; set; }
+}
+
 public enum BplObjektart
 {
     Unbestimmt = 0,

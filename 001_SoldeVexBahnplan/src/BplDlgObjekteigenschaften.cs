@@ -112,8 +112,8 @@ namespace SoldeVex.Bahnplan
 			{
 				// Clearances are shown in cm and divided by 100 here, reversing the factor applied
 				// in Load. For example, a stored 0.045 is shown as "4.5" and returned as 0.045.
-				double? durchfahrtsmaß = (item.SubItems[3].Text == "-" ? (double?)null : Bahnplan.ToDouble(item.SubItems[3].Text) / 100);
-				double? überführungsmaß = (item.SubItems[4].Text == "-" ? (double?)null : Bahnplan.ToDouble(item.SubItems[4].Text) / 100);
+				double? durchfahrtsmaß = (item.SubItems[3].Text == "-" ? (double?)null : Str.ToDouble(item.SubItems[3].Text) / 100);
+				double? überführungsmaß = (item.SubItems[4].Text == "-" ? (double?)null : Str.ToDouble(item.SubItems[4].Text) / 100);
 				double radius = Str.ToDouble(item.SubItems[5].Text);
 				x = Str.ToDouble(item.SubItems[6].Text);
 				y = Str.ToDouble(item.SubItems[7].Text);

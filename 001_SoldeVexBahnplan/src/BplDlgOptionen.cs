@@ -81,9 +81,9 @@ namespace SoldeVex.Bahnplan
         public void BplUpdateOptionen(
             BplOptionen     optionen)
         {
-            optionen.Linienfaktor                   = Bahnplan.ToFloat(domainLinienfaktor.Text);
-            optionen.SchriftfaktorGleisnummern      = Bahnplan.ToFloat(domainSchriftfaktorGleisnummern.Text);
-            optionen.SchriftfaktorObjekte           = Bahnplan.ToFloat(domainSchriftfaktorObjekte.Text);
+            optionen.Linienfaktor                   = Str.ToFloat(domainLinienfaktor.Text);
+            optionen.SchriftfaktorGleisnummern      = Str.ToFloat(domainSchriftfaktorGleisnummern.Text);
+            optionen.SchriftfaktorObjekte           = Str.ToFloat(domainSchriftfaktorObjekte.Text);
    
             optionen.GleiseSchriftSerifen           = radioButtonGleiseSchriftSerifen.Checked;
             optionen.GleiseSchriftSize              = (int)numericUpDownGleiseSchriftSize.Value;

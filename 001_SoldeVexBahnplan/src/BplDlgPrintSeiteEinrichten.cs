@@ -170,10 +170,10 @@ namespace SoldeVex.Bahnplan
                     // Das betrifft Randbreiten, die nicht knapp unter dem druckbaren Bereich des Druckers liegen.
                     Margins = new BplMargins
                         (
-                            (float)Math.Round(Bahnplan.ToDouble(textBoxRandLinks.Text), 1),
-                            (float)Math.Round(Bahnplan.ToDouble(textBoxRandRechts.Text), 1),
-                            (float)Math.Round(Bahnplan.ToDouble(textBoxRandOben.Text), 1),      // Einfach runden auf eine Stelle nach dem Komma.
-                            (float)Math.Round(Bahnplan.ToDouble(textBoxRandUnten.Text), 1)
+                            (float)Math.Round(Str.ToDouble(textBoxRandLinks.Text), 1),
+                            (float)Math.Round(Str.ToDouble(textBoxRandRechts.Text), 1),
+                            (float)Math.Round(Str.ToDouble(textBoxRandOben.Text), 1),      // Einfach runden auf eine Stelle nach dem Komma.
+                            (float)Math.Round(Str.ToDouble(textBoxRandUnten.Text), 1)
                         )
                 };
                 // Routes "Message" events of the new BplPrint to an alert on this dialog. Each
@@ -236,8 +236,8 @@ namespace SoldeVex.Bahnplan
 
                 // Centre coordinates are in metres (label "m") and are not range-checked here. The
                 // shift and rounding handlers require them to be greater than 0.
-                bplPrint.X = Bahnplan.ToDouble(textBoxX.Text);
-                bplPrint.Y = Bahnplan.ToDouble(textBoxY.Text);
+                bplPrint.X = Str.ToDouble(textBoxX.Text);
+                bplPrint.Y = Str.ToDouble(textBoxY.Text);
                 // Scale numbers below 1 are rejected; 1 means 1:1.
                 if ((bplPrint.ScaleNumber = Str.ToInt32(textBoxScaleNumber.Text)) < 1)
                     throw new Exception("Die Maßstabszahl muss größer als 0 sein.");
@@ -343,13 +343,13 @@ namespace SoldeVex.Bahnplan
         {
             // The step field is in centimetres (label "cm"), so 10 becomes 0.1 m after the
             // division below.
-            double distance = Bahnplan.ToDouble(textBoxRunden.Text);    // in 1/100 m
+            double distance = Str.ToDouble(textBoxRunden.Text);    // in 1/100 m
             if (distance > 0)
             {
                 distance = distance / 100;                              // in m
 
                 // Neue X-Koordinate berechnen und in den passenden Steuerlement laden, wenn zulässig (> 0).
-                double X = Bahnplan.ToDouble(textBoxX.Text);
+                double X = Str.ToDouble(textBoxX.Text);
                 // Only a positive centre coordinate is shifted. Otherwise the user is told, and
                 // the method leaves without any change.
                 if (X <= 0)
@@ -389,13 +389,13 @@ namespace SoldeVex.Bahnplan
         /// </summary>
         private void LabelY_Click(object sender, EventArgs e)
         {
-            double distance = Bahnplan.ToDouble(textBoxRunden.Text);    // in 1/100 m
+            double distance = Str.ToDouble(textBoxRunden.Text);    // in 1/100 m
             if (distance > 0)
             {
                 distance = distance / 100;                              // in m
 
                 // Neue Y-Koordinate berechnen und in den passenden Steuerlement laden, wenn zulässig (> 0).
-                double Y = Bahnplan.ToDouble(textBoxY.Text);
+                double Y = Str.ToDouble(textBoxY.Text);
                 if (Y <= 0)
                 {
                     FormUtilities.Alert(this, "Der Wert (Y) für die Bildmitte ist kleiner oder gleich 0.");
@@ -872,19 +872,19 @@ namespace SoldeVex.Bahnplan
         /// </summary>
         private void ButtonRunden_Click(object sender, EventArgs e)
         {
-            double distance = Bahnplan.ToDouble(textBoxRunden.Text);    // in 1/100 m
+            double distance = Str.ToDouble(textBoxRunden.Text);    // in 1/100 m
             if (distance > 0)
             {
                 distance = distance / 100;                              // in m
 
                 // Neue X-Koordinate berechnen und in den passenden Steuerlement laden, wenn zulässig (> 0).
-                double X = Bahnplan.ToDouble(textBoxX.Text);
+                double X = Str.ToDouble(textBoxX.Text);
                 if (X <= 0)
                 {
                     FormUtilities.Alert(this, "Der Wert (X) für die Bildmitte ist kleiner oder gleich 0.");
                     goto ende;
                 }
-                double Y = Bahnplan.ToDouble(textBoxY.Text);
+                double Y = Str.ToDouble(textBoxY.Text);
                 if (Y <= 0)
                 {
                     FormUtilities.Alert(this, "Der Wert (Y) für die Bildmitte ist kleiner oder gleich 0.");

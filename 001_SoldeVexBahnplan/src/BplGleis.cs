@@ -166,14 +166,14 @@ namespace SoldeVex.Bahnplan
 				// Hilfspunkte are stored in millimetres in the catalogue type and divided by Mmtom
 				// to get plan units. The last point is the far end of this branch, seen from point
 				// 0.
-				float xH = pt.X / Constants.Mmtom;
-				float yH = pt.Y / Constants.Mmtom;
+				float xH = pt.X / (float)Bpl.M2mm;
+				float yH = pt.Y / (float)Bpl.M2mm;
 				// (xH, yH) is turned into polar form: rh is the distance from point 0 to the
 				// branch end, and ph is its angle measured from the y axis, because the code uses
 				// Asin(x/r). For example xH = 0 and yH = 10 gives rh = 10 and ph = 0.
 				double rh = Math.Sqrt(xH * xH + yH * yH);
-				double ph = Math.Asin(xH / rh) * Constants.Rtod;
-				double m = (t - ph) / Constants.Rtod;
+				double ph = Math.Asin(xH / rh) * Bpl.RHO;
+				double m = (t - ph) / Bpl.RHO;
 				// Point 0 is set back from the joining point along angle t − ph, so that the end
 				// of branch punktnummer lands on bplPunkt. Sin is used for x and Cos for y because
 				// angles here run from the y axis.
@@ -194,9 +194,9 @@ namespace SoldeVex.Bahnplan
 				if (bplPunktarten == BplPunktarten.RKLOTH || bplPunktarten == BplPunktarten.LKLOTH)
 				{
 					// Nach Drehung prüfen und ggf. Position so verschieben, dass Kloben verbunden ist
-					float xx = hilfspunktliste[iLast].X / Constants.Mmtom;
-					float yy = hilfspunktliste[iLast].Y / Constants.Mmtom;
-					double b = t / Constants.Rtod;
+					float xx = hilfspunktliste[iLast].X / (float)Bpl.M2mm;
+					float yy = hilfspunktliste[iLast].Y / (float)Bpl.M2mm;
+					double b = t / Bpl.RHO;
 					float sinb = (float)Math.Sin(b);
 					float cosb = (float)Math.Cos(b);
 					float ax = x + sinb * yy + cosb * xx;
@@ -206,15 +206,15 @@ namespace SoldeVex.Bahnplan
 				}
 				else if (bplPunktarten == BplPunktarten.KREUZG)
 				{
-					float xx = hilfspunktliste[iLast].X / Constants.Mmtom;
-					float yy = hilfspunktliste[iLast].Y / Constants.Mmtom;
+					float xx = hilfspunktliste[iLast].X / (float)Bpl.M2mm;
+					float yy = hilfspunktliste[iLast].Y / (float)Bpl.M2mm;
 					// Werteliste[2] is the crossing angle. A positive Werteliste[3] turns the
 					// piece by a further 180°. Afterwards the origin is corrected the same way as
 					// for Kloth.
 					t += bplPunktart.Werteliste[2];
 					if (bplPunktart.Werteliste[3] > 0)
 						t += 180;
-					double b = t / Constants.Rtod;
+					double b = t / Bpl.RHO;
 					float sinb = (float)Math.Sin(b);
 					float cosb = (float)Math.Cos(b);
 					float ax = x + sinb * yy + cosb * xx;
@@ -223,7 +223,7 @@ namespace SoldeVex.Bahnplan
 					y += (float)bplPunkt.Y - ay;
 				}
 			}
-			double ht = t / Constants.Rtod;
+			double ht = t / Bpl.RHO;
 			float sint = (float)Math.Sin(ht);
 			float cost = (float)Math.Cos(ht);
 			int ncnt = 0;
@@ -241,8 +241,8 @@ namespace SoldeVex.Bahnplan
 					m_gleisdaten[i].Abschlussbalken = new PointF[abschlussbalken.Length];
 					for (int k = 0; k < abschlussbalken.Length; k++)
 					{
-						xx = abschlussbalken[k].X / Constants.Mmtom;
-						yy = abschlussbalken[k].Y / Constants.Mmtom;
+						xx = abschlussbalken[k].X / (float)Bpl.M2mm;
+						yy = abschlussbalken[k].Y / (float)Bpl.M2mm;
 						// This is the same rotation as used everywhere in this class: local (xx,
 						// yy) is turned by t and moved to (x, y). At t = 0 the local y axis lies
 						// along the plan's y axis.
@@ -261,8 +261,8 @@ namespace SoldeVex.Bahnplan
 					gldat.Hilfspunktliste = new PointF[hilfspunktliste.Length];
 					for (int k = 0; k < hilfspunktliste.Length; k++)
 					{
-						xx = hilfspunktliste[k].X / Constants.Mmtom;
-						yy = hilfspunktliste[k].Y / Constants.Mmtom;
+						xx = hilfspunktliste[k].X / (float)Bpl.M2mm;
+						yy = hilfspunktliste[k].Y / (float)Bpl.M2mm;
 						float xxGr = x + sint * yy + cost * xx;
 						float yyGr = y + cost * yy - sint * xx;
 						gldat.Hilfspunktliste[k] = new PointF(xxGr, yyGr);
@@ -334,8 +334,8 @@ namespace SoldeVex.Bahnplan
 					List<PointF> hilfs = new List<PointF>();
 					foreach (PointF pfHilf in hilf)
 					{
-						float xxGr = pfHilf.X / Constants.Mmtom;
-						float yyGr = pfHilf.Y / Constants.Mmtom;
+						float xxGr = pfHilf.X / (float)Bpl.M2mm;
+						float yyGr = pfHilf.Y / (float)Bpl.M2mm;
 						float xx = x + sint * yyGr + cost * xxGr;
 						float yy = y + cost * yyGr - sint * xxGr;
 						hilfs.Add(new PointF(xx, yy));
@@ -668,7 +668,7 @@ namespace SoldeVex.Bahnplan
 					if (pt.BplAnschlussgleispunkt == null && pt.KeinEndpunkt)
 					{
 						double len = 5;
-						double alpha = pt.Richtungswinkel / Constants.Rtod;
+						double alpha = pt.Richtungswinkel / Bpl.RHO;
 						if (pt.Punktnummer == 0) alpha += Math.PI;
 						double x1 = pt.X;
 						double y1 = pt.Y;
@@ -800,7 +800,7 @@ namespace SoldeVex.Bahnplan
 				double angle = m_bplGleispunkte[0].Richtungswinkel + bplGraphTransform.Drehwinkel;
 				float x1 = scale * bd[0].X;
 				float y1 = scale * bd[0].Y;
-				double phi = (angle - 90) / Constants.Rtod;
+				double phi = (angle - 90) / Bpl.RHO;
 				float sinp = (float)Math.Sin(phi);
 				float cosp = (float)Math.Cos(phi);
 				// These are the three corners that DrawImage expects: top left, top right and
@@ -929,15 +929,15 @@ namespace SoldeVex.Bahnplan
 			XmlNodeList elExp;
 			double x, y, h, t;
 			XmlNode elg = xmlNode.SelectSingleNode("Gleisschwerpunkt");
-			x = Bahnplan.ToDouble(elg.Attributes["x"].Value);
-			y = Bahnplan.ToDouble(elg.Attributes["y"].Value);
-			h = Bahnplan.ToDouble(elg.Attributes["h"].Value);
+			x = Str.ToDouble(elg.Attributes["x"].Value);
+			y = Str.ToDouble(elg.Attributes["y"].Value);
+			h = Str.ToDouble(elg.Attributes["h"].Value);
 			m_bplGleisschwerpunkt = new BplGleisschwerpunkt(this, x, y, h);
 			if ((elg = xmlNode.SelectSingleNode("Textmittelpunkt")) != null)
 			{
-				x = Bahnplan.ToDouble(elg.Attributes["x"].Value);
-				y = Bahnplan.ToDouble(elg.Attributes["y"].Value);
-				h = Bahnplan.ToDouble(elg.Attributes["h"].Value);
+				x = Str.ToDouble(elg.Attributes["x"].Value);
+				y = Str.ToDouble(elg.Attributes["y"].Value);
+				h = Str.ToDouble(elg.Attributes["h"].Value);
 				m_bplTextmittelpunkt = new BplTextmittelpunkt(this, x, y, h);
 			}
 			else
@@ -951,12 +951,12 @@ namespace SoldeVex.Bahnplan
 			List<BplGleispunkt> bplGleispunkte = new List<BplGleispunkt>();
 			foreach (XmlNode elGp in elExp)
 			{
-				int punktNummer = Bahnplan.ToInt32(elGp.Attributes["punktnummer"].Value);
+				int punktNummer = Str.ToInt32(elGp.Attributes["punktnummer"].Value);
 				elg = elGp.SelectSingleNode("Koordinaten");
-				x = Bahnplan.ToDouble(elg.Attributes["x"].Value);
-				y = Bahnplan.ToDouble(elg.Attributes["y"].Value);
-				h = Bahnplan.ToDouble(elg.Attributes["h"].Value);
-				t = Bahnplan.ToDouble(elg.Attributes["t"].Value);
+				x = Str.ToDouble(elg.Attributes["x"].Value);
+				y = Str.ToDouble(elg.Attributes["y"].Value);
+				h = Str.ToDouble(elg.Attributes["h"].Value);
+				t = Str.ToDouble(elg.Attributes["t"].Value);
 				BplGleispunkt bplGleispunkt = new BplGleispunkt(this, punktNummer, x, y, h, t);
 				List<PointF> abschlussBalken = new List<PointF>();
 				elb = elGp.SelectSingleNode("Abschlussbalken");
@@ -967,8 +967,8 @@ namespace SoldeVex.Bahnplan
 					foreach (string spCoo in spCoos)
 					{
 						string[] xycoo = spCoo.Split('/');
-						x = Bahnplan.ToDouble(xycoo[0]);
-						y = Bahnplan.ToDouble(xycoo[1]);
+						x = Str.ToDouble(xycoo[0]);
+						y = Str.ToDouble(xycoo[1]);
 						abschlussBalken.Add(new PointF((float)x, (float)y));
 					}
 				}
@@ -981,8 +981,8 @@ namespace SoldeVex.Bahnplan
 					foreach (string spCoo in spCoos)
 					{
 						string[] xycoo = spCoo.Split('/');
-						x = Bahnplan.ToDouble(xycoo[0]);
-						y = Bahnplan.ToDouble(xycoo[1]);
+						x = Str.ToDouble(xycoo[0]);
+						y = Str.ToDouble(xycoo[1]);
 						hilfsPunkte.Add(new PointF((float)x, (float)y));
 					}
 				}
@@ -997,8 +997,8 @@ namespace SoldeVex.Bahnplan
 					foreach (string spCoo in spCoos)
 					{
 						string[] xycoo = spCoo.Split('/');
-						x = Bahnplan.ToDouble(xycoo[0]);
-						y = Bahnplan.ToDouble(xycoo[1]);
+						x = Str.ToDouble(xycoo[0]);
+						y = Str.ToDouble(xycoo[1]);
 						hilfsLinie.Add(new PointF((float)x, (float)y));
 					}
 					hilfsLinien.Add(hilfsLinie.ToArray());
@@ -1008,7 +1008,7 @@ namespace SoldeVex.Bahnplan
 				// Gleislaenge. Optional.
 				double dlaenge = 0;
 				elg = elGp.SelectSingleNode("Länge");
-				if (elg != null) dlaenge = Bahnplan.ToDouble(elg.InnerText);
+				if (elg != null) dlaenge = Str.ToDouble(elg.InnerText);
 				bplGleispunkt.Gleislaenge = dlaenge;
 				// The point's data is appended in file order, which is how the m_gleisdaten index
 				// comes to match the point. An empty Abschlussbalken list is passed as null.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Xml;
-using SoldeVex.Mathematics.Coordinates;
+using static SoldeVex.Mathematics.Coordinates;
 using SoldeVex.Utilities;
 using SoldeVex.Windows.Utilities;
 
@@ -446,15 +446,15 @@ namespace SoldeVex.Bahnplan
 			XmlNode node = xmlNode.SelectSingleNode("textposition");
 			if (node != null)
 			{
-				double x = Bahnplan.ToDouble(node.Attributes["x"].Value);
-				double y = Bahnplan.ToDouble(node.Attributes["y"].Value);
-				double h = Bahnplan.ToDouble(node.Attributes["h"].Value);
+				double x = Str.ToDouble(node.Attributes["x"].Value);
+				double y = Str.ToDouble(node.Attributes["y"].Value);
+				double h = Str.ToDouble(node.Attributes["h"].Value);
 				// The object label point is attached to whichever part is last at this moment,
 				// which is the part the constructor created, because parts are read only after
 				// this.
 				Objektname.Objektpunkt = new BplObjektpunkt(x, y, h, m_lastBplObjektteil);
 				if (node.Attributes["w"] != null)
-					Objektname.Drehwinkel = Bahnplan.ToDouble(node.Attributes["w"].Value);
+					Objektname.Drehwinkel = Str.ToDouble(node.Attributes["w"].Value);
 			}
 
 			node = xmlNode.SelectSingleNode("attr");
@@ -478,33 +478,33 @@ namespace SoldeVex.Bahnplan
 				node = objektteilNode.SelectSingleNode("textposition");
 				if (node != null)
 				{
-					double x = Bahnplan.ToDouble(node.Attributes["x"].Value);
-					double y = Bahnplan.ToDouble(node.Attributes["y"].Value);
-					double h = Bahnplan.ToDouble(node.Attributes["h"].Value);
+					double x = Str.ToDouble(node.Attributes["x"].Value);
+					double y = Str.ToDouble(node.Attributes["y"].Value);
+					double h = Str.ToDouble(node.Attributes["h"].Value);
 					m_lastBplObjektteil.Objektteilname.Objektpunkt = new BplObjektpunkt(x, y, h, m_lastBplObjektteil);
 					if (node.Attributes["w"] != null)
-						m_lastBplObjektteil.Objektteilname.Drehwinkel = Bahnplan.ToDouble(node.Attributes["w"].Value);
+						m_lastBplObjektteil.Objektteilname.Drehwinkel = Str.ToDouble(node.Attributes["w"].Value);
 				}
 
 				node = objektteilNode.SelectSingleNode("unter");
 				if (node != null)
-					m_lastBplObjektteil.Durchfahrtshöhe = Bahnplan.ToDouble(node.Attributes["wert"].Value);
+					m_lastBplObjektteil.Durchfahrtshöhe = Str.ToDouble(node.Attributes["wert"].Value);
 
 				node = objektteilNode.SelectSingleNode("ueber");
 				if (node != null)
-					m_lastBplObjektteil.Überführungshöhe = Bahnplan.ToDouble(node.Attributes["wert"].Value);
+					m_lastBplObjektteil.Überführungshöhe = Str.ToDouble(node.Attributes["wert"].Value);
 
 				node = objektteilNode.SelectSingleNode("radius");
 				if (node != null)
-					m_lastBplObjektteil.Radius = Bahnplan.ToDouble(node.Attributes["wert"].Value);
+					m_lastBplObjektteil.Radius = Str.ToDouble(node.Attributes["wert"].Value);
 
 				foreach (XmlNode punktNode in objektteilNode.SelectNodes("Punkt"))
 				{
 					BplObjektpunkt bplObjektpunkt = null;
 
-					double x = Bahnplan.ToDouble(punktNode.Attributes["x"].Value);
-					double y = Bahnplan.ToDouble(punktNode.Attributes["y"].Value);
-					double h = Bahnplan.ToDouble(punktNode.Attributes["h"].Value);
+					double x = Str.ToDouble(punktNode.Attributes["x"].Value);
+					double y = Str.ToDouble(punktNode.Attributes["y"].Value);
+					double h = Str.ToDouble(punktNode.Attributes["h"].Value);
 
 					XmlNode node_verbindung = punktNode.SelectSingleNode("verbindung");
 					if (node_verbindung != null)
@@ -523,7 +523,7 @@ namespace SoldeVex.Bahnplan
 							string value = node_verbindung.Attributes[i].Value;
 							if (Str.IsOneOf(name, "alpha", "lau"))
 							{
-								double? d = Bahnplan.ToDouble(value);
+								double? d = Str.ToDouble(value);
 								if (d.HasValue)
 									list.Add(d.Value);
 								else

@@ -8,9 +8,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using SoldeVex.Utilities;
-using SoldeVex.Utilities.Xml;
 
-using SoldeVex.Windows.Forms;
 using SoldeVex.Windows.Utilities;
 using log4net;
 

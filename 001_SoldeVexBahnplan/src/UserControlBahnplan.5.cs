@@ -373,7 +373,7 @@ namespace SoldeVex.Bahnplan
                 if (indexObject == null)
                 {
                     foreach (BplPunktart bplPunktart in bplGleisTyp.BplPunktarten)
-                        if (bplPunktart.Punktart != BplPunktarten.KEINE &&
+                        if (bplPunktart.Punktart != BplPunktarten.ANFANG &&
                             bplPunktart.Punktart != BplPunktarten.GERADE)
                             throw new Exception(
                                 "Ein neues, gebogenes Gleis erfordert die Angabe des Startpunkts. Das gilt auch für Weichen. Doppelklicken Sie bei diesen Objekten stets auf den zugehörigen Abschlussbalken!");
@@ -389,7 +389,7 @@ namespace SoldeVex.Bahnplan
                     if (objStartpunkt == null)
                     {
                         foreach (BplPunktart bplPunktart in bplGleisTyp.BplPunktarten)
-                            if (bplPunktart.Punktart != BplPunktarten.KEINE &&
+                            if (bplPunktart.Punktart != BplPunktarten.ANFANG &&
                                 bplPunktart.Punktart != BplPunktarten.GERADE)
                                 throw new Exception(
                                     "Einfügemodus: Ein gebogenes Gleis oder eine Weiche erfordern die Angabe zweier " +

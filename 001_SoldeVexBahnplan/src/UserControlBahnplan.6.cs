@@ -5,8 +5,7 @@ namespace SoldeVex.Bahnplan
     using System.Collections.Generic;
     using System.Drawing;
     using System.Windows.Forms;
-    using SoldeVex.Mathematics.Coordinates;
-    using SoldeVex.ROP3.Bahnplan_Datei;
+    using static SoldeVex.Mathematics.Coordinates;
     using SoldeVex.Utilities;
     using SoldeVex.Windows.Utilities;
 

@@ -11,7 +11,7 @@ namespace SoldeVex.Utilities
   /// Static helpers that treat null, empty and whitespace-only strings alike through IsValid, and
   /// convert between the culture's decimal separator and the point stored in the database.
   /// </summary>
-  public class Str
+  public static class Str
   {
     static readonly string s_ndsDatabase = ".";
 
@@ -30,7 +30,7 @@ namespace SoldeVex.Utilities
       return count;
     }
 
-    public static int IndexOf(string[] arrayToSearch, string toSearchFor)
+    public static int IndexOf(this string[] arrayToSearch, string toSearchFor)
     {
       if (arrayToSearch != null)
       {
@@ -169,7 +169,7 @@ namespace SoldeVex.Utilities
       return null;
     }
 
-    public static bool StringArraysEqual(string[] sl1, string[] sl2)
+    public static bool StringArraysEqual(this string[] sl1, string[] sl2)
     {
       if (sl1 == null && sl2 == null) return true;
       // Arrays count as equal when they hold the same strings in any order; duplicates must match
@@ -356,12 +356,12 @@ namespace SoldeVex.Utilities
       return !Str.IsInt(s) ? 0 : Convert.ToInt32(s);
     }
 
-    public static int ToInt32(string s, int defaultValue)
+    public static int ToInt32(this string s, int defaultValue)
     {
       return Str.IsInt(s) ? Convert.ToInt32(s) : defaultValue;
     }
 
-    public static string ToNull(string s)
+    public static string ToNull(this string s)
     {
       return Str.IsValid(s) ? s : null;
     }
