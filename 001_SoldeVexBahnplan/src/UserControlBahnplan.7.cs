@@ -811,9 +811,9 @@ namespace SoldeVex.Bahnplan
                 var dateiname = savefiledialog.FileName;
                 m_registryEntry.SetValue(c_registryName, System.IO.Path.GetDirectoryName(dateiname));
                 stream = System.IO.File.Open(dateiname, FileMode.Create);
-                // The writer uses the system ANSI code page while the XML header declares
-                // ISO-8859-1; both must match for non-ASCII names to read back correctly.
-                TextWriter writer = new StreamWriter(stream, Encoding.Default);
+                // The writer uses the ISO-8859-1 the XML header declares; both must match for
+                // non-ASCII names to read back correctly.
+                TextWriter writer = new StreamWriter(stream, Encoding.GetEncoding("ISO-8859-1"));
                 var xmlwriter = new SoldeVex.Utilities.XmlWriter(writer, "ISO-8859-1");
                 xmlwriter.OpenTag("Bahnplan");
                 xmlwriter.OpenTag("Objekte");

@@ -419,10 +419,10 @@ namespace SoldeVex.Bahnplan
 				{
 				// The writer wraps the stream and is not disposed separately. Closing the stream
 				// in finally ends the output.
-				System.IO.TextWriter stringtWriter = new StreamWriter(stream, Encoding.Default);
+				System.IO.TextWriter stringtWriter = new StreamWriter(stream, Encoding.GetEncoding("ISO-8859-1"));
 
-				// The declared encoding must match what Encoding.Default actually writes for the
-				// file to read back correctly.
+				// The declared encoding must match what the writer actually writes for the file to
+				// read back correctly.
 				XmlWriter xmlWriter = new XmlWriter(stringtWriter, "ISO-8859-1");
 
 				var assembly = System.Reflection.Assembly.GetAssembly(this.GetType());
