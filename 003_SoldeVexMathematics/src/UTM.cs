@@ -3,7 +3,7 @@ using System;
 namespace SoldeVex.Mathematics
 {
 	/// <summary>
-	/// Transform(l, b) sets the zone to <code>Convert.ToInt32((l + 183) / 6)</code> from the longitude l.
+	/// Transform(l, b) sets the zone to <code>floor((l + 180) / 6) + 1</code> from the longitude l.
 	/// </summary>
 	public class UTM : Projection
 	{
@@ -27,8 +27,8 @@ namespace SoldeVex.Mathematics
 
 		public override void Transform(double l, double b)
 		{
-			// Rounds to the nearest zone: l = 9 gives (9 + 183) / 6 = 32.
-			zone = Convert.ToInt32((l + 183) / 6);
+			// Zone 1 starts at -180 degrees, each zone is 6 degrees wide: l = 9 gives 32.
+			zone = (int)System.Math.Floor((l + 180) / 6) + 1;
 			Transform(zone, l, b);
 		}
 
@@ -130,9 +130,8 @@ namespace SoldeVex.Mathematics
 			{
 				try
 				{
-					// Drops the first two digits of the easting, the zone prefix for two-digit
-					// zones, and pads to six digits.
-					string y = Utilities.Str.ToString(this.y, "{0:F0}").Substring(2);
+					// Drops the zone prefix (the millions) of the easting and pads to six digits.
+					string y = Utilities.Str.ToString(this.y - Zone * 1000000, "{0:F0}");
 					while (y.Length < 6)
 						y = "0" + y;
 
@@ -150,10 +149,10 @@ namespace SoldeVex.Mathematics
 		{
 			if (b < -80)
 				return 'A';
-			if (b > 80)
+			if (b > 84)
 				return 'Z';
 
-			// Latitude bands are 8 degrees wide from -80; the Min keeps 80 degrees itself in the
+			// Latitude bands are 8 degrees wide from -80; the Min keeps 80 to 84 degrees in the
 			// last band X.
 			int index = System.Math.Min((int)(b + 80) / 8, m_breitenkennung.Length - 1);
 			return m_breitenkennung[index];
