@@ -94,9 +94,6 @@ namespace SoldeVex.Mathematics
 			l = L0 + System.Math.Atan2(xU * sinC, (m * pRho) * cosB0q * cosC - (m * m) * yU * sinB0q * sinC);
 			l = l * Transformation.RHO;
 			double B1 = System.Math.Asin(System.Math.Cos(C) * sinB0q + m * yU * System.Math.Sin(C) * cosB0q / pRho);
-			// Forces the latitude onto the same hemisphere as the origin latitude.
-			if (System.Math.Sign(B1) != System.Math.Sign(B0))
-				B1 *= -1;
 			double sin2B1 = System.Math.Sin(2 * B1);
 			double sin4B1 = System.Math.Sin(4 * B1);
 			double sin6B1 = System.Math.Sin(6 * B1);
