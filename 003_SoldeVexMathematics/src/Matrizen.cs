@@ -4,14 +4,24 @@ namespace SoldeVex.Mathematics
 {
     public class Matrizen
     {
+        /// <summary>
+        /// Computes A·B, with A of size m×n and B of size n×k, so the result is m×k.
+        /// </summary>
         public static double[,] Multiply(double[,] A, double[,] B, int m, int n, int k)
         {
-            return null;
+            double[,] C = new double[m, k];
+
+            for (int i = 0; i < m; ++i)
+                for (int j = 0; j < k; ++j)
+                    for (int l = 0; l < n; ++l)
+                        C[i, j] += A[i, l] * B[l, j];
+
+            return C;
         }
 
         public static double[,] Multiply(double[,] A, double[,] B, int n)
         {
-            return null;
+            return Multiply(A, B, n, n, n);
         }
 
 
@@ -408,7 +418,10 @@ namespace SoldeVex.Mathematics
                 int l = n;
                 k3 = k3 - i;
 
-                for (int j = 1; j <= n; ++i, ++j)
+                for (int j = 1; j <= n; ++j)
+                    hv[j] = mat[k3 + j] / mat[k3];
+
+                for (int j = 1; j <= n; ++j)
                 {
                     int k4 = k3 + j;
                     int k5 = k4 + n;
@@ -424,17 +437,16 @@ namespace SoldeVex.Mathematics
                         else
                             k5 += l - m;
                     }
-
-                    mat[k3] = 1.0 / (mat[k3] * mat[k3]);
-                    for (int m = 1; m <= n; ++m)
-                        mat[k3] -= hv[m] * mat[k3 + m];
                 }
+
+                mat[k3] = 1.0 / (mat[k3] * mat[k3]);
+                for (int m = 1; m <= n; ++m)
+                    mat[k3] -= hv[m] * mat[k3 + m];
             }
 
-            for (int i = ib + 1, l = 2; i <= iu; ++i)
+            for (int i = ib + 1; i <= iu; ++i)
             {
                 n = ib1;
-                ++l;
                 k3 -= ib;
 
                 for (int j = 1; j <= ib1; ++j)
@@ -444,26 +456,24 @@ namespace SoldeVex.Mathematics
                 {
                     int k4 = k3 + j;
                     int k5 = k4 + n;
-                    int versatz = 0;
+
+                    mat[k4] = 0.0;
 
                     for (int m = 1; m <= ib1; ++m)
                     {
                         mat[k4] -= hv[m] * mat[k5];
 
+                        // Row i - m from the bottom holds min(ib, i - m) elements.
                         if (m >= j)
                             ++k5;
                         else
-                        {
-                            k5 += ib1 - versatz;
-                            if (j >= l)
-                                ++versatz;
-                        }
+                            k5 += Math.Min(ib1, i - 1 - m);
                     }
                 }
 
                 mat[k3] = 1.0 / (mat[k3] * mat[k3]);
 
-                for (int p = 1; p < n; ++p)
+                for (int p = 1; p <= n; ++p)
                     mat[k3] -= hv[p] * mat[k3 + p];
             }
 
@@ -612,7 +622,7 @@ namespace SoldeVex.Mathematics
                 A[m++] = 7.0;
                 A[m++] = 65.0;
 
-                if (UdmInverse(A, n, A.Length))
+                if (UdmInverse(A, n, n))
                 {
 
                 }
