@@ -74,7 +74,10 @@ namespace SoldeVex.Mathematics
 
         public bool Test()
         {
-            return false;
+            // (0,0)-(2,2) and (0,2)-(2,0) cross at (1,1).
+            Geradenschnitt gs = new Geradenschnitt(new Coordinates[] { new Coordinates(0, 0), new Coordinates(2, 2) },
+                new Coordinates[] { new Coordinates(0, 2), new Coordinates(2, 0) });
+            return gs.Execute() && Math.Abs(gs.Results.Y - 1) < 1.0E-8 && Math.Abs(gs.Results.X - 1) < 1.0E-8;
         }
     }
 }

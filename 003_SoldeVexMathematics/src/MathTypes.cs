@@ -59,10 +59,12 @@ namespace SoldeVex.Mathematics
         public static string GradToGMS(double value, int precision, bool fAlwaysPositiv, bool fLeadingZeros)
         {
             if( fAlwaysPositiv ) value += 360;
-            // The cast truncates toward zero, so −12.5 gives deg −12 and the fraction is taken as
-            // a magnitude below.
+            // The sign is written in front and the magnitude is split, so −0.5 gives "-0°30'"
+            // and a carry into the degrees (−12.9999999 to −13°) keeps the sign.
+            string sign = value < 0 ? "-" : "";
+            value = Math.Abs(value);
             int deg = (int)value;
-            double dmin = Math.Abs(value - deg);
+            double dmin = value - deg;
             // Seconds are rounded before minutes are split off, so a value like 59.99996″ can
             // round up to a full minute and carry into min.
             double sec = Math.Round((dmin * 3600), precision);
@@ -76,7 +78,7 @@ namespace SoldeVex.Mathematics
                 if( deg > 359 ) deg -= 360;
             }
 
-            string strGMS = deg.ToString() + "°";
+            string strGMS = sign + deg.ToString() + "°";
             string s = min.ToString() + "'";
             if( fLeadingZeros && min < 10 ) s = "0" + s;
             strGMS += s;
