@@ -56,7 +56,7 @@ namespace SoldeVex.Utilities
 				// having no extension.
 				if (extensionPosition < 0 || extensionPosition < separatorPosition)
 					type = Type.NOEXTENSION;
-				else if (separatorPosition == extensionPosition)
+				else if (extensionPosition == separatorPosition + 1)
 					type = Type.UNIX_HIDDEN;
 				else
 					type = Analyze(filename.Substring(extensionPosition + 1));

@@ -27,11 +27,11 @@ namespace SoldeVex.Utilities
 
     private   static string[] m_umlCode =
                                   {
-                                    "&auml;", "&ouml;", "&uuml;", "&Auml;", "&Ouml;", "&Uuml;", "&aring;", "&Aring;", "&aelig;", "&Aelig;", "&eacute;", "&aacute;",
+                                    "&auml;", "&ouml;", "&uuml;", "&Auml;", "&Ouml;", "&Uuml;", "&aring;", "&Aring;", "&aelig;", "&AElig;", "&eacute;", "&aacute;",
                                     "&egrave;", "&agrave;", "&ugrave;", "&ecirc;", "&acirc;", "&ocirc;", "&ucirc;", "&icirc;", "&ccedil;", "&euml;", "&oslash;", "&Eacute;",
                                     "&Aacute;", "&Egrave;", "&Agrave;", "&Ugrave;", "&Ecirc;", "&Acirc;", "&Ocirc;", "&Ucirc;", "&Icirc;", "&Ccedil;", "&Euml;",
                                     "&Oslash;", "&laquo;", "&raquo;", "&#8222;", "&#8220;", "&copy;", "&reg;", "&deg;", "&amp;", "&acute;", "&quot;", "&frac14;",
-                                    "&frac12;", "&frac34;", "&#8364;", "euro;", "&szlig;", s_shy, s_nbsp, s_oe
+                                    "&frac12;", "&frac34;", "&#8364;", "&euro;", "&szlig;", s_shy, s_nbsp, s_oe
                                   };
 
     /// <summary>
@@ -43,7 +43,7 @@ namespace SoldeVex.Utilities
                                     "ä",      "ö",      "ü",      "Ä",      "Ö",      "Ü",      "å",      "Å",      "æ",      "Æ",      "é",      "á",
                                     "è",      "à",      "ù",      "ê",      "â",      "ô",      "û",      "î",      "ç",      "ë",      "ø",      "É",
                                     "Á",      "È",      "À",      "Ù",      "Ê",      "Â",      "Ô",      "Û",      "Î",      "Ç",      "Ë",
-                                    "Ø",      "«",      "»",      "«",      "»",      "©",      "®",      "°",      "&",      "'",      "\"",      "¼",      
+                                    "Ø",      "«",      "»",      "„",      "“",      "©",      "®",      "°",      "&",      "´",      "\"",      "¼",      
                                     "½",      "¾",      "€",      "€",      "ß",      s_shyUml, s_nbspUml,s_oeUml                                
                                   };
 
@@ -87,8 +87,7 @@ namespace SoldeVex.Utilities
           m_hashtableUmlaute.Add(umlaut, m_umlCode[i]);
       }
 
-      // Quotes and apostrophes stay as typed when encoding, while &quot; and &acute; are still
-      // decoded.
+      // Quotes and apostrophes stay as typed when encoding, while &quot; is still decoded.
       char[] discard = new char[]{'\'', '"'};
       for (int i = 0; i < discard.Length; i++)
         m_hashtableUmlaute.Remove(discard[i]);

@@ -3,6 +3,7 @@ using log4net;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 
 namespace SoldeVex.Utilities
@@ -28,6 +29,7 @@ namespace SoldeVex.Utilities
 		private int m_jahr = -1;
 		string m_ostern = null;
 		string m_format = "{0:D2}.{1:D2}.{2} {3}";
+		static readonly string s_datum = "dd.MM.yyyy";
 		
 		public KalenderFeiertage(int jahr, string region)
 		{
@@ -69,15 +71,13 @@ namespace SoldeVex.Utilities
 
 				DateTime dtmOstern;
 
-				// Parsing uses the current culture, so the dd.MM.yyyy text only reads correctly
-				// under a German-style date format.
-				if (DateTime.TryParse(m_ostern.Split(' ')[0], out dtmOstern))
+				// The dd.MM.yyyy text is parsed and written in that fixed form, whatever the current
+				// culture, so the lookup keys match those GetFeiertag builds.
+				if (DateTime.TryParseExact(m_ostern.Split(' ')[0], s_datum, CultureInfo.InvariantCulture, DateTimeStyles.None, out dtmOstern))
 				{
-					// These dates come from ToShortDateString rather than m_format, so the lookup
-					// keys match whatever GetFeiertag builds under the same culture.
-					m_listOfFeiertage.Add(dtmOstern.AddDays(39).ToShortDateString() + " Christi Himmelfahrt");
-					m_listOfFeiertage.Add(dtmOstern.AddDays(50).ToShortDateString() + " Pfingstmontag");
-					m_listOfFeiertage.Add(dtmOstern.AddDays(60).ToShortDateString() + " Fronleichnam");
+					m_listOfFeiertage.Add(dtmOstern.AddDays(39).ToString(s_datum, CultureInfo.InvariantCulture) + " Christi Himmelfahrt");
+					m_listOfFeiertage.Add(dtmOstern.AddDays(50).ToString(s_datum, CultureInfo.InvariantCulture) + " Pfingstmontag");
+					m_listOfFeiertage.Add(dtmOstern.AddDays(60).ToString(s_datum, CultureInfo.InvariantCulture) + " Fronleichnam");
 
 					m_listOfFeiertage.Add(string.Format(m_format, 3, 10, jahr, "Tag der deutschen Einheit"));
 					m_listOfFeiertage.Add(string.Format(m_format, 1, 11, jahr, "Allerheiligen"));
@@ -109,7 +109,7 @@ namespace SoldeVex.Utilities
 
 		public string GetFeiertag(DateTime dtm)
 		{
-			string key = dtm.ToShortDateString();
+			string key = dtm.ToString(s_datum, CultureInfo.InvariantCulture);
 			return m_hashtableFeiertage[key] as string;
 		}
 

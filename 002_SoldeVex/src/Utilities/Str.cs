@@ -411,7 +411,7 @@ namespace SoldeVex.Utilities
    
     public static float? ToFloat(object floatData)
     {
-      return !(floatData is string) ? (float?)null : (float)Convert.ToDouble((string)floatData);
+      return !(floatData is string) ? (float?)null : (float)ToDouble((string)floatData);
     }
 
     public static double ToDouble(string doubleData)

@@ -55,7 +55,7 @@ namespace SoldeVex.Utilities
           {
             m_fUserAlert = ToBool(m_reader.GetAttribute(s_attributeAlert));
             // For an ErrorResponse the whole document is read and the last Message element wins.
-            while (m_reader.Read() != m_reader.EOF)
+            while (m_reader.Read())
               if (m_reader.LocalName == s_message)
                 m_errorMessage = m_reader.ReadElementContentAs(typeof(string), null) as string;
           }
@@ -85,7 +85,7 @@ namespace SoldeVex.Utilities
           XmlTextReader reader = new XmlTextReader(m_xmlDocumentString, XmlNodeType.Document, new XmlParserContext(null, null, null, XmlSpace.Default));
           reader.XmlResolver = null;
           if (reader != null)
-            while (reader.Read() != reader.EOF)
+            while (reader.Read())
             {
               // Each Read is followed by MoveToContent, so whitespace and declarations are skipped
               // before the name is checked; parse errors are swallowed and give null.

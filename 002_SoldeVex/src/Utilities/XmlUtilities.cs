@@ -35,10 +35,10 @@ namespace SoldeVex.Utilities
     {
       s = s.Replace("&lt;", "<");
       s = s.Replace("&gt;", ">");
-      // &amp; is undone after &lt; and &gt;, so "&amp;lt;" becomes "&lt;" rather than "<"; the
-      // apostrophe entity is not handled.
-      s = s.Replace("&amp;", "&");
+      // &amp; is undone last, so "&amp;lt;" becomes "&lt;" rather than "<"; the apostrophe entity
+      // is not handled.
       s = s.Replace("&quot;", "\"");
+      s = s.Replace("&amp;", "&");
       return s;
     }
 
@@ -202,14 +202,15 @@ namespace SoldeVex.Utilities
     public static FontStyle FontStyleFromName(string sfontStyle)
     {
       var style = FontStyle.Regular;
-      // Only single style names are recognised; a combined value such as "Bold, Italic" falls back
-      // to Regular.
+      // A combined value such as "Bold, Italic", as SerializeFont writes it, is parsed as flags;
+      // anything unknown gives Regular.
       switch (sfontStyle)
       {
         case "Bold": style = FontStyle.Bold; break;
         case "Italic": style = FontStyle.Italic; break;
         case "Underline": style = FontStyle.Underline; break;
         case "Strikeout": style = FontStyle.Strikeout; break;
+        default: Enum.TryParse(sfontStyle, out style); break;
       }
       return style;
     }

@@ -236,15 +236,16 @@ namespace SoldeVex.Windows.Utilities {
             int index = comboBox.FindStringExact(value.ToString());
             if (index == -1) {
                 try {
-                    // Inserts before the first item that is numerically larger. A value larger
-                    // than every item, or an empty combo, leaves index at -1 and nothing is
-                    // inserted. A non-numeric item throws, the loop stops, and -1 is returned.
+                    // Inserts before the first item that is numerically larger; a value larger
+                    // than every item, or an empty combo, is appended. A non-numeric item throws,
+                    // the loop stops, and -1 is returned.
                     for (int i = 0; i < comboBox.Items.Count; i++) {
                             if (Convert.ToInt32(comboBox.Items[i]) > value) {
                             comboBox.Items.Insert(index = i, value.ToString());
                             break;
                         }
                     }
+                    if (index == -1) index = comboBox.Items.Add(value.ToString());
                 }
                 catch {
                 }

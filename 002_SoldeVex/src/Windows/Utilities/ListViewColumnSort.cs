@@ -193,10 +193,9 @@ namespace SoldeVex.Windows.Utilities {
         /// </summary>
         public override int Compare(object x, object y) {
             try {
-                // ListView passes ListViewItem objects, so the casts throw and every pair compares
-                // equal through the catch.
-                return ((DateTime)x != (DateTime)y) ?
-                    ((DateTime)x < (DateTime)y ? -1 : 1) : 0;
+                // Text that is not a date throws, and the pair compares equal through the catch.
+                int result = DateTime.Compare(Convert.ToDateTime((x as ListViewItem).SubItems[m_column].Text), Convert.ToDateTime((y as ListViewItem).SubItems[m_column].Text));
+                return m_sortOrder == SortOrder.Ascending ? result : -result;
 
             } catch { }
             return 0;
