@@ -155,7 +155,7 @@ namespace SoldeVex.Utilities
                 s += "<" + l[0];
                 if (l.Count > 2)
                 {
-                  for (int i = 1; i < l.Count; i += 2) s += string.Format(" {0}=\"{1}\"", l[i], l[i + 1]);
+                  for (int i = 1; i < l.Count - 1; i += 2) s += string.Format(" {0}=\"{1}\"", l[i], l[i + 1]);
                 }
                 s += string.Format(">{0}</{1}>", l[l.Count - 1], l[0]);
               }
