@@ -410,7 +410,7 @@ namespace SoldeVex.Bahnplan
 					BplVerbindung bplVerbindung = bplObjektpunkt.BplVerbindung;
 					if (bplVerbindung != null)
 					{
-						List<object> list = new List<object>();
+						List<object> list = new List<object> { "typ", (int)bplVerbindung.BplVerbindungstyp };
 						foreach (object wert in bplVerbindung.Values)
 						{
 							if (wert is double)
@@ -424,7 +424,7 @@ namespace SoldeVex.Bahnplan
 
 						// Double values of the connection are written in database format. All
 						// other values go out as they are, following the "typ" attribute.
-						xmlWriter.Output("verbindung", "typ", (int)bplVerbindung.BplVerbindungstyp, list.ToArray());
+						xmlWriter.Output("verbindung", list.ToArray());
 					}
 
 					xmlWriter.Output("opts", "sel", bplObjektpunkt.Selected ? "1" : "0");
