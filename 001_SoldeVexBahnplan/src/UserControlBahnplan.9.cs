@@ -630,6 +630,11 @@ namespace SoldeVex.Bahnplan
             public bool ShowTeileliste;
 
             public bool ShowGleislängen;
+
+            /// <summary>
+            /// Dotted ids ("Gleis.17", "Objekt.18") of the selected tracks and objects of UserControlBahnplan.
+            /// </summary>
+            public string[] SelectedItems => UserControlBahnplan.BplSelectedItems();
         }
 
         #endregion
