@@ -5,8 +5,8 @@ using SoldeVex.Utilities;
 namespace SoldeVex.Bahnplan
 {
   /// <summary>
-  /// A named measurement: a line through the clicked points whose lengths add up. Saved as element
-  /// Messung (inside Messen) with its name, visibility and Punkt children.
+  /// A named measurement: a line through the clicked points, each segment labelled with its length.
+  /// Saved as element Messung (inside Messen) with its name, visibility and Punkt children.
   /// </summary>
   public class BplMessung
   {
@@ -47,20 +47,6 @@ namespace SoldeVex.Bahnplan
     public BplMesspunkt[] Points
     {
       get { return m_bplMesspunkte.ToArray(); }
-    }
-
-    /// <summary>
-    /// The summed length of all segments in metres (in the plane, as the segment labels).
-    /// </summary>
-    public double Laenge
-    {
-      get
-      {
-        double laenge = 0d;
-        for (int i = 1; i < m_bplMesspunkte.Count; i++)
-          laenge += BplPunkt.Distance(m_bplMesspunkte[i - 1], m_bplMesspunkte[i]);
-        return laenge;
-      }
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -37,7 +38,6 @@ namespace SoldeVex.Tests
       Assert.Equal(new[] { -0.5, 3.5 }, gelesen.Points.Select(p => p.Y));
       Assert.Equal(0.1, gelesen.Points[0].H);
       Assert.All(gelesen.Points, p => Assert.Same(gelesen, p.BplMessung));
-      Assert.Equal(5.0, gelesen.Laenge, 9);
     }
 
     [Fact]
@@ -51,6 +51,25 @@ namespace SoldeVex.Tests
       Assert.Equal(12.5, gelesen.X);
       Assert.Equal(-3.25, gelesen.Y);
       Assert.Equal("Bahnhof <Nord> & \"Süd\"\nGleis 1-3", gelesen.Text);
+    }
+
+    [Fact]
+    public void MeasuringPointSnapsOnlyOntoNearTrackOrObjectPoints()
+    {
+      var objektpunkt = new BplObjekt(null).AddPoint(1.0, 1.0, 0.2);
+      var beschriftung = new BplBeschriftung(2.0, 1.0);
+      var index = new BplGrafischerIndex(new ArrayList { objektpunkt, beschriftung }, 0.2, 10, 2);
+      index.NewIndex(0, 0, 3, 3);
+      var messung = new BplMessung(index, "M");
+
+      messung.AddPoint(new BplMesspunkt(messung, new Koordinaten(1.004, 0.997, 0)));
+      messung.AddPoint(new BplMesspunkt(messung, new Koordinaten(2.004, 1.0, 0)));
+      messung.AddPoint(new BplMesspunkt(messung, new Koordinaten(1.02, 1.0, 0)));
+
+      BplMesspunkt[] punkte = messung.Points;
+      Assert.Equal(new[] { 1.0, 1.0, 0.2 }, new[] { punkte[0].X, punkte[0].Y, punkte[0].H });
+      Assert.Equal(2.004, punkte[1].X);
+      Assert.Equal(1.02, punkte[2].X);
     }
   }
 }
