@@ -970,7 +970,7 @@ namespace SoldeVex.Bahnplan
 				dlgKoordinaten.BplSetUserData(new object[]{bplObjekt, oldkoord, pSelecteds.ToArray(), (int)0});
 				if (dlgKoordinaten.ShowDialog(this) == DialogResult.OK)
 				{
-					m_bplGrafischerIndex.NewIndex();
+					BplNewIndex();
 				}
 				else
 				{

@@ -211,7 +211,7 @@ namespace SoldeVex.Bahnplan
             // OK keeps the new positions and rebuilds the graphic index so hit testing matches
             // them; cancel writes the snapshot coordinates back.
             if (bplDlgObjektVerschieben.ShowDialog(this) == DialogResult.OK)
-                m_bplGrafischerIndex.NewIndex();
+                BplNewIndex();
             else
             {
                 foreach (var objektkoordinaten in bplObjektkoordinatenliste)
@@ -260,7 +260,7 @@ namespace SoldeVex.Bahnplan
             bplDlgObjektVerschieben.BplSetUserData(new object[] { bplObjektteile, bplObjektkoordinatenliste.ToArray(), null });
 
             if (bplDlgObjektVerschieben.ShowDialog(this) == DialogResult.OK)
-                m_bplGrafischerIndex.NewIndex();
+                BplNewIndex();
             else
             {
                 foreach (var objektkoordinaten in bplObjektkoordinatenliste)
@@ -483,7 +483,7 @@ namespace SoldeVex.Bahnplan
                     // [2] start azimuth in degrees, [3] snapshot, [4] helper line copies.
                     bplDlgObjektDrehen.BplSetUserData(new object[] { bplObjekt, bplObjektpunkt, azimut * (180.0 / System.Math.PI), bplObjektkoordinaten, hilfslinien });
                     if (bplDlgObjektDrehen.ShowDialog(this) == DialogResult.OK)
-                        m_bplGrafischerIndex.NewIndex();
+                        BplNewIndex();
                     else
                         KoordinatenRestaurieren(bplObjekt, bplObjektkoordinaten);
                     bplObjekt.Hilfslinien.Clear();
@@ -682,7 +682,7 @@ namespace SoldeVex.Bahnplan
                         // OnObjektDrehen rotates only this part.
                         bplDlgObjektDrehen.BplSetUserData(new object[] { bplObjektteil, bplObjektpunkt, Azimut * (180.0 / System.Math.PI), bplObjektkoordinaten, hilfslinien });
                         if (bplDlgObjektDrehen.ShowDialog(this) == DialogResult.OK)
-                            m_bplGrafischerIndex.NewIndex();
+                            BplNewIndex();
                         else
                             KoordinatenRestaurieren(bplObjektteile, bplObjektkoordinaten);
                         bplObjektteile[0].BplObjekt.Hilfslinien.Clear();
@@ -713,7 +713,7 @@ namespace SoldeVex.Bahnplan
             if (!fAsk || FormUtilities.Ask(this, "Wollen Sie das Objekt \"" + bplObjekt.Objektname.Text + "\" wirklich löschen?", false))
             {
                 m_bplObjektListe.Remove(bplObjekt);
-                m_bplGrafischerIndex.NewIndex();
+                BplNewIndex();
                 pictureBoxDraw.Invalidate();
             }
         }
@@ -748,7 +748,7 @@ namespace SoldeVex.Bahnplan
                 if (FormUtilities.Ask(this, "Wollen Sie das Objektteil Nr. " + (index + 1) + " des Objekts \"" + bplObjekt.Objektname + "\" wirklich löschen?", false))
                 {
                     bplObjekt.Objektteile.RemoveAt(index);
-                    m_bplGrafischerIndex.NewIndex();
+                    BplNewIndex();
                     pictureBoxDraw.Invalidate();
                 }
             }
