@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Reflection;
@@ -113,19 +112,16 @@ namespace SoldeVex.Bahnplan
           }
           y += lineHeight / 2;
           float[] spalten = { rect.Left, rect.Left + rect.Width * 0.2f, rect.Left + rect.Width * 0.35f, rect.Right };
-          DrawZeile(g, fontBold, spalten, y, "Nummer", "Zusatz", "Bezeichnung", "Anzahl");
+          DrawZeile(g, fontBold, spalten, y, new[] { "Nummer", "Zusatz", "Bezeichnung", "Anzahl" });
           y += lineHeight;
           g.DrawLine(Pens.Black, rect.Left, y, rect.Right, y);
           y += lineHeight / 4;
           // One line stays free at the bottom for the page number.
-          for (; zeile < teileliste.Teile.Count && y + 2 * lineHeight <= rect.Bottom; zeile++, y += lineHeight)
-          {
-            Teileliste.Teil teil = teileliste.Teile[zeile];
-            DrawZeile(g, font, spalten, y, teil.Nummer, teil.Zusatz, teil.Bezeichnung, teil.Anzahl.ToString());
-          }
+          for (; zeile < teileliste.Zeilen.Length && y + 2 * lineHeight <= rect.Bottom; zeile++, y += lineHeight)
+            DrawZeile(g, font, spalten, y, teileliste.Zeilen[zeile]);
           var sfmtRight = new StringFormat { Alignment = StringAlignment.Far };
           g.DrawString("Seite " + seite, font, Brushes.Black, rect.Right, rect.Bottom - lineHeight, sfmtRight);
-          e.HasMorePages = zeile < teileliste.Teile.Count;
+          e.HasMorePages = zeile < teileliste.Zeilen.Length;
         }
       };
 
@@ -134,12 +130,14 @@ namespace SoldeVex.Bahnplan
         printDocument.Print();
     }
 
-    private static void DrawZeile(Graphics g, Font font, float[] spalten, float y, string nummer, string zusatz, string bezeichnung, string anzahl)
+    /// <summary>
+    /// Nummer, Zusatz und Bezeichnung links an ihrer Spalte, die Anzahl rechtsbündig.
+    /// </summary>
+    private static void DrawZeile(Graphics g, Font font, float[] spalten, float y, string[] zeile)
     {
-      g.DrawString(nummer, font, Brushes.Black, spalten[0], y);
-      g.DrawString(zusatz, font, Brushes.Black, spalten[1], y);
-      g.DrawString(bezeichnung, font, Brushes.Black, spalten[2], y);
-      g.DrawString(anzahl, font, Brushes.Black, spalten[3], y, new StringFormat { Alignment = StringAlignment.Far });
+      for (int i = 0; i < 3; i++)
+        g.DrawString(zeile[i], font, Brushes.Black, spalten[i], y);
+      g.DrawString(zeile[3], font, Brushes.Black, spalten[3], y, new StringFormat { Alignment = StringAlignment.Far });
     }
 
     /// <summary>
@@ -184,37 +182,19 @@ namespace SoldeVex.Bahnplan
     }
 
     /// <summary>
-    /// Die Teileliste eines Plans: Kopfzeilen und je Gleistyp (Nummer, Zusatz) eine Zeile mit der
-    /// Anzahl, sortiert nach Nummer und Zusatz. Built from what "UpdateTeileliste" delivers.
+    /// Die Teileliste eines Plans: Kopfzeilen und Zeilen { Nummer, Zusatz, Bezeichnung, Anzahl },
+    /// as the window's parts list holds them.
     /// </summary>
     public class Teileliste
     {
-      public class Teil
-      {
-        public string Nummer;
-        public string Zusatz;
-        public string Bezeichnung;
-        public int Anzahl;
-      }
-
-      public Teileliste(BplGleis[] gleise, string[] headerlines)
+      public Teileliste(string[] headerlines, string[][] zeilen)
       {
         Headerlines = headerlines ?? new string[0];
-        var teile = new Dictionary<string, Teil>();
-        foreach (BplGleis gleis in gleise)
-        {
-          BplGleisTyp gleisTyp = gleis.BplGleisTyp;
-          string key = gleisTyp.Nummer + "\n" + gleisTyp.Zusatz;
-          if (!teile.TryGetValue(key, out Teil teil))
-            teile[key] = teil = new Teil { Nummer = gleisTyp.Nummer, Zusatz = gleisTyp.Zusatz, Bezeichnung = gleisTyp.Bezeichnung };
-          teil.Anzahl++;
-        }
-        Teile.AddRange(teile.Values);
-        Teile.Sort((a, b) => string.CompareOrdinal(a.Nummer + "\n" + a.Zusatz, b.Nummer + "\n" + b.Zusatz));
+        Zeilen = zeilen ?? new string[0][];
       }
 
       public string[] Headerlines { get; }
-      public List<Teil> Teile { get; } = new List<Teil>();
+      public string[][] Zeilen { get; }
     }
   }
 }
