@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using SoldeVex.Bahnplan;
+using SoldeVex.Windows.Utilities;
+using Xunit;
+using BahnplanKatalog = SoldeVex.Bahnplan.Bahnplan;
+
+namespace SoldeVex.Tests
+{
+  /// <summary>
+  /// Printing through the editor's menu requests, on CUPS with the cups-pdf printer "PDF" as the
+  /// default printer (.ci/run sets it up). Modal dialogs are answered by a timer.
+  /// </summary>
+  public class PrintTests
+  {
+    // Two C tracks 24188 (188.3 mm) from (100, 100) eastwards, the default centre of a page setup.
+    private const string Plan = "<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><Bahnplan><Gleisbild><Gleise>" +
+      "<Gleis typ=\"24188\" selected=\"0\"><Gleisschwerpunkt x=\"100.09415\" y=\"100\" h=\"0\"/>" +
+      "<Gleispunkt punktnummer=\"0\"><Koordinaten x=\"100\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt>" +
+      "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"100.1883\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt></Gleis>" +
+      "<Gleis typ=\"24188\" selected=\"0\"><Gleisschwerpunkt x=\"100.28245\" y=\"100\" h=\"0\"/>" +
+      "<Gleispunkt punktnummer=\"0\"><Koordinaten x=\"100.1883\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt>" +
+      "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"100.3766\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt></Gleis>" +
+      "</Gleise></Gleisbild></Bahnplan>";
+
+    private static FormBahnplan OpenPlan()
+    {
+      BahnplanKatalog.RegistryEntry = new RegistryEntry("SoldeVex.Tests.Print");
+      BahnplanKatalog.LoadGleisgruppen(BplOptionen.GetBahnplanConfigPath(BahnplanKatalog.RegistryEntry));
+      string path = Path.Combine(Path.GetTempPath(), "PrintTests.bpl");
+      File.WriteAllText(path, Plan, Encoding.GetEncoding("ISO-8859-1"));
+      var form = new FormBahnplan(null);
+      form.UserControlBahnplan.BplMenuRequest("File/Open", path);
+      return form;
+    }
+
+    /// <summary>
+    /// Runs the request; the first modal form it opens goes to answer, which must close it. Any
+    /// further form is closed and fails the test, as does an exception in answer.
+    /// </summary>
+    private static void Answer(Action request, Action<Form> answer)
+    {
+      Form answered = null;
+      Exception error = null;
+      var others = new List<string>();
+      using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+      {
+        timer.Tick += (s, e) =>
+        {
+          foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToArray())
+          {
+            if (answered != null)
+            {
+              others.Add(form.GetType().Name + " \"" + form.Text + "\"");
+              form.Close();
+              continue;
+            }
+            answered = form;
+            try
+            {
+              answer(form);
+            }
+            catch (Exception ex)
+            {
+              error = ex;
+              form.Close();
+            }
+          }
+        };
+        timer.Start();
+        request();
+      }
+      Assert.NotNull(answered);
+      if (error != null)
+        throw new Exception("Answering " + answered.GetType().Name + " \"" + answered.Text + "\" failed", error);
+      Assert.Empty(others);
+    }
+
+    private static Control Find(Form form, string name)
+    {
+      return form.Controls.Find(name, true).Single();
+    }
+
+    private static void PageSetupOk(FormBahnplan form)
+    {
+      Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckerparameter", null), dlg => dlg.DialogResult = DialogResult.OK);
+    }
+
+    /// <summary>
+    /// The tracks run 0.38 m east of the page's centre: at 1:10 that is 148 hundredths of an inch.
+    /// Black on their side, nothing on the other.
+    /// </summary>
+    private static void AssertTracksRightOfCentre(Bitmap page)
+    {
+      Func<int, bool> dark = dx => Enumerable.Range(-4, 9).Any(dy =>
+      {
+        Color c = page.GetPixel(page.Width / 2 + dx, page.Height / 2 + dy);
+        return c.R + c.G + c.B < 200;
+      });
+      Assert.True(dark(70));
+      Assert.False(dark(-70));
+    }
+
+    /// <summary>
+    /// Waits for the PDF that cups-pdf writes for a job sent after "before" was taken.
+    /// </summary>
+    private static string WaitForPdf(string[] before)
+    {
+      for (int i = 0; i < 100; i++)
+      {
+        string pdf = PdfFiles().Except(before).FirstOrDefault();
+        if (pdf != null && File.ReadAllText(pdf, Encoding.ASCII).TrimEnd().EndsWith("%%EOF"))
+          return pdf;
+        Thread.Sleep(300);
+      }
+      throw new Exception("cups-pdf wrote no PDF");
+    }
+
+    private static string[] PdfFiles()
+    {
+      string home = Environment.GetEnvironmentVariable("HOME");
+      var folders = File.ReadAllLines("/etc/cups/cups-pdf.conf").Where(l => l.StartsWith("Out ")).Select(l => l.Substring(4).Trim().Replace("${HOME}", home))
+        .Concat(new[] { "/var/spool/cups-pdf/ANONYMOUS" });
+      return folders.Where(Directory.Exists).SelectMany(d => Directory.GetFiles(d, "*.pdf")).ToArray();
+    }
+
+    private static int Pages(string pdf)
+    {
+      return Regex.Matches(File.ReadAllText(pdf, Encoding.ASCII), @"/Type\s*/Page(?![a-z])").Count;
+    }
+
+    [Fact]
+    public void PageSetupOpensWithThePrintersAndPapersAndPreviewsThePlanSection()
+    {
+      using (FormBahnplan form = OpenPlan())
+      {
+        object[] printers = null;
+        int papers = 0;
+        Bitmap preview = null;
+        Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckerparameter", null), dlg =>
+        {
+          printers = ((ComboBox)Find(dlg, "comboBoxPrinter")).Items.Cast<object>().ToArray();
+          papers = ((ComboBox)Find(dlg, "comboBoxPaperSize")).Items.Count;
+          preview = new Bitmap((Bitmap)Find(dlg, "panelPreview").Tag);
+          dlg.DialogResult = DialogResult.OK;
+        });
+        Assert.Contains("PDF", printers);
+        Assert.True(papers > 10);
+        AssertTracksRightOfCentre(preview);
+      }
+    }
+
+    [Fact]
+    public void PrintPreviewRendersThePage()
+    {
+      using (FormBahnplan form = OpenPlan())
+      {
+        PageSetupOk(form);
+        Bitmap page = null;
+        Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckvorschau", null), dlg =>
+        {
+          PrintDocument document = ((PrintPreviewDialog)dlg).Document;
+          PrintController printController = document.PrintController;
+          var preview = new PreviewPrintController();
+          document.PrintController = preview;
+          document.Print();
+          document.PrintController = printController;
+          page = new Bitmap(preview.GetPreviewPageInfo().Single().Image);
+          dlg.Close();
+        });
+        AssertTracksRightOfCentre(page);
+      }
+    }
+
+    [Fact]
+    public void PrintingAPlanWithTwoTracksWritesAPdf()
+    {
+      using (FormBahnplan form = OpenPlan())
+      {
+        string[] before = PdfFiles();
+        Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Drucken", null), dlg => dlg.DialogResult = DialogResult.OK);
+        Assert.Equal(1, Pages(WaitForPdf(before)));
+      }
+    }
+
+    [Fact]
+    public void PartsListOfAPlanPrints()
+    {
+      using (FormBahnplan form = OpenPlan())
+      {
+        BplPrintManager.Teileliste teileliste = form.BplTeileliste();
+        Assert.Equal(new[] { "24188", "", "Gerades Gleis 188,3 mm", "2" }, teileliste.Zeilen.Single());
+        string[] before = PdfFiles();
+        Answer(() => form.UserControlBahnplan.BplMenuRequest("Teileliste/Drucken", teileliste), dlg => dlg.DialogResult = DialogResult.OK);
+        Assert.Equal(1, Pages(WaitForPdf(before)));
+      }
+    }
+
+    [Fact]
+    public void LongPartsListContinuesOnFurtherPages()
+    {
+      using (FormBahnplan form = OpenPlan())
+      {
+        var zeilen = Enumerable.Range(0, 100).Select(i => new[] { (24000 + i).ToString(), "", "Gleis " + i, "1" }).ToArray();
+        string[] before = PdfFiles();
+        Answer(() => form.UserControlBahnplan.BplMenuRequest("Teileliste/Drucken", new BplPrintManager.Teileliste(new[] { "Teileliste" }, zeilen)),
+          dlg => dlg.DialogResult = DialogResult.OK);
+        Assert.InRange(Pages(WaitForPdf(before)), 2, 4);
+      }
+    }
+  }
+}
