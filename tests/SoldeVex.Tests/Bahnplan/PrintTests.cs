@@ -25,19 +25,25 @@ namespace SoldeVex.Tests
     private const string Plan = "<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><Bahnplan><Gleisbild><Gleise>" +
       "<Gleis typ=\"24188\" selected=\"0\"><Gleisschwerpunkt x=\"100.09415\" y=\"100\" h=\"0\"/>" +
       "<Gleispunkt punktnummer=\"0\"><Koordinaten x=\"100\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt>" +
-      "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"100.1883\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt></Gleis>" +
+      "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"100.1883\" y=\"100\" h=\"0\" t=\"90\"/>" +
+      "<Hilfspunkte>100/100,100.1883/100</Hilfspunkte></Gleispunkt></Gleis>" +
       "<Gleis typ=\"24188\" selected=\"0\"><Gleisschwerpunkt x=\"100.28245\" y=\"100\" h=\"0\"/>" +
       "<Gleispunkt punktnummer=\"0\"><Koordinaten x=\"100.1883\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt>" +
-      "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"100.3766\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt></Gleis>" +
+      "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"100.3766\" y=\"100\" h=\"0\" t=\"90\"/>" +
+      "<Hilfspunkte>100.1883/100,100.3766/100</Hilfspunkte></Gleispunkt></Gleis>" +
       "</Gleise></Gleisbild></Bahnplan>";
 
-    private static FormBahnplan OpenPlan()
+    /// <summary>
+    /// The plan in a child of an MDI window, as the program has it: the editor hands out its MDI
+    /// parent as the owner of its dialogs.
+    /// </summary>
+    private static FormBahnplan OpenPlan(Form main)
     {
       BahnplanKatalog.RegistryEntry = new RegistryEntry("SoldeVex.Tests.Print");
       BahnplanKatalog.LoadGleisgruppen(BplOptionen.GetBahnplanConfigPath(BahnplanKatalog.RegistryEntry));
       string path = Path.Combine(Path.GetTempPath(), "PrintTests.bpl");
       File.WriteAllText(path, Plan, Encoding.GetEncoding("ISO-8859-1"));
-      var form = new FormBahnplan(null);
+      var form = new FormBahnplan(main);
       form.UserControlBahnplan.BplMenuRequest("File/Open", path);
       return form;
     }
@@ -140,8 +146,9 @@ namespace SoldeVex.Tests
     [Fact]
     public void PageSetupOpensWithThePrintersAndPapersAndPreviewsThePlanSection()
     {
-      using (FormBahnplan form = OpenPlan())
+      using (var main = new Form { IsMdiContainer = true })
       {
+        FormBahnplan form = OpenPlan(main);
         object[] printers = null;
         int papers = 0;
         Bitmap preview = null;
@@ -161,8 +168,9 @@ namespace SoldeVex.Tests
     [Fact]
     public void PrintPreviewRendersThePage()
     {
-      using (FormBahnplan form = OpenPlan())
+      using (var main = new Form { IsMdiContainer = true })
       {
+        FormBahnplan form = OpenPlan(main);
         PageSetupOk(form);
         Bitmap page = null;
         Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckvorschau", null), dlg =>
@@ -183,8 +191,9 @@ namespace SoldeVex.Tests
     [Fact]
     public void PrintingAPlanWithTwoTracksWritesAPdf()
     {
-      using (FormBahnplan form = OpenPlan())
+      using (var main = new Form { IsMdiContainer = true })
       {
+        FormBahnplan form = OpenPlan(main);
         string[] before = PdfFiles();
         Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Drucken", null), dlg => dlg.DialogResult = DialogResult.OK);
         Assert.Equal(1, Pages(WaitForPdf(before)));
@@ -194,8 +203,9 @@ namespace SoldeVex.Tests
     [Fact]
     public void PartsListOfAPlanPrints()
     {
-      using (FormBahnplan form = OpenPlan())
+      using (var main = new Form { IsMdiContainer = true })
       {
+        FormBahnplan form = OpenPlan(main);
         BplPrintManager.Teileliste teileliste = form.BplTeileliste();
         Assert.Equal(new[] { "24188", "", "Gerades Gleis 188,3 mm", "2" }, teileliste.Zeilen.Single());
         string[] before = PdfFiles();
@@ -207,8 +217,9 @@ namespace SoldeVex.Tests
     [Fact]
     public void LongPartsListContinuesOnFurtherPages()
     {
-      using (FormBahnplan form = OpenPlan())
+      using (var main = new Form { IsMdiContainer = true })
       {
+        FormBahnplan form = OpenPlan(main);
         var zeilen = Enumerable.Range(0, 100).Select(i => new[] { (24000 + i).ToString(), "", "Gleis " + i, "1" }).ToArray();
         string[] before = PdfFiles();
         Answer(() => form.UserControlBahnplan.BplMenuRequest("Teileliste/Drucken", new BplPrintManager.Teileliste(new[] { "Teileliste" }, zeilen)),
