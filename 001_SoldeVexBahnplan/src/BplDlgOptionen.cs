@@ -228,6 +228,16 @@ namespace SoldeVex.Bahnplan
 
 		private void ButtonOpen_Click(object sender, System.EventArgs e)
 		{
+			// The chooser starts at the current path; a chosen folder counts as a user edit.
+			using (FolderBrowserDialog dlg = new FolderBrowserDialog())
+			{
+				dlg.SelectedPath = textBoxBahnplanConfigPath.Text;
+				if (dlg.ShowDialog(this) == DialogResult.OK)
+				{
+					textBoxBahnplanConfigPath.Text = dlg.SelectedPath;
+					EnableControls();
+				}
+			}
 		}
 
 		private void TextBoxBahnplanConfigPath_TextChanged(object sender, System.EventArgs e)
