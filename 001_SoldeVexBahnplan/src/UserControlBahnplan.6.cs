@@ -49,7 +49,7 @@ namespace SoldeVex.Bahnplan
 
 		/// <summary>
 		/// Wird durch den Dialog <see cref="BplDlgGleisbildVerschieben"/> gesetzt.
-		/// Die Belegung von e.Value ist immer double.
+		/// Die Belegung von e.Value ist immer decimal, in cm.
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>

@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using SoldeVex.Utilities;
+using SoldeVex.Windows.Utilities;
+
+namespace SoldeVex.Bahnplan
+{
+  /// <summary>
+  /// Manages the labels: a click on a selected text edits it, Löschen removes the selected ones. After OK
+  /// the caller replaces its list by BplBeschriftungen.
+  /// </summary>
+  public partial class BplDlgBeschriftungen : Form, IExtendedChild
+  {
+    private const string c_regPosition = @"Beschriftungen\Position";
+
+    private RegistryEntry m_registryEntry = null;
+
+    public BplDlgBeschriftungen()
+    {
+      InitializeComponent();
+    }
+
+    public RegistryEntry RegistryEntry
+    {
+      set { m_registryEntry = value; }
+    }
+
+    /// <summary>
+    /// Read: the remaining labels in list order, with the edited texts.
+    /// </summary>
+    public BplBeschriftung[] BplBeschriftungen
+    {
+      get
+      {
+        List<BplBeschriftung> bplBeschriftungen = new List<BplBeschriftung>();
+        foreach (ListViewItem item in listViewBeschriftungen.Items)
+        {
+          BplBeschriftung bplBeschriftung = (BplBeschriftung)item.Tag;
+          bplBeschriftung.Text = item.Text;
+          bplBeschriftungen.Add(bplBeschriftung);
+        }
+        return bplBeschriftungen.ToArray();
+      }
+      set
+      {
+        foreach (BplBeschriftung bplBeschriftung in value)
+          listViewBeschriftungen.Items.Add(new ListViewItem(bplBeschriftung.Text) { Tag = bplBeschriftung });
+      }
+    }
+
+    private void BplDlgBeschriftungen_Load(object sender, EventArgs e)
+    {
+      // Stored as "Left,Top" on closing; without it the start position stays.
+      string[] v = m_registryEntry?.GetValue(c_regPosition, "").Split(',');
+      if (v?.Length == 2)
+        Location = new Point(Str.ToInt32(v[0], Left), Str.ToInt32(v[1], Top));
+    }
+
+    private void BplDlgBeschriftungen_FormClosed(object sender, FormClosedEventArgs e)
+    {
+      m_registryEntry?.SetValue(c_regPosition, Left + "," + Top);
+    }
+
+    private void ButtonLöschen_Click(object sender, EventArgs e)
+    {
+      while (listViewBeschriftungen.SelectedItems.Count > 0)
+        listViewBeschriftungen.SelectedItems[0].Remove();
+    }
+  }
+}
