@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using log4net;
+using SoldeVex.Utilities;
 using SoldeVex.Windows.Utilities;
 
 namespace SoldeVex.Bahnplan
