@@ -162,6 +162,14 @@ namespace SoldeVex.Bahnplan
 
 		public UserControlBahnplan()
 		{
+			// The picture box reports its size while the designer code lays it out, so the
+			// transform must exist before.
+			m_bplGraphTransform = new BplGraphTransform( 3770 )
+			{
+				Center = new Koordinaten(100, 100),
+				ScaleNumber = 10
+			};
+
 			// Dieser Aufruf ist für den Designer erforderlich.
 			InitializeComponent();
 			// The print object needs its manager in its constructor, so the manager is created
@@ -174,11 +182,6 @@ namespace SoldeVex.Bahnplan
 
 			//++++++++++++++++++++++++++++++++++++++
 
-			m_bplGraphTransform = new BplGraphTransform( 3770 )
-			{
-				Center = new Koordinaten(100, 100),
-				ScaleNumber = 10
-			};
 
 			// The scale text is kept in the point list, so it is drawn, indexed and hit-tested
 			// like any marker point.
