@@ -48,48 +48,6 @@ namespace SoldeVex.Tests
       return form;
     }
 
-    /// <summary>
-    /// Runs the request; the first modal form it opens goes to answer, which must close it. Any
-    /// further form is closed and fails the test, as does an exception in answer.
-    /// </summary>
-    private static void Answer(Action request, Action<Form> answer)
-    {
-      Form answered = null;
-      Exception error = null;
-      var others = new List<string>();
-      using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
-      {
-        timer.Tick += (s, e) =>
-        {
-          foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToArray())
-          {
-            if (answered != null)
-            {
-              others.Add(form.GetType().Name + " \"" + form.Text + "\"");
-              form.Close();
-              continue;
-            }
-            answered = form;
-            try
-            {
-              answer(form);
-            }
-            catch (Exception ex)
-            {
-              error = ex;
-              form.Close();
-            }
-          }
-        };
-        timer.Start();
-        request();
-      }
-      Assert.NotNull(answered);
-      if (error != null)
-        throw new Exception("Answering " + answered.GetType().Name + " \"" + answered.Text + "\" failed", error);
-      Assert.Empty(others);
-    }
-
     private static Control Find(Form form, string name)
     {
       return form.Controls.Find(name, true).Single();
@@ -97,7 +55,7 @@ namespace SoldeVex.Tests
 
     private static void PageSetupOk(FormBahnplan form)
     {
-      Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckerparameter", null), dlg => dlg.DialogResult = DialogResult.OK);
+      Frame.Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckerparameter", null), dlg => dlg.DialogResult = DialogResult.OK);
     }
 
     /// <summary>
@@ -152,7 +110,7 @@ namespace SoldeVex.Tests
         object[] printers = null;
         int papers = 0;
         Bitmap preview = null;
-        Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckerparameter", null), dlg =>
+        Frame.Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckerparameter", null), dlg =>
         {
           printers = ((ComboBox)Find(dlg, "comboBoxPrinter")).Items.Cast<object>().ToArray();
           papers = ((ComboBox)Find(dlg, "comboBoxPaperSize")).Items.Count;
@@ -173,7 +131,7 @@ namespace SoldeVex.Tests
         FormBahnplan form = OpenPlan(main);
         PageSetupOk(form);
         Bitmap page = null;
-        Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckvorschau", null), dlg =>
+        Frame.Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckvorschau", null), dlg =>
         {
           PrintDocument document = ((PrintPreviewDialog)dlg).Document;
           PrintController printController = document.PrintController;
@@ -195,7 +153,7 @@ namespace SoldeVex.Tests
       {
         FormBahnplan form = OpenPlan(main);
         string[] before = PdfFiles();
-        Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Drucken", null), dlg => dlg.DialogResult = DialogResult.OK);
+        Frame.Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Drucken", null), dlg => dlg.DialogResult = DialogResult.OK);
         Assert.Equal(1, Pages(WaitForPdf(before)));
       }
     }
@@ -209,7 +167,7 @@ namespace SoldeVex.Tests
         BplPrintManager.Teileliste teileliste = form.BplTeileliste();
         Assert.Equal(new[] { "24188", "", "Gerades Gleis 188,3 mm", "2" }, teileliste.Zeilen.Single());
         string[] before = PdfFiles();
-        Answer(() => form.UserControlBahnplan.BplMenuRequest("Teileliste/Drucken", teileliste), dlg => dlg.DialogResult = DialogResult.OK);
+        Frame.Answer(() => form.UserControlBahnplan.BplMenuRequest("Teileliste/Drucken", teileliste), dlg => dlg.DialogResult = DialogResult.OK);
         Assert.Equal(1, Pages(WaitForPdf(before)));
       }
     }
@@ -222,7 +180,7 @@ namespace SoldeVex.Tests
         FormBahnplan form = OpenPlan(main);
         var zeilen = Enumerable.Range(0, 100).Select(i => new[] { (24000 + i).ToString(), "", "Gleis " + i, "1" }).ToArray();
         string[] before = PdfFiles();
-        Answer(() => form.UserControlBahnplan.BplMenuRequest("Teileliste/Drucken", new BplPrintManager.Teileliste(new[] { "Teileliste" }, zeilen)),
+        Frame.Answer(() => form.UserControlBahnplan.BplMenuRequest("Teileliste/Drucken", new BplPrintManager.Teileliste(new[] { "Teileliste" }, zeilen)),
           dlg => dlg.DialogResult = DialogResult.OK);
         Assert.InRange(Pages(WaitForPdf(before)), 2, 4);
       }

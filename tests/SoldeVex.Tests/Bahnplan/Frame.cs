@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using SoldeVex.Bahnplan;
+using SoldeVex.Windows.Utilities;
+using Xunit;
+using BahnplanKatalog = SoldeVex.Bahnplan.Bahnplan;
+
+namespace SoldeVex.Tests
+{
+  /// <summary>
+  /// The program as Main joins it, for the tests: a registry entry of the tests' own, the shipped
+  /// catalogue, the main window with a new plan; and modal dialogs answered by the test.
+  /// </summary>
+  public static class Frame
+  {
+    public static FormMain Start(string registryName)
+    {
+      BahnplanKatalog.RegistryEntry = new RegistryEntry(registryName);
+      BahnplanKatalog.LoadGleisgruppen(BplOptionen.GetBahnplanConfigPath(BahnplanKatalog.RegistryEntry));
+      var formMain = new FormMain();
+      formMain.Show();
+      Application.DoEvents();
+      return formMain;
+    }
+
+    /// <summary>
+    /// Clicks a menu item as a person would: its menu opens first (the control sets the items'
+    /// state then), and a disabled item fails the test.
+    /// </summary>
+    public static void Click(FormMain formMain, string itemName)
+    {
+      var item = (ToolStripMenuItem)formMain.MainMenuStrip.Items.Find(itemName, true).Single();
+      var menu = (ToolStripMenuItem)item.OwnerItem;
+      menu.ShowDropDown();
+      Assert.True(item.Enabled, itemName + " is disabled");
+      menu.HideDropDown();
+      item.PerformClick();
+      Application.DoEvents();
+    }
+
+    /// <summary>
+    /// Runs the request; the first modal form it opens goes to answer, which must close it. Any
+    /// further form is closed and fails the test, as does an exception in answer.
+    /// </summary>
+    public static void Answer(Action request, Action<Form> answer)
+    {
+      Form answered = null;
+      Exception error = null;
+      var others = new List<string>();
+      using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+      {
+        timer.Tick += (s, e) =>
+        {
+          foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToArray())
+          {
+            if (answered != null)
+            {
+              others.Add(form.GetType().Name + " \"" + form.Text + "\"");
+              form.Close();
+              continue;
+            }
+            answered = form;
+            try
+            {
+              answer(form);
+            }
+            catch (Exception ex)
+            {
+              error = ex;
+              form.Close();
+            }
+          }
+        };
+        timer.Start();
+        request();
+      }
+      Assert.NotNull(answered);
+      if (error != null)
+        throw new Exception("Answering " + answered.GetType().Name + " \"" + answered.Text + "\" failed", error);
+      Assert.Empty(others);
+    }
+  }
+}
