@@ -25,7 +25,7 @@ namespace SoldeVex.Tests
         gruppen.Select(g => string.Join(",", g.BplGleisTypen.Select(t => t.Nummer))));
       Assert.Same(gruppen, BahnplanKatalog.Gleisgruppen);
       BplGleisTyp weiche = BahnplanKatalog.GetGleistyp("24611", null);
-      Assert.Equal(new[] { BplPunktarten.ANFANG, BplPunktarten.GERADE, BplPunktarten.LBOGEN }, weiche.BplPunktarten.Select(p => p.Punktart));
+      Assert.Equal(new[] { BplPunktarten.ANFANG, BplPunktarten.GERADE, BplPunktarten.LBOGEN }, weiche.BplPunktarten.Select(p => p.Punktart).ToArray());
       Assert.Equal(188.3 + Math.PI * 437.5 * 24.3 / 180, weiche.GetGleisgesamtlaenge(), 3);
       Assert.NotNull(BahnplanKatalog.GetGleistyp("24188", null).BplBildTyp.Image);
     }
