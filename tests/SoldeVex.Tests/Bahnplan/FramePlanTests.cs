@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -35,9 +36,7 @@ namespace SoldeVex.Tests
       Application.DoEvents();
     }
 
-    /// <summary>
-    /// A double-click on the palette picture of a track type.
-    /// </summary>
+    // A double-click on the palette picture of a track type.
     private static void Lay(UserControlBahnplan uc, string nummer)
     {
       var tabControl = (TabControl)uc.Controls.Find("tabControlGleise", true).Single();
@@ -46,9 +45,7 @@ namespace SoldeVex.Tests
       Raise(panel, "OnDoubleClick", EventArgs.Empty);
     }
 
-    /// <summary>
-    /// A left click on the plan at a plan position.
-    /// </summary>
+    // A left click on the plan at a plan position.
     private static void Click(UserControlBahnplan uc, BplPunkt bplPunkt)
     {
       var pictureBox = (PictureBox)uc.Controls.Find("pictureBoxDraw", true).Single();
@@ -58,9 +55,7 @@ namespace SoldeVex.Tests
       Raise(pictureBox, "OnMouseUp", e);
     }
 
-    /// <summary>
-    /// A new window with count straight C tracks laid one after the other from the start point.
-    /// </summary>
+    // A new window with count straight C tracks laid one after the other from the start point.
     private static FormMain Start(int count)
     {
       FormMain formMain = Frame.Start(Registry);
@@ -86,20 +81,16 @@ namespace SoldeVex.Tests
       return a.BplGleispunkte[pa].BplAnschlussgleispunkt == b.BplGleispunkte[pb] && b.BplGleispunkte[pb].BplAnschlussgleispunkt == a.BplGleispunkte[pa];
     }
 
-    private static string MessageOf(Form messageBox)
-    {
-      return (string)messageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(messageBox);
-    }
-
-    /// <summary>
-    /// Answers Mono's file dialog with a path.
-    /// </summary>
+    // Answers Mono's file dialog with a path.
     private static void ChooseFile(Form dlg, string path)
     {
-      dlg.Controls.Find("fileNameComboBox", true).Length.ToString();
-      var comboBox = dlg.Controls.OfType<ComboBox>().Concat(dlg.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<ComboBox>())).Last();
-      comboBox.Text = path;
+      All(dlg).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
       dlg.AcceptButton.PerformClick();
+    }
+
+    private static System.Collections.Generic.IEnumerable<Control> All(Control c)
+    {
+      return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
     }
 
     [Fact]
@@ -197,6 +188,153 @@ namespace SoldeVex.Tests
       Assert.True(Joined(gleise[0], 1, gleise[1], 0));
       Assert.Equal(100.1883, gleise[1].BplGleispunkte[0].X, 3);
       Close(formMain);
+    }
+
+    [Fact]
+    public void OpenFromTheMenuLoadsThePlanAndRefusesAFileThatIsNotAPlan()
+    {
+      FormMain formMain = Frame.Start(Registry);
+      string path = Path.Combine(Path.GetTempPath(), "FramePlanTests.Lose.bpl");
+      File.WriteAllText(path, Lose, Encoding.GetEncoding("ISO-8859-1"));
+      Frame.Answer(() => Frame.Click(formMain, "öffnenToolStripMenuItem"), dlg => ChooseFile(dlg, path));
+      Assert.Equal(2, Plan(formMain).BplGleisliste.Length);
+      Assert.Equal("FramePlanTests.Lose.bpl", formMain.ActiveBahnplan.Text);
+      string keinPlan = Path.Combine(Path.GetTempPath(), "FramePlanTests.KeinPlan.bpl");
+      File.WriteAllText(keinPlan, "<Bahnplan><Objekte/></Bahnplan>");
+      string message = null;
+      Frame.Answer(() => formMain.Öffnen(keinPlan), dlg =>
+      {
+        message = (string)dlg.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+        dlg.Close();
+      });
+      Assert.Contains("keine gültige Bahnplan-Datei", message);
+      Assert.Empty(Plan(formMain).BplGleisliste);
+      Close(formMain);
+    }
+
+    [Fact]
+    public void SaveAsAndSaveWriteThePlanInLatin1AndItOpensAgainUnchanged()
+    {
+      FormMain formMain = Start(2);
+      string path = Path.Combine(Path.GetTempPath(), "FramePlanTests.Gespeichert.bpl");
+      File.Delete(path);
+      Frame.Answer(() => Frame.Click(formMain, "speichernUnterToolStripMenuItem"), dlg => ChooseFile(dlg, path));
+      Assert.False(Plan(formMain).BplPendingChanges);
+      byte[] gespeichert = File.ReadAllBytes(path);
+      Assert.Contains("<showMaßstab wert=", Encoding.GetEncoding("ISO-8859-1").GetString(gespeichert));
+      UserControlBahnplan uc = formMain.Öffnen(path).UserControlBahnplan;
+      Assert.Equal(2, uc.BplGleisliste.Length);
+      Frame.Click(formMain, "speichernToolStripMenuItem");
+      Assert.Equal(gespeichert, File.ReadAllBytes(path));
+      Close(formMain);
+    }
+
+    [Fact]
+    public void CutCopyPasteAndSelectAll()
+    {
+      FormMain formMain = Start(2);
+      UserControlBahnplan uc = Plan(formMain);
+      Frame.Click(formMain, "allesAuswählenToolStripMenuItem");
+      Assert.All(uc.BplGleisliste, g => Assert.True(g.Selected));
+      Frame.Click(formMain, "kopierenToolStripMenuItem");
+      Frame.Click(formMain, "ausschneidenToolStripMenuItem");
+      Assert.Empty(uc.BplGleisliste);
+      Frame.Click(formMain, "einfügenToolStripMenuItem");
+      Assert.Equal(new[] { "24188", "24188" }, uc.BplGleisliste.Select(g => g.BplGleisTyp.Nummer));
+      // Pasted tracks are joined when everything is recomputed.
+      Frame.Click(formMain, "allesNeuBerechnenToolStripMenuItem");
+      Assert.True(Joined(uc.BplGleisliste[0], 1, uc.BplGleisliste[1], 0));
+      Close(formMain);
+    }
+
+    [Fact]
+    public void RecomputingTrackLengthsCountsFromTheStart()
+    {
+      FormMain formMain = Start(3);
+      UserControlBahnplan uc = Plan(formMain);
+      foreach (BplGleispunkt p in uc.BplGleisliste.SelectMany(g => g.BplGleispunkte))
+        p.Gleislaenge = 0;
+      Frame.Click(formMain, "gleislängenToolStripMenuItem");
+      Assert.Equal(3 * 188.3, uc.BplGleisliste[2].BplGleispunkte[1].Gleislaenge, 1);
+      Close(formMain);
+    }
+
+    [Fact]
+    public void ViewSwitchesReachThePlan()
+    {
+      FormMain formMain = Start(1);
+      UserControlBahnplan uc = Plan(formMain);
+      Frame.Click(formMain, "fadenkreuzToolStripMenuItem");
+      Assert.True(Field<bool>(uc, "m_fDrawFadenkreuz"));
+      Frame.Click(formMain, "gitternetz500ToolStripMenuItem");
+      Assert.Equal(500, Field<int>(uc, "m_gitternetzAbstand"));
+      Frame.Click(formMain, "gitternetzAusToolStripMenuItem");
+      Assert.Equal(0, Field<int>(uc, "m_gitternetzAbstand"));
+      Frame.Click(formMain, "grafischerIndexToolStripMenuItem");
+      Assert.True(Field<bool>(uc, "m_fDrawGraphIndex"));
+      Frame.Click(formMain, "gleislängenAbStartToolStripMenuItem");
+      Assert.True(uc.BplDrawGleislaengen);
+      // These two are kept in the registry: each click turns them over.
+      bool fBilder = uc.BplDrawGleiseAlsBilder, fMaßstab = uc.BplMaßstabszahlAnzeigen;
+      Frame.Click(formMain, "gleiseAlsBilderDarstellenToolStripMenuItem");
+      Frame.Click(formMain, "maßstabszahlToolStripMenuItem");
+      Assert.Equal(new[] { !fBilder, !fMaßstab }, new[] { uc.BplDrawGleiseAlsBilder, uc.BplMaßstabszahlAnzeigen });
+      Frame.Click(formMain, "maßstabszahlToolStripMenuItem");
+      Assert.Equal(fMaßstab, uc.BplMaßstabszahlAnzeigen);
+      // The scale box, and the mouse wheel stepping it.
+      var maßstab = (ToolStripComboBox)formMain.MainMenuStrip.Items["toolStripComboBoxMaßstab"];
+      maßstab.Text = "10";
+      Assert.Equal(3770 / 10.0, Field<BplGraphTransform>(uc, "m_bplGraphTransform").Scale, 6);
+      Raise(uc.Controls.Find("pictureBoxDraw", true).Single(), "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 100, 100, -120));
+      Assert.Equal("15", maßstab.Text);
+      Assert.Equal(3770 / 15.0, Field<BplGraphTransform>(uc, "m_bplGraphTransform").Scale, 6);
+      Close(formMain);
+    }
+
+    [Fact]
+    public void PartsListShowsTheTypesAndSelectsBothWays()
+    {
+      FormMain formMain = Start(2);
+      UserControlBahnplan uc = Plan(formMain);
+      Lay(uc, "5106");
+      Frame.Click(formMain, "teilelisteToolStripMenuItem");
+      ListView liste = formMain.ActiveBahnplan.Teileliste;
+      Assert.True(liste.Visible && uc.BplShowTeileliste);
+      Assert.Equal(new[] { "24188 2", "5106 1" }, liste.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[3].Text));
+      liste.Items[1].Selected = true;
+      Assert.Equal(new[] { false, false, true }, uc.BplGleisliste.Select(g => g.Selected));
+      Click(uc, uc.BplGleisliste[0].BplGleisschwerpunkt);
+      Assert.Equal(new[] { true, false }, liste.Items.Cast<ListViewItem>().Select(i => i.Selected));
+      Close(formMain);
+    }
+
+    [Fact]
+    public void PrintingThePartsListFromTheMenuPrintsTheWindowsList()
+    {
+      FormMain formMain = Start(2);
+      BplPrintManager.Teileliste teileliste = null;
+      Frame.Answer(() => Frame.Click(formMain, "teilelisteDruckenToolStripMenuItem"), dlg =>
+      {
+        // The list the document prints: Mono's dialog form -> PrintDialog -> PrintDocument -> the page handler.
+        const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+        var printDialog = (PrintDialog)typeof(CommonDialog).GetNestedType("DialogForm", flags | BindingFlags.NonPublic).GetField("owner", flags).GetValue(dlg);
+        var printPage = (Delegate)typeof(PrintDocument).GetField("PrintPage", flags).GetValue(printDialog.Document);
+        teileliste = (BplPrintManager.Teileliste)printPage.Target.GetType().GetField("teileliste").GetValue(printPage.Target);
+        dlg.DialogResult = DialogResult.Cancel;
+      });
+      Assert.Equal(new[] { "24188", "", "Gerades Gleis 188,3 mm", "2" }, teileliste.Zeilen.Single());
+      Close(formMain);
+    }
+
+    [Fact]
+    public void ClosingWithPendingChangesAsksToSave()
+    {
+      FormMain formMain = Start(1);
+      Frame.Answer(() => formMain.Close(), dlg => dlg.DialogResult = DialogResult.Cancel);
+      Assert.True(formMain.Visible);
+      Frame.Answer(() => formMain.Close(), dlg => dlg.DialogResult = DialogResult.No);
+      Assert.False(formMain.Visible);
+      formMain.Dispose();
     }
 
     // Two C tracks 24188 eastwards from (100, 100), with a gap of 0.1 m between them.
