@@ -31,7 +31,10 @@ namespace SoldeVex.Tests
     /// </summary>
     public static void Click(FormMain formMain, string itemName)
     {
-      var item = (ToolStripMenuItem)formMain.MainMenuStrip.Items.Find(itemName, true).Single();
+      // Mono's Items.Find does not look into the drop-downs.
+      Func<ToolStripItemCollection, IEnumerable<ToolStripItem>> alle = null;
+      alle = items => items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m ? alle(m.DropDownItems) : new ToolStripItem[0]));
+      var item = (ToolStripMenuItem)alle(formMain.MainMenuStrip.Items).Single(i => i.Name == itemName);
       var menu = (ToolStripMenuItem)item.OwnerItem;
       menu.ShowDropDown();
       Assert.True(item.Enabled, itemName + " is disabled");

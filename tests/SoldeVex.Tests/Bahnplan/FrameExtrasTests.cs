@@ -1,0 +1,418 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using SoldeVex.Bahnplan;
+using SoldeVex.Windows.Utilities;
+using Xunit;
+
+namespace SoldeVex.Tests
+{
+  /// <summary>
+  /// The whole plan (rotate, move, track numbers, gaps), measurements, labels, the options and the
+  /// track image editor, each reached from the main window's menus or the mouse.
+  /// </summary>
+  public class FrameExtrasTests
+  {
+    private const string Registry = "SoldeVexTestsFrameExtras";
+
+    /// <summary>
+    /// Two C tracks 24188 from (100, 100) eastwards; gap moves the second one on by that many metres.
+    /// </summary>
+    private static string Plan(double gap)
+    {
+      Func<double, string> f = v => v.ToString(System.Globalization.CultureInfo.InvariantCulture);
+      string gleis = "<Gleis typ=\"24188\" selected=\"0\"><Gleisschwerpunkt x=\"{1}\" y=\"100\" h=\"0\"/>" +
+        "<Gleispunkt punktnummer=\"0\"><Koordinaten x=\"{0}\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt>" +
+        "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"{2}\" y=\"100\" h=\"0\" t=\"90\"/>" +
+        "<Hilfspunkte>{0}/100,{2}/100</Hilfspunkte></Gleispunkt></Gleis>";
+      Func<double, string> g = x => string.Format(gleis, f(x), f(x + 0.09415), f(x + 0.1883));
+      return "<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><Bahnplan><Gleisbild><Gleise>" +
+        g(100) + g(100.1883 + gap) + "</Gleise></Gleisbild></Bahnplan>";
+    }
+
+    private static UserControlBahnplan Open(FormMain formMain, double gap = 0)
+    {
+      string path = Path.Combine(Path.GetTempPath(), "FrameExtrasTests.bpl");
+      File.WriteAllText(path, Plan(gap), Encoding.GetEncoding("ISO-8859-1"));
+      return formMain.Öffnen(path).UserControlBahnplan;
+    }
+
+    private static void Close(FormMain formMain)
+    {
+      foreach (FormBahnplan child in formMain.MdiChildren)
+        child.UserControlBahnplan.BplIgnoreChanges();
+      formMain.Close();
+    }
+
+    private static T Ctl<T>(Control form, string name) where T : Control
+    {
+      return (T)form.Controls.Find(name, true).Single();
+    }
+
+    private static object Feld(object o, string name)
+    {
+      return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+    }
+
+    /// <summary>
+    /// The mouse on the plan at plan position (x, y): "Down", "Move" or "Up" of the picture box.
+    /// </summary>
+    private static void Mouse(UserControlBahnplan uc, string what, double x, double y)
+    {
+      var pt = ((BplGraphTransform)Feld(uc, "m_bplGraphTransform")).Scaled(x, y);
+      var pictureBox = (PictureBox)Feld(uc, "pictureBoxDraw");
+      typeof(UserControlBahnplan).GetMethod("PictureBoxDraw_Mouse" + what, BindingFlags.Instance | BindingFlags.NonPublic)
+        .Invoke(uc, new object[] { pictureBox, new MouseEventArgs(MouseButtons.Left, 1, (int)Math.Round(pt.X), (int)Math.Round(pt.Y), 0) });
+      Application.DoEvents();
+    }
+
+    /// <summary>
+    /// The floating OK/Abbrechen window of a capture mode.
+    /// </summary>
+    private static void ToolTipOk()
+    {
+      var toolTip = Application.OpenForms.OfType<BplDlgToolTipOkCancel>().Single();
+      Ctl<Button>(toolTip, "buttonOk").PerformClick();
+      Application.DoEvents();
+    }
+
+    private static double[] Punkte(UserControlBahnplan uc)
+    {
+      return uc.BplGleisliste.SelectMany(g => g.BplGleispunkte).SelectMany(p => new[] { Math.Round(p.X, 4), Math.Round(p.Y, 4) }).ToArray();
+    }
+
+    [Fact]
+    public void GleisbildVerschiebenShowsTheOffsetLiveAndOnlyOkMovesThePlan()
+    {
+      FormMain formMain = Frame.Start(Registry);
+      try
+      {
+        UserControlBahnplan uc = Open(formMain);
+        double[] vorher = Punkte(uc);
+        object vorschau = null;
+        Frame.Answer(() => Frame.Click(formMain, "gleisbildVerschiebenToolStripMenuItem"), dlg =>
+        {
+          Ctl<NumericUpDown>(dlg, "numericUpDownX").Value = 100;
+          vorschau = Feld(uc, "m_koordGleisbildCenter");
+          dlg.DialogResult = DialogResult.Cancel;
+        });
+        Assert.Equal(1.0, ((Koordinaten)vorschau).X);
+        Assert.Equal(vorher, Punkte(uc));
+        Frame.Answer(() => Frame.Click(formMain, "gleisbildVerschiebenToolStripMenuItem"), dlg =>
+        {
+          Ctl<NumericUpDown>(dlg, "numericUpDownX").Value = 100;
+          Ctl<NumericUpDown>(dlg, "numericUpDownY").Value = -50;
+          Ctl<Button>(dlg, "buttonOk").PerformClick();
+        });
+        Assert.Equal(vorher.Select((v, i) => Math.Round(v + (i % 2 == 0 ? 1 : -0.5), 4)), Punkte(uc));
+        Assert.Null(Feld(uc, "m_koordGleisbildCenter"));
+      }
+      finally
+      {
+        Close(formMain);
+      }
+    }
+
+    /// <summary>
+    /// Both tracks selected: they turn about the point they share.
+    /// </summary>
+    [Fact]
+    public void GleisbildDrehenTurnsAboutTheSharedPointOfTwoSelectedTracks()
+    {
+      FormMain formMain = Frame.Start(Registry);
+      try
+      {
+        UserControlBahnplan uc = Open(formMain);
+        Frame.Click(formMain, "allesAuswählenToolStripMenuItem");
+        double[] vorher = Punkte(uc);
+        Frame.Answer(() => Frame.Click(formMain, "gleisbildDrehenToolStripMenuItem"), dlg =>
+        {
+          Ctl<NumericUpDown>(dlg, "numericUpDownDrehwinkel").Value = 90;
+          Assert.Equal(90.0, ((Hybridkoordinaten)Feld(uc, "m_gleisbildDrehenParameter")).P.T);
+          dlg.DialogResult = DialogResult.Cancel;
+        });
+        Assert.Equal(vorher, Punkte(uc));
+        Frame.Answer(() => Frame.Click(formMain, "gleisbildDrehenToolStripMenuItem"), dlg =>
+        {
+          Ctl<NumericUpDown>(dlg, "numericUpDownDrehwinkel").Value = 90;
+          Ctl<Button>(dlg, "buttonOk").PerformClick();
+        });
+        Assert.Equal(new[] { 100.1883, 100.1883, 100.1883, 100, 100.1883, 100, 100.1883, 99.8117 }, Punkte(uc));
+      }
+      finally
+      {
+        Close(formMain);
+      }
+    }
+
+    /// <summary>
+    /// Nothing selected: the centre of the view is offered, and declining it leaves the plan.
+    /// </summary>
+    [Fact]
+    public void GleisbildDrehenWithoutPivotAsksAndCancelLeavesThePlan()
+    {
+      FormMain formMain = Frame.Start(Registry);
+      try
+      {
+        UserControlBahnplan uc = Open(formMain);
+        double[] vorher = Punkte(uc);
+        Frame.Answer(() => Frame.Click(formMain, "gleisbildDrehenToolStripMenuItem"), dlg => dlg.DialogResult = DialogResult.Cancel);
+        Assert.Equal(vorher, Punkte(uc));
+        Assert.Null(Feld(uc, "m_gleisbildDrehenParameter"));
+      }
+      finally
+      {
+        Close(formMain);
+      }
+    }
+
+    [Fact]
+    public void GleisnummernVerschiebenDragsTheNumberOfATrack()
+    {
+      FormMain formMain = Frame.Start(Registry);
+      try
+      {
+        UserControlBahnplan uc = Open(formMain);
+        BplGleis gleis = uc.BplGleisliste[0];
+        BplTextmittelpunkt nummer = gleis.BplTextmittelpunkt;
+        Frame.Click(formMain, "gleisnummernVerschiebenToolStripMenuItem");
+        Assert.True(uc.BplGleisnummernVerschieben);
+        Mouse(uc, "Down", nummer.X, nummer.Y);
+        Mouse(uc, "Move", 100.05, 100.2);
+        Mouse(uc, "Up", 100.05, 100.2);
+        Assert.Equal(100.05, gleis.BplTextmittelpunkt.X, 2);
+        Assert.Equal(100.2, gleis.BplTextmittelpunkt.Y, 2);
+        // A second click on the item ends the mode: the mouse moves no number then.
+        Frame.Click(formMain, "gleisnummernVerschiebenToolStripMenuItem");
+        Assert.False(uc.BplGleisnummernVerschieben);
+        Mouse(uc, "Down", 100.05, 100.2);
+        Mouse(uc, "Move", 100.05, 100.3);
+        Mouse(uc, "Up", 100.05, 100.3);
+        Assert.Equal(100.2, gleis.BplTextmittelpunkt.Y, 2);
+      }
+      finally
+      {
+        Close(formMain);
+      }
+    }
+
+    [Fact]
+    public void GleispunktlückenFindsAOneMillimetreGapAndReportsNoneWhereTracksJoin()
+    {
+      FormMain formMain = Frame.Start(Registry);
+      try
+      {
+        UserControlBahnplan uc = Open(formMain, 0.001);
+        Frame.Click(formMain, "zeigeGleispunktlückenToolStripMenuItem");
+        Assert.True(uc.BplZeigeGleispunktluecken);
+        var lücken = uc.BahnplanData.Gleispunktluecken;
+        Assert.Equal(2, lücken.Length);
+        Assert.Equal(0.001, lücken[0].Second[1].Value, 6);
+        Assert.Null(lücken[0].Second[0]);
+        Frame.Click(formMain, "zeigeGleispunktlückenToolStripMenuItem");
+        Assert.False(uc.BplZeigeGleispunktluecken);
+
+        UserControlBahnplan ohne = Open(formMain);
+        string meldung = null;
+        Frame.Answer(() => Frame.Click(formMain, "zeigeGleispunktlückenToolStripMenuItem"), dlg =>
+        {
+          // Mono's message box keeps its text in a field of its own.
+          meldung = string.Join(" ", dlg.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Select(f => f.GetValue(dlg) as string));
+          dlg.Close();
+        });
+        Assert.Contains("keine Lücken", meldung);
+      }
+      finally
+      {
+        Close(formMain);
+      }
+    }
+
+    [Fact]
+    public void MessungenAreTakenByClicksManagedAndDeleted()
+    {
+      FormMain formMain = Frame.Start(Registry);
+      try
+      {
+        UserControlBahnplan uc = Open(formMain);
+        Frame.Answer(() => Frame.Click(formMain, "messungNeuToolStripMenuItem"), dlg =>
+        {
+          Ctl<TextBox>(dlg, "textBoxName").Text = "Strecke";
+          Ctl<Button>(dlg, "buttonOk").PerformClick();
+        });
+        Mouse(uc, "Down", 100, 100);
+        Mouse(uc, "Up", 100, 100);
+        Mouse(uc, "Down", 100.3, 100.4);
+        Mouse(uc, "Up", 100.3, 100.4);
+        ToolTipOk();
+        var messungen = (List<BplMessung>)Feld(uc, "m_bplMessungen");
+        BplMessung messung = messungen.Single();
+        Assert.Equal("Strecke", messung.Name);
+        // A pixel is 1.3 mm at 1:5.
+        Assert.Equal(new[] { 100, 100, 100.3, 100.4 }, messung.Points.SelectMany(p => new[] { Math.Round(p.X, 2), Math.Round(p.Y, 2) }));
+        // Clicks after OK select again.
+        Mouse(uc, "Down", 100.1, 100.1);
+        Assert.Equal(2, messung.Points.Length);
+
+        Frame.Answer(() => Frame.Click(formMain, "messungenVerwaltenToolStripMenuItem"), dlg =>
+        {
+          Ctl<ListView>(dlg, "listViewMessungen").Items[0].Checked = false;
+          Ctl<Button>(dlg, "buttonOk").PerformClick();
+        });
+        Assert.False(messungen.Single().Visible);
+
+        Frame.Answer(() => Frame.Click(formMain, "messungenLöschenToolStripMenuItem"), dlg => dlg.DialogResult = DialogResult.Yes);
+        Assert.Empty(messungen);
+      }
+      finally
+      {
+        Close(formMain);
+      }
+    }
+
+    [Fact]
+    public void MessungCancelledInTheToolTipIsDropped()
+    {
+      FormMain formMain = Frame.Start(Registry);
+      try
+      {
+        UserControlBahnplan uc = Open(formMain);
+        Frame.Answer(() => Frame.Click(formMain, "messungNeuToolStripMenuItem"), dlg => Ctl<Button>(dlg, "buttonOk").PerformClick());
+        Mouse(uc, "Down", 100, 100);
+        var toolTip = Application.OpenForms.OfType<BplDlgToolTipOkCancel>().Single();
+        Ctl<Button>(toolTip, "buttonCancel").PerformClick();
+        Assert.Empty((List<BplMessung>)Feld(uc, "m_bplMessungen"));
+      }
+      finally
+      {
+        Close(formMain);
+      }
+    }
+
+    [Fact]
+    public void BeschriftungIsPlacedByAClickAndManaged()
+    {
+      FormMain formMain = Frame.Start(Registry);
+      try
+      {
+        UserControlBahnplan uc = Open(formMain);
+        Frame.Answer(() => Frame.Click(formMain, "beschriftungNeuToolStripMenuItem"), dlg =>
+        {
+          Ctl<TextBox>(dlg, "textBoxText").Text = "Bahnhof";
+          Ctl<Button>(dlg, "buttonOk").PerformClick();
+        });
+        Mouse(uc, "Down", 100.2, 100.3);
+        Mouse(uc, "Up", 100.2, 100.3);
+        ToolTipOk();
+        BplBeschriftung beschriftung = ((List<BplBeschriftung>)Feld(uc, "m_bplBeschriftungen")).Single();
+        Assert.Equal("Bahnhof", beschriftung.Text);
+        Assert.Equal(100.2, beschriftung.X, 2);
+        Assert.Equal(100.3, beschriftung.Y, 2);
+
+        Frame.Answer(() => Frame.Click(formMain, "beschriftungenVerwaltenToolStripMenuItem"), dlg =>
+        {
+          Ctl<ListView>(dlg, "listViewBeschriftungen").Items[0].Selected = true;
+          Ctl<Button>(dlg, "buttonLöschen").PerformClick();
+          Ctl<Button>(dlg, "buttonOk").PerformClick();
+        });
+        Assert.Empty((List<BplBeschriftung>)Feld(uc, "m_bplBeschriftungen"));
+      }
+      finally
+      {
+        Close(formMain);
+      }
+    }
+
+    [Fact]
+    public void OptionenPersistForTheNextWindow()
+    {
+      FormMain formMain = Frame.Start(Registry);
+      // A value the registry did not hold before.
+      int wert = new BplOptionen("Screen").GleisnummernAnzeigenAb == 33 ? 34 : 33;
+      try
+      {
+        Frame.Answer(() => Frame.Click(formMain, "optionenToolStripMenuItem"), dlg =>
+        {
+          Ctl<NumericUpDown>(dlg, "numericUpDownGleisnummernAnzeigenAb").Value = wert;
+          Ctl<CheckBox>(dlg, "checkBoxOpenFileOnStartup").Checked = false;
+          Ctl<Button>(dlg, "buttonOk").PerformClick();
+        });
+      }
+      finally
+      {
+        Close(formMain);
+      }
+      formMain = Frame.Start(Registry);
+      try
+      {
+        decimal gelesen = 0;
+        Frame.Answer(() => Frame.Click(formMain, "optionenToolStripMenuItem"), dlg =>
+        {
+          gelesen = Ctl<NumericUpDown>(dlg, "numericUpDownGleisnummernAnzeigenAb").Value;
+          Ctl<NumericUpDown>(dlg, "numericUpDownGleisnummernAnzeigenAb").Value = 20;
+          dlg.DialogResult = DialogResult.Cancel;
+        });
+        Assert.Equal(wert, gelesen);
+        Assert.Equal(wert, new BplOptionen("Screen").GleisnummernAnzeigenAb);
+      }
+      finally
+      {
+        Close(formMain);
+      }
+    }
+
+    /// <summary>
+    /// On a copy of the shipped configuration: OK writes the edited Bildpunkt into that file only.
+    /// </summary>
+    [Fact]
+    public void BildtypEditorFromThePaletteWritesTheBildpunkteBack()
+    {
+      string shipped = BplOptionen.GetBahnplanConfigPath(new RegistryEntry(Registry));
+      string kopie = Path.Combine(Path.GetTempPath(), "FrameExtrasTests-Konfiguration");
+      Directory.CreateDirectory(kopie);
+      foreach (string datei in Directory.GetFiles(shipped, "Gleisgruppe*.xml"))
+        File.Copy(datei, Path.Combine(kopie, Path.GetFileName(datei)), true);
+      string original = File.ReadAllText(Path.Combine(shipped, "Gleisgruppe2-C.xml"));
+      BplOptionen.SetBahnplanConfigPath(new RegistryEntry(Registry + "Bild"), kopie);
+      FormMain formMain = Frame.Start(Registry + "Bild");
+      try
+      {
+        UserControlBahnplan uc = formMain.ActiveBahnplan.UserControlBahnplan;
+        Panel panel = uc.Controls.Find("tabControlGleise", true).Cast<Control>().SelectMany(t => Alle(t)).OfType<Panel>()
+          .Single(p => ((p.Tag as Hashtable)?["GleisTyp"] as BplGleisTyp)?.Nummer == "24188" && ((BplGleisTyp)((Hashtable)p.Tag)["GleisTyp"]).BplGleisgruppe.Name == "C");
+        BplBildTyp bildTyp = ((BplGleisTyp)((Hashtable)panel.Tag)["GleisTyp"]).BplBildTyp;
+        Action<string> rechtsklick = button => Frame.Answer(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+          .Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0) }), dlg =>
+        {
+          var x0 = Ctl<NumericUpDown>(dlg, "numericUpDownX0");
+          x0.Select();
+          x0.Value = 7.5m;
+          Assert.Equal(7.5f, bildTyp.Bildpunkte[0].X);
+          Ctl<Button>(dlg, button).PerformClick();
+        });
+        // Abbrechen takes the live change back.
+        rechtsklick("buttonCancel");
+        Assert.Equal(5.8f, bildTyp.Bildpunkte[0].X);
+        Assert.Equal(original, File.ReadAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml")));
+        rechtsklick("buttonOk");
+        string geschrieben = File.ReadAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml"));
+        Assert.Contains("<Bildpunkt>  7.5,  20.0</Bildpunkt>", geschrieben);
+        Assert.Equal(original, File.ReadAllText(Path.Combine(shipped, "Gleisgruppe2-C.xml")));
+      }
+      finally
+      {
+        Close(formMain);
+      }
+    }
+
+    private static IEnumerable<Control> Alle(Control control)
+    {
+      return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Alle(c)));
+    }
+  }
+}
