@@ -11,6 +11,7 @@ namespace SoldeVex.Bahnplan {
 
         private RegistryEntry m_regApplEntry = null;
         private readonly BplGleisTyp m_bplGleisTyp;
+        private bool m_fLoaded = false;
 
         public RegistryEntry RegistryEntry {
             set { m_regApplEntry = value; }
@@ -114,6 +115,7 @@ namespace SoldeVex.Bahnplan {
                     Height -= panelBildpunkte.Height - top.Value - 10;
             } catch {
             }
+            m_fLoaded = true;
         }
 
         private void BplDlgBildtypEditor_FormClosing( object sender, FormClosingEventArgs e ) {
@@ -125,9 +127,9 @@ namespace SoldeVex.Bahnplan {
         }
 
         private void NumericUpDown_ValueChanged( object sender, EventArgs e ) {
-            // Only edits made while the field has focus are reported. Values set in code, such as
-            // those set during Load before the first field is selected, raise no event.
-            if ( ( sender as Control ).Focused )
+            // Values set in code during Load raise no event. Every later change is reported, also a
+            // typed value that takes effect only when the field loses the focus (e.g. to OK).
+            if ( m_fLoaded )
                 BplOnEvent?.Invoke( this, new BplEventArgs( "Bildpunkt", new Object[] { m_bplGleisTyp.BplBildTyp, BplBildpunkte } ) );
         }
         #endregion

@@ -390,8 +390,11 @@ namespace SoldeVex.Tests
           .Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0) }), dlg =>
         {
           var x0 = Ctl<NumericUpDown>(dlg, "numericUpDownX0");
+          // Typed in; it takes effect when the click on the button takes the focus.
           x0.Select();
-          x0.Value = 7.5m;
+          x0.Controls.OfType<TextBox>().Single().Text = "7.5";
+          Ctl<Button>(dlg, button).Select();
+          Application.DoEvents();
           Assert.Equal(7.5f, bildTyp.Bildpunkte[0].X);
           Ctl<Button>(dlg, button).PerformClick();
         });
