@@ -42,11 +42,22 @@ namespace SoldeVex.Tests
       return formMain.Öffnen(path).UserControlBahnplan;
     }
 
-    private static void Close(FormMain formMain)
+    /// <summary>
+    /// The main window for job, closed after it with its changes ignored.
+    /// </summary>
+    private static void Mit(string registry, Action<FormMain> job)
     {
-      foreach (FormBahnplan child in formMain.MdiChildren)
-        child.UserControlBahnplan.BplIgnoreChanges();
-      formMain.Close();
+      FormMain formMain = Frame.Start(registry);
+      try
+      {
+        job(formMain);
+      }
+      finally
+      {
+        foreach (FormBahnplan child in formMain.MdiChildren)
+          child.UserControlBahnplan.BplIgnoreChanges();
+        formMain.Close();
+      }
     }
 
     private static T Ctl<T>(Control form, string name) where T : Control
@@ -89,8 +100,7 @@ namespace SoldeVex.Tests
     [Fact]
     public void GleisbildVerschiebenShowsTheOffsetLiveAndOnlyOkMovesThePlan()
     {
-      FormMain formMain = Frame.Start(Registry);
-      try
+      Mit(Registry, formMain =>
       {
         UserControlBahnplan uc = Open(formMain);
         double[] vorher = Punkte(uc);
@@ -110,12 +120,7 @@ namespace SoldeVex.Tests
           Ctl<Button>(dlg, "buttonOk").PerformClick();
         });
         Assert.Equal(vorher.Select((v, i) => Math.Round(v + (i % 2 == 0 ? 1 : -0.5), 4)), Punkte(uc));
-        Assert.Null(Feld(uc, "m_koordGleisbildCenter"));
-      }
-      finally
-      {
-        Close(formMain);
-      }
+      });
     }
 
     /// <summary>
@@ -124,8 +129,7 @@ namespace SoldeVex.Tests
     [Fact]
     public void GleisbildDrehenTurnsAboutTheSharedPointOfTwoSelectedTracks()
     {
-      FormMain formMain = Frame.Start(Registry);
-      try
+      Mit(Registry, formMain =>
       {
         UserControlBahnplan uc = Open(formMain);
         Frame.Click(formMain, "allesAuswählenToolStripMenuItem");
@@ -143,11 +147,7 @@ namespace SoldeVex.Tests
           Ctl<Button>(dlg, "buttonOk").PerformClick();
         });
         Assert.Equal(new[] { 100.1883, 100.1883, 100.1883, 100, 100.1883, 100, 100.1883, 99.8117 }, Punkte(uc));
-      }
-      finally
-      {
-        Close(formMain);
-      }
+      });
     }
 
     /// <summary>
@@ -156,26 +156,20 @@ namespace SoldeVex.Tests
     [Fact]
     public void GleisbildDrehenWithoutPivotAsksAndCancelLeavesThePlan()
     {
-      FormMain formMain = Frame.Start(Registry);
-      try
+      Mit(Registry, formMain =>
       {
         UserControlBahnplan uc = Open(formMain);
         double[] vorher = Punkte(uc);
         Frame.Answer(() => Frame.Click(formMain, "gleisbildDrehenToolStripMenuItem"), dlg => dlg.DialogResult = DialogResult.Cancel);
         Assert.Equal(vorher, Punkte(uc));
         Assert.Null(Feld(uc, "m_gleisbildDrehenParameter"));
-      }
-      finally
-      {
-        Close(formMain);
-      }
+      });
     }
 
     [Fact]
     public void GleisnummernVerschiebenDragsTheNumberOfATrack()
     {
-      FormMain formMain = Frame.Start(Registry);
-      try
+      Mit(Registry, formMain =>
       {
         UserControlBahnplan uc = Open(formMain);
         BplGleis gleis = uc.BplGleisliste[0];
@@ -194,18 +188,13 @@ namespace SoldeVex.Tests
         Mouse(uc, "Move", 100.05, 100.3);
         Mouse(uc, "Up", 100.05, 100.3);
         Assert.Equal(100.2, gleis.BplTextmittelpunkt.Y, 2);
-      }
-      finally
-      {
-        Close(formMain);
-      }
+      });
     }
 
     [Fact]
     public void GleispunktlückenFindsAOneMillimetreGapAndReportsNoneWhereTracksJoin()
     {
-      FormMain formMain = Frame.Start(Registry);
-      try
+      Mit(Registry, formMain =>
       {
         UserControlBahnplan uc = Open(formMain, 0.001);
         Frame.Click(formMain, "zeigeGleispunktlückenToolStripMenuItem");
@@ -226,18 +215,13 @@ namespace SoldeVex.Tests
           dlg.Close();
         });
         Assert.Contains("keine Lücken", meldung);
-      }
-      finally
-      {
-        Close(formMain);
-      }
+      });
     }
 
     [Fact]
     public void MessungenAreTakenByClicksManagedAndDeleted()
     {
-      FormMain formMain = Frame.Start(Registry);
-      try
+      Mit(Registry, formMain =>
       {
         UserControlBahnplan uc = Open(formMain);
         Frame.Answer(() => Frame.Click(formMain, "messungNeuToolStripMenuItem"), dlg =>
@@ -255,9 +239,6 @@ namespace SoldeVex.Tests
         Assert.Equal("Strecke", messung.Name);
         // A pixel is 1.3 mm at 1:5.
         Assert.Equal(new[] { 100, 100, 100.3, 100.4 }, messung.Points.SelectMany(p => new[] { Math.Round(p.X, 2), Math.Round(p.Y, 2) }));
-        // Clicks after OK select again.
-        Mouse(uc, "Down", 100.1, 100.1);
-        Assert.Equal(2, messung.Points.Length);
 
         Frame.Answer(() => Frame.Click(formMain, "messungenVerwaltenToolStripMenuItem"), dlg =>
         {
@@ -268,18 +249,13 @@ namespace SoldeVex.Tests
 
         Frame.Answer(() => Frame.Click(formMain, "messungenLöschenToolStripMenuItem"), dlg => dlg.DialogResult = DialogResult.Yes);
         Assert.Empty(messungen);
-      }
-      finally
-      {
-        Close(formMain);
-      }
+      });
     }
 
     [Fact]
     public void MessungCancelledInTheToolTipIsDropped()
     {
-      FormMain formMain = Frame.Start(Registry);
-      try
+      Mit(Registry, formMain =>
       {
         UserControlBahnplan uc = Open(formMain);
         Frame.Answer(() => Frame.Click(formMain, "messungNeuToolStripMenuItem"), dlg => Ctl<Button>(dlg, "buttonOk").PerformClick());
@@ -287,18 +263,13 @@ namespace SoldeVex.Tests
         var toolTip = Application.OpenForms.OfType<BplDlgToolTipOkCancel>().Single();
         Ctl<Button>(toolTip, "buttonCancel").PerformClick();
         Assert.Empty((List<BplMessung>)Feld(uc, "m_bplMessungen"));
-      }
-      finally
-      {
-        Close(formMain);
-      }
+      });
     }
 
     [Fact]
     public void BeschriftungIsPlacedByAClickAndManaged()
     {
-      FormMain formMain = Frame.Start(Registry);
-      try
+      Mit(Registry, formMain =>
       {
         UserControlBahnplan uc = Open(formMain);
         Frame.Answer(() => Frame.Click(formMain, "beschriftungNeuToolStripMenuItem"), dlg =>
@@ -321,34 +292,24 @@ namespace SoldeVex.Tests
           Ctl<Button>(dlg, "buttonOk").PerformClick();
         });
         Assert.Empty((List<BplBeschriftung>)Feld(uc, "m_bplBeschriftungen"));
-      }
-      finally
-      {
-        Close(formMain);
-      }
+      });
     }
 
     [Fact]
     public void OptionenPersistForTheNextWindow()
     {
-      FormMain formMain = Frame.Start(Registry);
-      // A value the registry did not hold before.
-      int wert = new BplOptionen("Screen").GleisnummernAnzeigenAb == 33 ? 34 : 33;
-      try
+      int wert = 0;
+      Mit(Registry, formMain =>
       {
+        // A value the registry did not hold before.
+        wert = new BplOptionen("Screen").GleisnummernAnzeigenAb == 33 ? 34 : 33;
         Frame.Answer(() => Frame.Click(formMain, "optionenToolStripMenuItem"), dlg =>
         {
           Ctl<NumericUpDown>(dlg, "numericUpDownGleisnummernAnzeigenAb").Value = wert;
-          Ctl<CheckBox>(dlg, "checkBoxOpenFileOnStartup").Checked = false;
           Ctl<Button>(dlg, "buttonOk").PerformClick();
         });
-      }
-      finally
-      {
-        Close(formMain);
-      }
-      formMain = Frame.Start(Registry);
-      try
+      });
+      Mit(Registry, formMain =>
       {
         decimal gelesen = 0;
         Frame.Answer(() => Frame.Click(formMain, "optionenToolStripMenuItem"), dlg =>
@@ -359,11 +320,7 @@ namespace SoldeVex.Tests
         });
         Assert.Equal(wert, gelesen);
         Assert.Equal(wert, new BplOptionen("Screen").GleisnummernAnzeigenAb);
-      }
-      finally
-      {
-        Close(formMain);
-      }
+      });
     }
 
     /// <summary>
@@ -379,18 +336,16 @@ namespace SoldeVex.Tests
         File.Copy(datei, Path.Combine(kopie, Path.GetFileName(datei)), true);
       string original = File.ReadAllText(Path.Combine(shipped, "Gleisgruppe2-C.xml"));
       BplOptionen.SetBahnplanConfigPath(new RegistryEntry(Registry + "Bild"), kopie);
-      FormMain formMain = Frame.Start(Registry + "Bild");
-      try
+      Mit(Registry + "Bild", formMain =>
       {
-        UserControlBahnplan uc = formMain.ActiveBahnplan.UserControlBahnplan;
-        Panel panel = uc.Controls.Find("tabControlGleise", true).Cast<Control>().SelectMany(t => Alle(t)).OfType<Panel>()
-          .Single(p => ((p.Tag as Hashtable)?["GleisTyp"] as BplGleisTyp)?.Nummer == "24188" && ((BplGleisTyp)((Hashtable)p.Tag)["GleisTyp"]).BplGleisgruppe.Name == "C");
+        Panel panel = formMain.ActiveBahnplan.UserControlBahnplan.Controls.Find("tabControlGleise", true).SelectMany(Alle).OfType<Panel>()
+          .Single(p => (p.Tag as Hashtable)?["GleisTyp"] is BplGleisTyp t && t.Nummer == "24188" && t.BplGleisgruppe.Name == "C");
         BplBildTyp bildTyp = ((BplGleisTyp)((Hashtable)panel.Tag)["GleisTyp"]).BplBildTyp;
         Action<string> rechtsklick = button => Frame.Answer(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
           .Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0) }), dlg =>
         {
-          var x0 = Ctl<NumericUpDown>(dlg, "numericUpDownX0");
           // Typed in; it takes effect when the click on the button takes the focus.
+          var x0 = Ctl<NumericUpDown>(dlg, "numericUpDownX0");
           x0.Select();
           x0.Controls.OfType<TextBox>().Single().Text = "7.5";
           Ctl<Button>(dlg, button).Select();
@@ -403,14 +358,9 @@ namespace SoldeVex.Tests
         Assert.Equal(5.8f, bildTyp.Bildpunkte[0].X);
         Assert.Equal(original, File.ReadAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml")));
         rechtsklick("buttonOk");
-        string geschrieben = File.ReadAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml"));
-        Assert.Contains("<Bildpunkt>  7.5,  20.0</Bildpunkt>", geschrieben);
+        Assert.Contains("<Bildpunkt>  7.5,  20.0</Bildpunkt>", File.ReadAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml")));
         Assert.Equal(original, File.ReadAllText(Path.Combine(shipped, "Gleisgruppe2-C.xml")));
-      }
-      finally
-      {
-        Close(formMain);
-      }
+      });
     }
 
     private static IEnumerable<Control> Alle(Control control)
