@@ -31,13 +31,19 @@ namespace SoldeVex.Tests
     /// </summary>
     public static void Click(FormMain formMain, string itemName)
     {
-      var item = (ToolStripMenuItem)formMain.MainMenuStrip.Items.Find(itemName, true).Single();
+      // Mono's Find does not search the drop-down items.
+      var item = (ToolStripMenuItem)Items(formMain.MainMenuStrip.Items).Single(i => i.Name == itemName);
       var menu = (ToolStripMenuItem)item.OwnerItem;
       menu.ShowDropDown();
       Assert.True(item.Enabled, itemName + " is disabled");
       menu.HideDropDown();
       item.PerformClick();
       Application.DoEvents();
+    }
+
+    private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+    {
+      return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m ? Items(m.DropDownItems) : Enumerable.Empty<ToolStripItem>()));
     }
 
     /// <summary>
