@@ -988,6 +988,11 @@ namespace SoldeVex.Bahnplan
 		private void KoordinatenRestaurieren(BplObjekt bplObjekt, BplObjektkoordinaten bplObjektkoordinaten)
 		{
 			KoordinatenRestaurieren(bplObjekt.Objektteile.ToArray(), bplObjektkoordinaten);
+			if (bplObjekt.Objektname.Objektpunkt != null)
+			{
+				bplObjekt.Objektname.Objektpunkt.X = bplObjektkoordinaten.Textposition.X;
+				bplObjekt.Objektname.Objektpunkt.Y = bplObjektkoordinaten.Textposition.Y;
+			}
 		}
 
 		/// <summary>

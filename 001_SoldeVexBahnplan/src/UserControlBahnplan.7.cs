@@ -190,7 +190,7 @@ namespace SoldeVex.Bahnplan
                 Koordinaten bplKoordinaten = null;
                 // The first selected point, if any, is passed as reference coordinates to the
                 // snapshot.
-                if (bplObjektpunkte != null)
+                if (bplObjektpunkte.Length != 0)
                 {
                     var bplObjektpunkt = bplObjektpunkte[0];
                     bplKoordinaten = new Koordinaten(bplObjektpunkt.X, bplObjektpunkt.Y, bplObjektpunkt.H);
@@ -216,7 +216,7 @@ namespace SoldeVex.Bahnplan
             {
                 foreach (var objektkoordinaten in bplObjektkoordinatenliste)
                 {
-                    KoordinatenRestaurieren(bplObjekt, objektkoordinaten);
+                    KoordinatenRestaurieren(bplObjekte[bplObjektkoordinatenliste.IndexOf(objektkoordinaten)], objektkoordinaten);
                 }
             }
             bplObjekt.Hilfslinien.Clear();
@@ -745,7 +745,7 @@ namespace SoldeVex.Bahnplan
                 foreach (var obj in hashtable.Keys)
                     index = (int)hashtable[obj];
                 // The part number is shown 1-based; RemoveAt uses the 0-based index.
-                if (FormUtilities.Ask(this, "Wollen Sie das Objektteil Nr. " + (index + 1) + " des Objekts \"" + bplObjekt.Objektname + "\" wirklich löschen?", false))
+                if (FormUtilities.Ask(this, "Wollen Sie das Objektteil Nr. " + (index + 1) + " des Objekts \"" + bplObjekt.Objektname.Text + "\" wirklich löschen?", false))
                 {
                     bplObjekt.Objektteile.RemoveAt(index);
                     BplNewIndex();
