@@ -24,15 +24,9 @@ namespace SoldeVex.Tests
       return o.GetType().GetField(name, Privat).GetValue(o);
     }
 
-    private static UserControlBahnplan Uc(FormMain f)
-    {
-      return f.ActiveBahnplan.UserControlBahnplan;
-    }
+    private static UserControlBahnplan Uc(FormMain f) => f.ActiveBahnplan.UserControlBahnplan;
 
-    private static List<BplObjekt> Objekte(FormMain f)
-    {
-      return (List<BplObjekt>)Feld(Uc(f), "m_bplObjektListe");
-    }
+    private static List<BplObjekt> Objekte(FormMain f) => (List<BplObjekt>)Feld(Uc(f), "m_bplObjektListe");
 
     private static T Ctl<T>(Control form, string name) where T : Control
     {
@@ -69,15 +63,17 @@ namespace SoldeVex.Tests
       });
       foreach (Point ecke in ecken.Length == 0 ? s_ecken : ecken)
         Klick(f, ecke);
-      Ctl<Button>(Application.OpenForms.OfType<BplDlgToolTipOkCancel>().Single(), "buttonOk").PerformClick();
-      Application.DoEvents();
+      ToolTip("buttonOk");
       return Objekte(f).Last();
     }
 
-    private static List<BplObjektpunkt> Punkte(BplObjekt objekt, int teil = 0)
+    private static void ToolTip(string button)
     {
-      return objekt.Objektteile[teil].Objektpunkte;
+      Ctl<Button>(Application.OpenForms.OfType<BplDlgToolTipOkCancel>().Single(), button).PerformClick();
+      Application.DoEvents();
     }
+
+    private static List<BplObjektpunkt> Punkte(BplObjekt objekt, int teil = 0) => objekt.Objektteile[teil].Objektpunkte;
 
     /// <summary>
     /// Selects the object by a click on one of its points.
@@ -96,10 +92,16 @@ namespace SoldeVex.Tests
       Frame.Answer(() => Frame.Click(f, item), answer);
     }
 
-    private static void Ja(Form box)
+    private static Action<Form> Setze(string feld, decimal wert, string button = "buttonOk")
     {
-      box.DialogResult = DialogResult.Yes;
+      return dlg =>
+      {
+        Ctl<NumericUpDown>(dlg, feld).Value = wert;
+        Ctl<Button>(dlg, button).PerformClick();
+      };
     }
+
+    private static void Ja(Form box) => box.DialogResult = DialogResult.Yes;
 
     /// <summary>
     /// Answers a file dialog of Mono with the file name.
@@ -124,7 +126,7 @@ namespace SoldeVex.Tests
 
     private static void Schließen(FormMain f)
     {
-      f.ActiveBahnplan.UserControlBahnplan.BplIgnoreChanges();
+      Uc(f).BplIgnoreChanges();
       f.Close();
       Application.DoEvents();
     }
@@ -155,7 +157,7 @@ namespace SoldeVex.Tests
       });
       Klick(f, new Point(500, 100));
       Klick(f, new Point(500, 300));
-      Ctl<Button>(Application.OpenForms.OfType<BplDlgToolTipOkCancel>().Single(), "buttonOk").PerformClick();
+      ToolTip("buttonOk");
       Assert.Equal("Dach", haus.Objektteile[1].Objektteilname.Text);
       Assert.Equal(new[] { new Point(500, 100), new Point(500, 300) }, Punkte(haus, 1).Select(p => Pixel(f, p)));
       Schließen(f);
@@ -207,17 +209,9 @@ namespace SoldeVex.Tests
       BplObjektpunkt punkt = Punkte(haus)[2];
       Wähle(f, punkt);
       decimal x = Math.Round((decimal)punkt.X, 2) + 1;
-      Menü(f, "objektKoordinatenÄndernToolStripMenuItem", dlg =>
-      {
-        Ctl<NumericUpDown>(dlg, "numericUpDownX").Value = x;
-        Ctl<Button>(dlg, "buttonOk").PerformClick();
-      });
+      Menü(f, "objektKoordinatenÄndernToolStripMenuItem", Setze("numericUpDownX", x));
       Assert.Equal((double)x, punkt.X, 6);
-      Menü(f, "objektKoordinatenÄndernToolStripMenuItem", dlg =>
-      {
-        Ctl<NumericUpDown>(dlg, "numericUpDownX").Value = x + 1;
-        Ctl<Button>(dlg, "buttonCancel").PerformClick();
-      });
+      Menü(f, "objektKoordinatenÄndernToolStripMenuItem", Setze("numericUpDownX", x + 1, "buttonCancel"));
       Assert.Equal((double)x, punkt.X, 6);
       Schließen(f);
     }
@@ -252,11 +246,7 @@ namespace SoldeVex.Tests
       });
       Assert.Equal(vorher.Select(x => Math.Round(x + 2.5, 4)), Xe(haus));
       Point name = Pixel(f, haus.Objektname.Objektpunkt);
-      Menü(f, "objektVerschiebenToolStripMenuItem", dlg =>
-      {
-        Ctl<NumericUpDown>(dlg, "numericUpDownX").Value = 100;
-        Ctl<Button>(dlg, "buttonCancel").PerformClick();
-      });
+      Menü(f, "objektVerschiebenToolStripMenuItem", Setze("numericUpDownX", 100, "buttonCancel"));
       Assert.Equal(vorher.Select(x => Math.Round(x + 2.5, 4)), Xe(haus));
       Assert.Equal(name, Pixel(f, haus.Objektname.Objektpunkt));
       Schließen(f);
@@ -272,11 +262,7 @@ namespace SoldeVex.Tests
       // Selected as a whole, no point of them is.
       Frame.Click(f, "objektAlleSelektierenToolStripMenuItem");
       Assert.True(haus.Selected && hütte.Selected);
-      Menü(f, "objektVerschiebenToolStripMenuItem", dlg =>
-      {
-        Ctl<NumericUpDown>(dlg, "numericUpDownX").Value = 100;
-        Ctl<Button>(dlg, "buttonCancel").PerformClick();
-      });
+      Menü(f, "objektVerschiebenToolStripMenuItem", Setze("numericUpDownX", 100, "buttonCancel"));
       Assert.Equal(vorher, Xe(haus).Concat(Xe(hütte)));
       Schließen(f);
     }
@@ -299,11 +285,7 @@ namespace SoldeVex.Tests
       Assert.Equal(a.X, b.X, 6);
       Assert.Equal(a.Y - länge, b.Y, 6);
       double[] vorher = Xe(haus);
-      Menü(f, "objektDrehenToolStripMenuItem", dlg =>
-      {
-        Ctl<NumericUpDown>(dlg, "numericUpDownAzimut").Value = 45;
-        Ctl<Button>(dlg, "buttonCancel").PerformClick();
-      });
+      Menü(f, "objektDrehenToolStripMenuItem", Setze("numericUpDownAzimut", 45, "buttonCancel"));
       Assert.Equal(vorher, Xe(haus));
       Schließen(f);
     }
@@ -317,19 +299,11 @@ namespace SoldeVex.Tests
       Frame.Click(f, "objektteilAlsKopieHinzufügenToolStripMenuItem");
       double[] vorher = Xe(haus);
       Wähle(f, Punkte(haus, 1)[0]);
-      Menü(f, "objektteliVerschiebenToolStripMenuItem", dlg =>
-      {
-        Ctl<NumericUpDown>(dlg, "numericUpDownX").Value = 250;
-        Ctl<Button>(dlg, "buttonOk").PerformClick();
-      });
+      Menü(f, "objektteliVerschiebenToolStripMenuItem", Setze("numericUpDownX", 250));
       Assert.Equal(vorher.Select((x, i) => i < 3 ? x : Math.Round(x + 2.5, 4)), Xe(haus));
       BplObjektpunkt a = Punkte(haus, 1)[0], b = Punkte(haus, 1)[1];
       double länge = b.X - a.X;
-      Menü(f, "objektteilDrehenToolStripMenuItem", dlg =>
-      {
-        Ctl<NumericUpDown>(dlg, "numericUpDownAzimut").Value = 180;
-        Ctl<Button>(dlg, "buttonOk").PerformClick();
-      });
+      Menü(f, "objektteilDrehenToolStripMenuItem", Setze("numericUpDownAzimut", 180));
       Assert.Equal(a.Y - länge, b.Y, 6);
       Assert.Equal(vorher.Take(3), Xe(haus).Take(3));
       Schließen(f);
@@ -416,6 +390,34 @@ namespace SoldeVex.Tests
       });
       Klick(f, Pixel(f, Punkte(haus)[0]));
       Assert.False(haus.Selected || Punkte(haus)[0].Selected);
+      Schließen(f);
+    }
+
+    [Fact]
+    public void CancelOfTheCaptureDropsTheNewPartOrObjectAndACircleTakesOneClick()
+    {
+      FormMain f = Frame.Start("SoldeVexTestsFrameObjekt");
+      BplObjekt haus = Haus(f);
+      Wähle(f, Punkte(haus)[0]);
+      Menü(f, "objektNeuesObjektteilToolStripMenuItem", dlg =>
+      {
+        Ctl<RadioButton>(dlg, "radioButtonKreis").Checked = true;
+        Ctl<NumericUpDown>(dlg, "numericUpDownRadius").Value = 0.5m;
+        Ctl<Button>(dlg, "buttonOk").PerformClick();
+      });
+      Klick(f, new Point(600, 100));
+      Assert.Empty(Application.OpenForms.OfType<BplDlgToolTipOkCancel>());
+      Assert.Equal(0.5, haus.Objektteile[1].Radius);
+      Assert.Equal(new Point(600, 100), Pixel(f, Punkte(haus, 1).Single()));
+      Wähle(f, Punkte(haus)[0]);
+      Menü(f, "objektNeuesObjektteilToolStripMenuItem", dlg => Ctl<Button>(dlg, "buttonOk").PerformClick());
+      Klick(f, new Point(700, 100));
+      ToolTip("buttonCancel");
+      Assert.Equal(2, haus.Objektteile.Count);
+      Menü(f, "objektNeuToolStripMenuItem", dlg => Ctl<Button>(dlg, "buttonOk").PerformClick());
+      Klick(f, new Point(700, 100));
+      ToolTip("buttonCancel");
+      Assert.Equal(new[] { haus }, Objekte(f));
       Schließen(f);
     }
   }
