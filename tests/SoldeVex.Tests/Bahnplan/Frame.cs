@@ -31,16 +31,19 @@ namespace SoldeVex.Tests
     /// </summary>
     public static void Click(FormMain formMain, string itemName)
     {
-      // Mono's Items.Find does not look into the drop-downs.
-      Func<ToolStripItemCollection, IEnumerable<ToolStripItem>> alle = null;
-      alle = items => items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m ? alle(m.DropDownItems) : new ToolStripItem[0]));
-      var item = (ToolStripMenuItem)alle(formMain.MainMenuStrip.Items).Single(i => i.Name == itemName);
+      // Mono's Find does not search the drop-down items.
+      var item = (ToolStripMenuItem)Items(formMain.MainMenuStrip.Items).Single(i => i.Name == itemName);
       var menu = (ToolStripMenuItem)item.OwnerItem;
       menu.ShowDropDown();
       Assert.True(item.Enabled, itemName + " is disabled");
       menu.HideDropDown();
       item.PerformClick();
       Application.DoEvents();
+    }
+
+    private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+    {
+      return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m ? Items(m.DropDownItems) : Enumerable.Empty<ToolStripItem>()));
     }
 
     /// <summary>
