@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using SoldeVex.Bahnplan;
 using SoldeVex.Windows.Utilities;
@@ -86,6 +88,44 @@ namespace SoldeVex.Tests
       if (error != null)
         throw new Exception("Answering " + answered.GetType().Name + " \"" + answered.Text + "\" failed", error);
       Assert.Empty(others);
+    }
+
+    /// <summary>
+    /// A private field, as the tests read the editor's state and Mono's dialogs.
+    /// </summary>
+    public static object Feld(object o, string name)
+    {
+      return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+    }
+
+    /// <summary>
+    /// The pixel of the plan position (x, y) in the editor's picture box.
+    /// </summary>
+    public static Point Pixel(UserControlBahnplan uc, double x, double y)
+    {
+      return Point.Round(((BplGraphTransform)Feld(uc, "m_bplGraphTransform")).Scaled(x, y));
+    }
+
+    /// <summary>
+    /// The left mouse button on the plan at a pixel: each of what ("Down", "Move", "Up") in turn, so
+    /// a click is "Down", "Up".
+    /// </summary>
+    public static void Maus(UserControlBahnplan uc, Point pixel, params string[] what)
+    {
+      var e = new MouseEventArgs(MouseButtons.Left, 1, pixel.X, pixel.Y, 0);
+      foreach (string w in what)
+        typeof(UserControlBahnplan).GetMethod("PictureBoxDraw_Mouse" + w, BindingFlags.NonPublic | BindingFlags.Instance)
+          .Invoke(uc, new[] { Feld(uc, "pictureBoxDraw"), e });
+      Application.DoEvents();
+    }
+
+    /// <summary>
+    /// Clicks a button of the floating OK/Abbrechen window of a capture mode.
+    /// </summary>
+    public static void ToolTip(string button)
+    {
+      ((Button)Application.OpenForms.OfType<BplDlgToolTipOkCancel>().Single().Controls.Find(button, true).Single()).PerformClick();
+      Application.DoEvents();
     }
   }
 }

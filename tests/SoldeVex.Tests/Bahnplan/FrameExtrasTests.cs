@@ -65,21 +65,12 @@ namespace SoldeVex.Tests
       return (T)form.Controls.Find(name, true).Single();
     }
 
-    private static object Feld(object o, string name)
-    {
-      return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-    }
-
     /// <summary>
     /// The mouse on the plan at plan position (x, y): "Down", "Move" or "Up" of the picture box.
     /// </summary>
     private static void Mouse(UserControlBahnplan uc, string what, double x, double y)
     {
-      var pt = ((BplGraphTransform)Feld(uc, "m_bplGraphTransform")).Scaled(x, y);
-      var pictureBox = (PictureBox)Feld(uc, "pictureBoxDraw");
-      typeof(UserControlBahnplan).GetMethod("PictureBoxDraw_Mouse" + what, BindingFlags.Instance | BindingFlags.NonPublic)
-        .Invoke(uc, new object[] { pictureBox, new MouseEventArgs(MouseButtons.Left, 1, (int)Math.Round(pt.X), (int)Math.Round(pt.Y), 0) });
-      Application.DoEvents();
+      Frame.Maus(uc, Frame.Pixel(uc, x, y), what);
     }
 
     /// <summary>
@@ -87,9 +78,7 @@ namespace SoldeVex.Tests
     /// </summary>
     private static void ToolTipOk()
     {
-      var toolTip = Application.OpenForms.OfType<BplDlgToolTipOkCancel>().Single();
-      Ctl<Button>(toolTip, "buttonOk").PerformClick();
-      Application.DoEvents();
+      Frame.ToolTip("buttonOk");
     }
 
     private static double[] Punkte(UserControlBahnplan uc)
@@ -108,7 +97,7 @@ namespace SoldeVex.Tests
         Frame.Answer(() => Frame.Click(formMain, "gleisbildVerschiebenToolStripMenuItem"), dlg =>
         {
           Ctl<NumericUpDown>(dlg, "numericUpDownX").Value = 100;
-          vorschau = Feld(uc, "m_koordGleisbildCenter");
+          vorschau = Frame.Feld(uc, "m_koordGleisbildCenter");
           dlg.DialogResult = DialogResult.Cancel;
         });
         Assert.Equal(1.0, ((Koordinaten)vorschau).X);
@@ -137,7 +126,7 @@ namespace SoldeVex.Tests
         Frame.Answer(() => Frame.Click(formMain, "gleisbildDrehenToolStripMenuItem"), dlg =>
         {
           Ctl<NumericUpDown>(dlg, "numericUpDownDrehwinkel").Value = 90;
-          Assert.Equal(90.0, ((Hybridkoordinaten)Feld(uc, "m_gleisbildDrehenParameter")).P.T);
+          Assert.Equal(90.0, ((Hybridkoordinaten)Frame.Feld(uc, "m_gleisbildDrehenParameter")).P.T);
           dlg.DialogResult = DialogResult.Cancel;
         });
         Assert.Equal(vorher, Punkte(uc));
@@ -162,7 +151,7 @@ namespace SoldeVex.Tests
         double[] vorher = Punkte(uc);
         Frame.Answer(() => Frame.Click(formMain, "gleisbildDrehenToolStripMenuItem"), dlg => dlg.DialogResult = DialogResult.Cancel);
         Assert.Equal(vorher, Punkte(uc));
-        Assert.Null(Feld(uc, "m_gleisbildDrehenParameter"));
+        Assert.Null(Frame.Feld(uc, "m_gleisbildDrehenParameter"));
       });
     }
 
@@ -234,7 +223,7 @@ namespace SoldeVex.Tests
         Mouse(uc, "Down", 100.3, 100.4);
         Mouse(uc, "Up", 100.3, 100.4);
         ToolTipOk();
-        var messungen = (List<BplMessung>)Feld(uc, "m_bplMessungen");
+        var messungen = (List<BplMessung>)Frame.Feld(uc, "m_bplMessungen");
         BplMessung messung = messungen.Single();
         Assert.Equal("Strecke", messung.Name);
         // A pixel is 1.3 mm at 1:5.
@@ -262,7 +251,7 @@ namespace SoldeVex.Tests
         Mouse(uc, "Down", 100, 100);
         var toolTip = Application.OpenForms.OfType<BplDlgToolTipOkCancel>().Single();
         Ctl<Button>(toolTip, "buttonCancel").PerformClick();
-        Assert.Empty((List<BplMessung>)Feld(uc, "m_bplMessungen"));
+        Assert.Empty((List<BplMessung>)Frame.Feld(uc, "m_bplMessungen"));
       });
     }
 
@@ -280,7 +269,7 @@ namespace SoldeVex.Tests
         Mouse(uc, "Down", 100.2, 100.3);
         Mouse(uc, "Up", 100.2, 100.3);
         ToolTipOk();
-        BplBeschriftung beschriftung = ((List<BplBeschriftung>)Feld(uc, "m_bplBeschriftungen")).Single();
+        BplBeschriftung beschriftung = ((List<BplBeschriftung>)Frame.Feld(uc, "m_bplBeschriftungen")).Single();
         Assert.Equal("Bahnhof", beschriftung.Text);
         Assert.Equal(100.2, beschriftung.X, 2);
         Assert.Equal(100.3, beschriftung.Y, 2);
@@ -291,7 +280,7 @@ namespace SoldeVex.Tests
           Ctl<Button>(dlg, "buttonLöschen").PerformClick();
           Ctl<Button>(dlg, "buttonOk").PerformClick();
         });
-        Assert.Empty((List<BplBeschriftung>)Feld(uc, "m_bplBeschriftungen"));
+        Assert.Empty((List<BplBeschriftung>)Frame.Feld(uc, "m_bplBeschriftungen"));
       });
     }
 

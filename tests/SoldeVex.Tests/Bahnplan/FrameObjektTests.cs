@@ -19,14 +19,9 @@ namespace SoldeVex.Tests
     // The corners of the house, in pixels of the plan.
     private static readonly Point[] s_ecken = { new Point(100, 100), new Point(300, 100), new Point(300, 250) };
 
-    private static object Feld(object o, string name)
-    {
-      return o.GetType().GetField(name, Privat).GetValue(o);
-    }
-
     private static UserControlBahnplan Uc(FormMain f) => f.ActiveBahnplan.UserControlBahnplan;
 
-    private static List<BplObjekt> Objekte(FormMain f) => (List<BplObjekt>)Feld(Uc(f), "m_bplObjektListe");
+    private static List<BplObjekt> Objekte(FormMain f) => (List<BplObjekt>)Frame.Feld(Uc(f), "m_bplObjektListe");
 
     private static T Ctl<T>(Control form, string name) where T : Control
     {
@@ -35,7 +30,7 @@ namespace SoldeVex.Tests
 
     private static Point Pixel(FormMain f, BplPunkt punkt)
     {
-      return Point.Round(((BplGraphTransform)Feld(Uc(f), "m_bplGraphTransform")).Scaled(punkt.X, punkt.Y));
+      return Frame.Pixel(Uc(f), punkt.X, punkt.Y);
     }
 
     /// <summary>
@@ -43,10 +38,7 @@ namespace SoldeVex.Tests
     /// </summary>
     private static void Klick(FormMain f, Point p)
     {
-      var e = new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0);
-      foreach (string handler in new[] { "PictureBoxDraw_MouseDown", "PictureBoxDraw_MouseUp" })
-        typeof(UserControlBahnplan).GetMethod(handler, Privat).Invoke(Uc(f), new[] { Feld(Uc(f), "pictureBoxDraw"), e });
-      Application.DoEvents();
+      Frame.Maus(Uc(f), p, "Down", "Up");
     }
 
     /// <summary>
@@ -63,14 +55,8 @@ namespace SoldeVex.Tests
       });
       foreach (Point ecke in ecken.Length == 0 ? s_ecken : ecken)
         Klick(f, ecke);
-      ToolTip("buttonOk");
+      Frame.ToolTip("buttonOk");
       return Objekte(f).Last();
-    }
-
-    private static void ToolTip(string button)
-    {
-      Ctl<Button>(Application.OpenForms.OfType<BplDlgToolTipOkCancel>().Single(), button).PerformClick();
-      Application.DoEvents();
     }
 
     private static List<BplObjektpunkt> Punkte(BplObjekt objekt, int teil = 0) => objekt.Objektteile[teil].Objektpunkte;
@@ -110,7 +96,7 @@ namespace SoldeVex.Tests
     {
       return form =>
       {
-        var dialog = Feld(form, "owner");
+        var dialog = Frame.Feld(form, "owner");
         ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Privat).GetValue(dialog)).Text = dateiname;
         ((Button)typeof(FileDialog).GetField("openSaveButton", Privat).GetValue(dialog)).PerformClick();
       };
@@ -157,7 +143,7 @@ namespace SoldeVex.Tests
       });
       Klick(f, new Point(500, 100));
       Klick(f, new Point(500, 300));
-      ToolTip("buttonOk");
+      Frame.ToolTip("buttonOk");
       Assert.Equal("Dach", haus.Objektteile[1].Objektteilname.Text);
       Assert.Equal(new[] { new Point(500, 100), new Point(500, 300) }, Punkte(haus, 1).Select(p => Pixel(f, p)));
       Schließen(f);
@@ -332,7 +318,7 @@ namespace SoldeVex.Tests
       string frage = null;
       Menü(f, "objektObjektteilLöschenToolStripMenuItem", box =>
       {
-        frage = (string)Feld(box, "msgbox_text");
+        frage = (string)Frame.Feld(box, "msgbox_text");
         Ja(box);
       });
       Assert.Contains("Nr. 2 des Objekts \"Haus\"", frage);
@@ -412,11 +398,11 @@ namespace SoldeVex.Tests
       Wähle(f, Punkte(haus)[0]);
       Menü(f, "objektNeuesObjektteilToolStripMenuItem", dlg => Ctl<Button>(dlg, "buttonOk").PerformClick());
       Klick(f, new Point(700, 100));
-      ToolTip("buttonCancel");
+      Frame.ToolTip("buttonCancel");
       Assert.Equal(2, haus.Objektteile.Count);
       Menü(f, "objektNeuToolStripMenuItem", dlg => Ctl<Button>(dlg, "buttonOk").PerformClick());
       Klick(f, new Point(700, 100));
-      ToolTip("buttonCancel");
+      Frame.ToolTip("buttonCancel");
       Assert.Equal(new[] { haus }, Objekte(f));
       Schließen(f);
     }

@@ -25,11 +25,6 @@ namespace SoldeVex.Tests
       return formMain.ActiveBahnplan.UserControlBahnplan;
     }
 
-    private static T Field<T>(object o, string name)
-    {
-      return (T)typeof(UserControlBahnplan).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
     private static void Raise(Control control, string on, EventArgs e)
     {
       typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
@@ -48,11 +43,7 @@ namespace SoldeVex.Tests
     // A left click on the plan at a plan position.
     private static void Click(UserControlBahnplan uc, BplPunkt bplPunkt)
     {
-      var pictureBox = (PictureBox)uc.Controls.Find("pictureBoxDraw", true).Single();
-      var pt = Field<BplGraphTransform>(uc, "m_bplGraphTransform").Scaled(bplPunkt.X, bplPunkt.Y);
-      var e = new MouseEventArgs(MouseButtons.Left, 1, (int)Math.Round(pt.X), (int)Math.Round(pt.Y), 0);
-      Raise(pictureBox, "OnMouseDown", e);
-      Raise(pictureBox, "OnMouseUp", e);
+      Frame.Maus(uc, Frame.Pixel(uc, bplPunkt.X, bplPunkt.Y), "Down", "Up");
     }
 
     // A new window with count straight C tracks laid one after the other from the start point.
@@ -265,13 +256,13 @@ namespace SoldeVex.Tests
       FormMain formMain = Start(1);
       UserControlBahnplan uc = Plan(formMain);
       Frame.Click(formMain, "fadenkreuzToolStripMenuItem");
-      Assert.True(Field<bool>(uc, "m_fDrawFadenkreuz"));
+      Assert.True((bool)Frame.Feld(uc, "m_fDrawFadenkreuz"));
       Frame.Click(formMain, "gitternetz500ToolStripMenuItem");
-      Assert.Equal(500, Field<int>(uc, "m_gitternetzAbstand"));
+      Assert.Equal(500, (int)Frame.Feld(uc, "m_gitternetzAbstand"));
       Frame.Click(formMain, "gitternetzAusToolStripMenuItem");
-      Assert.Equal(0, Field<int>(uc, "m_gitternetzAbstand"));
+      Assert.Equal(0, (int)Frame.Feld(uc, "m_gitternetzAbstand"));
       Frame.Click(formMain, "grafischerIndexToolStripMenuItem");
-      Assert.True(Field<bool>(uc, "m_fDrawGraphIndex"));
+      Assert.True((bool)Frame.Feld(uc, "m_fDrawGraphIndex"));
       Frame.Click(formMain, "gleislängenAbStartToolStripMenuItem");
       Assert.True(uc.BplDrawGleislaengen);
       // These two are kept in the registry: each click turns them over.
@@ -284,10 +275,10 @@ namespace SoldeVex.Tests
       // The scale box, and the mouse wheel stepping it.
       var maßstab = (ToolStripComboBox)formMain.MainMenuStrip.Items["toolStripComboBoxMaßstab"];
       maßstab.Text = "10";
-      Assert.Equal(3770 / 10.0, Field<BplGraphTransform>(uc, "m_bplGraphTransform").Scale, 6);
+      Assert.Equal(3770 / 10.0, ((BplGraphTransform)Frame.Feld(uc, "m_bplGraphTransform")).Scale, 6);
       Raise(uc.Controls.Find("pictureBoxDraw", true).Single(), "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 100, 100, -120));
       Assert.Equal("15", maßstab.Text);
-      Assert.Equal(3770 / 15.0, Field<BplGraphTransform>(uc, "m_bplGraphTransform").Scale, 6);
+      Assert.Equal(3770 / 15.0, ((BplGraphTransform)Frame.Feld(uc, "m_bplGraphTransform")).Scale, 6);
       Close(formMain);
     }
 
