@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -64,6 +65,22 @@ namespace SoldeVex.Bahnplan
             }
             Gleisgruppen = gleisgruppen.ToArray();
             return Gleisgruppen;
+        }
+
+        /// <summary>
+        /// Moves a dialog to the position that SavePosition stored as "Left,Top" under the name; without one
+        /// the start position stays.
+        /// </summary>
+        public static void LoadPosition(Form form, RegistryEntry registryEntry, string name)
+        {
+            string[] v = registryEntry?.GetValue(name, "").Split(',');
+            if (v?.Length == 2)
+                form.Location = new Point(Str.ToInt32(v[0], form.Left), Str.ToInt32(v[1], form.Top));
+        }
+
+        public static void SavePosition(Form form, RegistryEntry registryEntry, string name)
+        {
+            registryEntry?.SetValue(name, form.Left + "," + form.Top);
         }
 
         public static void WaitCursorOn()

@@ -62,15 +62,12 @@ namespace SoldeVex.Bahnplan
 
     private void BplDlgKoordinatenÄndern_Load(object sender, EventArgs e)
     {
-      // Stored as "Left,Top" on closing; without it the start position stays.
-      string[] v = m_registryEntry?.GetValue(c_regPosition, "").Split(',');
-      if (v?.Length == 2)
-        Location = new Point(Str.ToInt32(v[0], Left), Str.ToInt32(v[1], Top));
+      Bahnplan.LoadPosition(this, m_registryEntry, c_regPosition);
     }
 
     private void BplDlgKoordinatenÄndern_FormClosed(object sender, FormClosedEventArgs e)
     {
-      m_registryEntry?.SetValue(c_regPosition, Left + "," + Top);
+      Bahnplan.SavePosition(this, m_registryEntry, c_regPosition);
     }
 
     private void NumericUpDown_ValueChanged(object sender, EventArgs e)
