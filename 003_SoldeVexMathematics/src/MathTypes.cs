@@ -104,10 +104,9 @@ namespace SoldeVex.Mathematics
                 if( sa.Length > 0 )
                 {
                     result = System.Convert.ToInt32(sa[0]);
-                    // The sign of the degrees is applied to minutes and seconds. Example:
-                    // "-12°30'" gives −12.5. A value like "-0°30'" has degrees 0 and sign 0, so
-                    // the negative sign is lost.
-                    int sign = Math.Sign(result);
+                    // The sign of the text is applied to minutes and seconds. Example:
+                    // "-12°30'" gives −12.5, and "-0°30'" gives −0.5.
+                    int sign = sa[0].TrimStart().StartsWith("-") ? -1 : 1;
                     if( sa.Length > 1 )
                     {
                         result += sign * System.Convert.ToInt32(sa[1]) / 60.0;

@@ -27,8 +27,8 @@ namespace SoldeVex.Mathematics
 
 		public override void Transform(double l, double b)
 		{
-			// Zone 1 starts at -180 degrees, each zone is 6 degrees wide: l = 9 gives 32.
-			zone = (int)System.Math.Floor((l + 180) / 6) + 1;
+			// Zone 1 starts at -180 degrees, each zone is 6 degrees wide: l = 9 gives 32; 180 degrees lies in zone 60.
+			zone = System.Math.Min(60, (int)System.Math.Floor((l + 180) / 6) + 1);
 			Transform(zone, l, b);
 		}
 

@@ -37,10 +37,6 @@ namespace SoldeVex.Utilities
 				{
 					m_length = file.Length;
 					m_fExists = file.Exists;
-					// Substring(1) drops the dot. An existing file without an extension throws
-					// here, and classification then falls to the name-based path below.
-					type = Analyze(file.Extension.Substring(1));
-					return;
 				}
 			}
 			catch

@@ -85,7 +85,9 @@ namespace SoldeVex.Tests
     public void FileTypesClassifyByExtension()
     {
       string file = Path.Combine(Path.GetTempPath(), "soldevex-filetypes.txt");
+      string versteckt = Path.Combine(Path.GetTempPath(), ".soldevex-versteckt");
       File.WriteAllText(file, "abc");
+      File.WriteAllText(versteckt, "abc");
       try
       {
         var text = new FileTypes(file);
@@ -93,10 +95,14 @@ namespace SoldeVex.Tests
         Assert.True(text.Exists);
         Assert.Equal(3, text.Lenth);
         Assert.False(text.IsBinary);
+        var hidden = new FileTypes(versteckt);
+        Assert.Equal(FileTypes.Type.UNIX_HIDDEN, hidden.FileType);
+        Assert.True(hidden.Exists);
       }
       finally
       {
         File.Delete(file);
+        File.Delete(versteckt);
       }
 
       var jpg = new FileTypes("/nirgends/Bild.JPEG");

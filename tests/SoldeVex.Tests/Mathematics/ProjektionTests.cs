@@ -59,6 +59,7 @@ namespace SoldeVex.Tests
     [InlineData(0, 50, 31, 31285015.7633, 5542944.0186)]
     [InlineData(12, 50, 33, 33285015.7633, 5542944.0186)]
     [InlineData(-180, 10, 1, 1171071.2639, 1106908.8542)]
+    [InlineData(180, 5, 60, 60832713.7987, 553423.9869)]
     public void UtmChoosesTheZoneByLongitude(double l, double b, int zone, double y, double x)
     {
       var utm = new UTM("WGS 84");

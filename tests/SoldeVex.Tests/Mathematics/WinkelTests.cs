@@ -16,6 +16,10 @@ namespace SoldeVex.Tests
       Assert.Equal(12.5041666667, grad, 9);
       Assert.True(GeoCoordinates.GMSToGrad("-12°30'", out grad));
       Assert.Equal(-12.5, grad, 12);
+      Assert.True(GeoCoordinates.GMSToGrad(GeoCoordinates.GradToGMS(-0.5, 0), out grad));
+      Assert.Equal(-0.5, grad, 12);
+      Assert.True(GeoCoordinates.GMSToGrad("-0°0'30\"", out grad));
+      Assert.Equal(-1 / 120.0, grad, 12);
     }
 
     [Fact]
