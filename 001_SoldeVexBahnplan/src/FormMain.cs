@@ -46,28 +46,53 @@ namespace SoldeVex.Bahnplan
             formBahnplan.Show();
             formBahnplan.WindowState = FormWindowState.Maximized;
             formBahnplan.UserControlBahnplan.BplUpdateWindows();
-            Send("Maßstabszahl", toolStripComboBoxMaßstab.Text);
             return formBahnplan;
         }
 
         /// <summary>
-        /// Opens a plan in a new window; null lets the user choose the file.
+        /// Opens a plan in a new window; null lets the user choose the file. When nothing is
+        /// loaded, the window closes again and null is returned.
         /// </summary>
         public FormBahnplan Öffnen(string filename)
         {
             FormBahnplan formBahnplan = Neu();
-            formBahnplan.UserControlBahnplan.BplMenuRequest("File/Open", filename);
+            var eventArgs = new BplEventArgs("File/Open", filename);
+            formBahnplan.UserControlBahnplan.BplMenuRequest("File/Open", eventArgs);
+            if (!(eventArgs.Response is bool fGeladen && fGeladen))
+            {
+                formBahnplan.Close();
+                return null;
+            }
             formBahnplan.UserControlBahnplan.BplUpdateWindows();
+            formBahnplan.Teileliste.Visible = formBahnplan.UserControlBahnplan.BplShowTeileliste;
             return formBahnplan;
         }
 
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            if (BplOptionen.GetOpenFileOnStartup(Bahnplan.RegistryEntry, false))
-                Öffnen(BplOptionen.GetRecentFilename(Bahnplan.RegistryEntry));
-            else
+            // A recent file that does not load leaves the start with a new plan.
+            if (!BplOptionen.GetOpenFileOnStartup(Bahnplan.RegistryEntry, false) || Öffnen(BplOptionen.GetRecentFilename(Bahnplan.RegistryEntry)) == null)
                 Neu();
+        }
+
+        /// <summary>
+        /// The status bar and the scale box show the figures of the plan that becomes active.
+        /// </summary>
+        protected override void OnMdiChildActivate(EventArgs e)
+        {
+            base.OnMdiChildActivate(e);
+            FormBahnplan child = ActiveBahnplan;
+            if (child == null)
+                return;
+            UserControlBahnplan uc = child.UserControlBahnplan;
+            statusLabelKoordinaten.Text = "";
+            BplOnEvent(child, uc, new BplEventArgs("Anzahl", uc.BplGleisliste.Length));
+            BplOnEvent(child, uc, new BplEventArgs("Maßstabszahl", uc.BplScaleNumber));
+            BplOnEvent(child, uc, new BplEventArgs("Gleis"));
+            BplOnEvent(child, uc, new BplEventArgs("Gleispunkt"));
+            BplOnEvent(child, uc, new BplEventArgs("Selection", Array.FindAll(uc.BplGleisliste, g => g.Selected)));
+            BplOnEvent(child, uc, new BplEventArgs("Objekt"));
         }
 
         private void Send(string kennung, object value = null)

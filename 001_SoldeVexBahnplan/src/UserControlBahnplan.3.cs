@@ -30,16 +30,21 @@ namespace SoldeVex.Bahnplan
 
                 case "File/Open":
                 case "Datei/Open":
+                    {
                     // The count and part-list events are raised only after the file has been
                     // loaded, so the listeners see the new track list. BplIgnoreChanges then runs
-                    // after the load has filled the plan.
-                    FileOpen(value as string);
+                    // after the load has filled the plan. Given as BplEventArgs, the file name is
+                    // its value and the response tells whether the plan was loaded.
+                    var eventArgs = value as BplEventArgs;
+                    var fResponse = FileOpen(eventArgs?.Value as string ?? value as string);
                     if (BplOnEvent != null)
                     {
                         BplOnEvent(this, new BplEventArgs("Anzahl", m_bplGleisliste.Count));
                         BplOnEvent(this, new BplEventArgs("UpdateTeileliste", new object[] { m_bplGleisliste.ToArray(), TeilelisteHeaderlines() }));
                     }
                     BplIgnoreChanges();
+                    if (eventArgs != null) eventArgs.Response = fResponse;
+                    }
                     break;
 
                 case "Datei/Save":
@@ -81,6 +86,7 @@ namespace SoldeVex.Bahnplan
                     // The index is rebuilt after tracks are added or removed, so it stays in step
                     // with the track list.
                     BplNewIndex();
+                    pictureBoxDraw.Invalidate();
                     break;
 
                 case "Edit/Copy":
@@ -90,6 +96,8 @@ namespace SoldeVex.Bahnplan
                 case "Edit/Paste":
                     PasteFromClipboard();
                     BplNewIndex();
+                    BplOnEvent?.Invoke(this, new BplEventArgs("Anzahl", m_bplGleisliste.Count));
+                    BplOnEvent?.Invoke(this, new BplEventArgs("UpdateTeileliste", new object[] { m_bplGleisliste.ToArray(), TeilelisteHeaderlines() }));
                     break;
 
                 #endregion Edit menu
@@ -305,6 +313,7 @@ namespace SoldeVex.Bahnplan
 
                 case "Gleislängen neu berechnen":
                     BplBerechneGleislaengen();
+                    pictureBoxDraw.Invalidate();
                     break;
 
                 case "Extras/AllesNeuBerechnen":
@@ -361,6 +370,7 @@ namespace SoldeVex.Bahnplan
                         }
                         if (nMindesten > 1) BplBerechneGleislaengen();
                     }
+                    pictureBoxDraw.Invalidate();
                     break;
 
                 case "Ansicht/Teileliste":

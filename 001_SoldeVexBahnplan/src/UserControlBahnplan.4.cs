@@ -550,9 +550,10 @@ namespace SoldeVex.Bahnplan
       return false;
     }
 
-    private void FileOpen(string filename)
+    private bool FileOpen(string filename)
     {
-      if (OpenDocument(filename, m_bplUndoManager))
+      bool fGeladen = OpenDocument(filename, m_bplUndoManager);
+      if (fGeladen)
       {
         BplOnEvent?.Invoke(this, new BplEventArgs("Maßstabszahl", m_maßstabszahl));
         BplNewIndex();
@@ -590,6 +591,7 @@ namespace SoldeVex.Bahnplan
       pictureBoxDraw.Invalidate();
       // Set even when opening failed.
       m_dtmSaved = DateTime.Now;
+      return fGeladen;
     }
 
 

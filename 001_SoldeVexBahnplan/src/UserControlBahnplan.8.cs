@@ -328,9 +328,9 @@ namespace SoldeVex.Bahnplan
             dlg.BplBeschriftungen = m_bplBeschriftungen.ToArray();
             if (dlg.ShowDialog(this) != DialogResult.OK)
                 return;
-            // Here the list is replaced by a new instance, unlike the measurements, and
-            // m_dtmChanged is not updated.
+            // Here the list is replaced by a new instance, unlike the measurements.
             m_bplBeschriftungen = new List<BplBeschriftung>(dlg.BplBeschriftungen);
+            m_dtmChanged = DateTime.Now;
             pictureBoxDraw.Invalidate();
             }
         #endregion

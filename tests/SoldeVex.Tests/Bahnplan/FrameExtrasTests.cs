@@ -274,6 +274,7 @@ namespace SoldeVex.Tests
         Assert.Equal(100.2, beschriftung.X, 2);
         Assert.Equal(100.3, beschriftung.Y, 2);
 
+        uc.BplIgnoreChanges();
         Frame.Answer(() => Frame.Click(formMain, "beschriftungenVerwaltenToolStripMenuItem"), dlg =>
         {
           Ctl<ListView>(dlg, "listViewBeschriftungen").Items[0].Selected = true;
@@ -281,6 +282,7 @@ namespace SoldeVex.Tests
           Ctl<Button>(dlg, "buttonOk").PerformClick();
         });
         Assert.Empty((List<BplBeschriftung>)Frame.Feld(uc, "m_bplBeschriftungen"));
+        Assert.True(uc.BplPendingChanges);
       });
     }
 

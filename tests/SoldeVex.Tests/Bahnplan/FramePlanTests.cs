@@ -84,6 +84,21 @@ namespace SoldeVex.Tests
       return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
     }
 
+    // The track count, the scale box and the scale in the status bar.
+    private static string[] Status(FormMain formMain)
+    {
+      return new[] { "statusLabelAnzahl", "toolStripComboBoxMaßstab", "statusLabelMaßstab" }.Select(n => ((ToolStripItem)Frame.Feld(formMain, n)).Text).ToArray();
+    }
+
+    // Counts the paints of the plan's whole picture box from now on; a closing menu repaints only the part it covered.
+    private static Func<int> Paints(UserControlBahnplan uc)
+    {
+      int paints = 0;
+      Control pictureBox = uc.Controls.Find("pictureBoxDraw", true).Single();
+      pictureBox.Paint += (s, e) => paints += e.ClipRectangle.Contains(pictureBox.ClientRectangle) ? 1 : 0;
+      return () => paints;
+    }
+
     [Fact]
     public void StartShowsThePaletteOfTheCatalogue()
     {
@@ -184,12 +199,26 @@ namespace SoldeVex.Tests
     [Fact]
     public void OpenFromTheMenuLoadsThePlanAndRefusesAFileThatIsNotAPlan()
     {
-      FormMain formMain = Frame.Start(Registry);
+      FormMain formMain = Start(1);
+      FormBahnplan erster = formMain.ActiveBahnplan;
+      ((ToolStripComboBox)formMain.MainMenuStrip.Items["toolStripComboBoxMaßstab"]).Text = "10";
       string path = Path.Combine(Path.GetTempPath(), "FramePlanTests.Lose.bpl");
       File.WriteAllText(path, Lose, Encoding.GetEncoding("ISO-8859-1"));
       Frame.Answer(() => Frame.Click(formMain, "öffnenToolStripMenuItem"), dlg => ChooseFile(dlg, path));
       Assert.Equal(2, Plan(formMain).BplGleisliste.Length);
       Assert.Equal("FramePlanTests.Lose.bpl", formMain.ActiveBahnplan.Text);
+      // The status bar and the scale box follow the active plan: switched to, and left after a close.
+      ((ToolStripComboBox)formMain.MainMenuStrip.Items["toolStripComboBoxMaßstab"]).Text = "3";
+      erster.Activate();
+      Application.DoEvents();
+      Assert.Equal(new[] { "Gleise 1", "10", "1:10" }, Status(formMain));
+      erster.UserControlBahnplan.BplIgnoreChanges();
+      erster.Close();
+      Application.DoEvents();
+      Assert.Equal(new[] { "Gleise 2", "3", "1:3" }, Status(formMain));
+      // An open that loads nothing leaves no window behind.
+      Frame.Answer(() => Frame.Click(formMain, "öffnenToolStripMenuItem"), dlg => ((Button)dlg.CancelButton).PerformClick());
+      Assert.Single(formMain.MdiChildren);
       string keinPlan = Path.Combine(Path.GetTempPath(), "FramePlanTests.KeinPlan.bpl");
       File.WriteAllText(keinPlan, "<Bahnplan><Objekte/></Bahnplan>");
       string message = null;
@@ -199,7 +228,7 @@ namespace SoldeVex.Tests
         dlg.Close();
       });
       Assert.Contains("keine gültige Bahnplan-Datei", message);
-      Assert.Empty(Plan(formMain).BplGleisliste);
+      Assert.Single(formMain.MdiChildren);
       Close(formMain);
     }
 
@@ -207,6 +236,7 @@ namespace SoldeVex.Tests
     public void SaveAsAndSaveWriteThePlanInLatin1AndItOpensAgainUnchanged()
     {
       FormMain formMain = Start(2);
+      Frame.Click(formMain, "teilelisteToolStripMenuItem");
       string path = Path.Combine(Path.GetTempPath(), "FramePlanTests.Gespeichert.bpl");
       File.Delete(path);
       Frame.Answer(() => Frame.Click(formMain, "speichernUnterToolStripMenuItem"), dlg => ChooseFile(dlg, path));
@@ -215,6 +245,7 @@ namespace SoldeVex.Tests
       Assert.Contains("<showMaßstab wert=", Encoding.GetEncoding("ISO-8859-1").GetString(gespeichert));
       UserControlBahnplan uc = formMain.Öffnen(path).UserControlBahnplan;
       Assert.Equal(2, uc.BplGleisliste.Length);
+      Assert.True(formMain.ActiveBahnplan.Teileliste.Visible);
       Frame.Click(formMain, "speichernToolStripMenuItem");
       Assert.Equal(gespeichert, File.ReadAllBytes(path));
       Close(formMain);
@@ -228,10 +259,14 @@ namespace SoldeVex.Tests
       Frame.Click(formMain, "allesAuswählenToolStripMenuItem");
       Assert.All(uc.BplGleisliste, g => Assert.True(g.Selected));
       Frame.Click(formMain, "kopierenToolStripMenuItem");
+      Func<int> paints = Paints(uc);
       Frame.Click(formMain, "ausschneidenToolStripMenuItem");
       Assert.Empty(uc.BplGleisliste);
+      Assert.True(paints() > 0, "the cut tracks stay drawn");
       Frame.Click(formMain, "einfügenToolStripMenuItem");
       Assert.Equal(new[] { "24188", "24188" }, uc.BplGleisliste.Select(g => g.BplGleisTyp.Nummer));
+      Assert.Equal("Gleise 2", Status(formMain)[0]);
+      Assert.Equal("24188 2", formMain.ActiveBahnplan.Teileliste.Items.Cast<ListViewItem>().Single().Text + " " + formMain.ActiveBahnplan.Teileliste.Items[0].SubItems[3].Text);
       // Pasted tracks are joined when everything is recomputed.
       Frame.Click(formMain, "allesNeuBerechnenToolStripMenuItem");
       Assert.True(Joined(uc.BplGleisliste[0], 1, uc.BplGleisliste[1], 0));
@@ -245,8 +280,10 @@ namespace SoldeVex.Tests
       UserControlBahnplan uc = Plan(formMain);
       foreach (BplGleispunkt p in uc.BplGleisliste.SelectMany(g => g.BplGleispunkte))
         p.Gleislaenge = 0;
+      Func<int> paints = Paints(uc);
       Frame.Click(formMain, "gleislängenToolStripMenuItem");
       Assert.Equal(3 * 188.3, uc.BplGleisliste[2].BplGleispunkte[1].Gleislaenge, 1);
+      Assert.True(paints() > 0, "the lengths are not drawn");
       Close(formMain);
     }
 
@@ -263,8 +300,10 @@ namespace SoldeVex.Tests
       Assert.Equal(0, (int)Frame.Feld(uc, "m_gitternetzAbstand"));
       Frame.Click(formMain, "grafischerIndexToolStripMenuItem");
       Assert.True((bool)Frame.Feld(uc, "m_fDrawGraphIndex"));
+      Func<int> paints = Paints(uc);
       Frame.Click(formMain, "gleislängenAbStartToolStripMenuItem");
       Assert.True(uc.BplDrawGleislaengen);
+      Assert.True(paints() > 0, "the lengths are not drawn");
       // These two are kept in the registry: each click turns them over.
       bool fBilder = uc.BplDrawGleiseAlsBilder, fMaßstab = uc.BplMaßstabszahlAnzeigen;
       Frame.Click(formMain, "gleiseAlsBilderDarstellenToolStripMenuItem");
