@@ -30,21 +30,19 @@ namespace SoldeVex.Bahnplan
 
                 case "File/Open":
                 case "Datei/Open":
-                    {
                     // The count and part-list events are raised only after the file has been
                     // loaded, so the listeners see the new track list. BplIgnoreChanges then runs
                     // after the load has filled the plan. Given as BplEventArgs, the file name is
                     // its value and the response tells whether the plan was loaded.
-                    var eventArgs = value as BplEventArgs;
-                    var fResponse = FileOpen(eventArgs?.Value as string ?? value as string);
+                    var openArgs = value as BplEventArgs;
+                    var fGeladen = FileOpen(openArgs?.Value as string ?? value as string);
                     if (BplOnEvent != null)
                     {
                         BplOnEvent(this, new BplEventArgs("Anzahl", m_bplGleisliste.Count));
                         BplOnEvent(this, new BplEventArgs("UpdateTeileliste", new object[] { m_bplGleisliste.ToArray(), TeilelisteHeaderlines() }));
                     }
                     BplIgnoreChanges();
-                    if (eventArgs != null) eventArgs.Response = fResponse;
-                    }
+                    if (openArgs != null) openArgs.Response = fGeladen;
                     break;
 
                 case "Datei/Save":
