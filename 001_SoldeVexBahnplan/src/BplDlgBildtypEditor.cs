@@ -110,7 +110,11 @@ namespace SoldeVex.Bahnplan {
                 panelBildpunkte.Controls[ "numericUpDownX0" ].Select();
 
                 // Shrinks the form to end 10 px below the top of the first hidden row. With that
-                // row at 116 and the panel 176 high, Height drops by 50.
+                // row at 116 and the panel 176 high, Height drops by 50. Under Mono the panels of
+                // the split container are not laid out again after the scaling to the font, so the
+                // panel is laid out first; else it is too high by the buttons' panel and the form
+                // shrinks by that much more, cutting off the rows that should stay.
+                splitContainerMain.PerformLayout();
                 if ( top.HasValue )
                     Height -= panelBildpunkte.Height - top.Value - 10;
             } catch {

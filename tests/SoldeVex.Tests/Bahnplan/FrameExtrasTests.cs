@@ -333,6 +333,9 @@ namespace SoldeVex.Tests
         Action<string> rechtsklick = button => Frame.Answer(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
           .Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0) }), dlg =>
         {
+          // Every point row of the type lies inside the panel, none cut off by the shrinking in Load.
+          Assert.All(Enumerable.Range(0, bildTyp.Bildpunkte.Length), n =>
+            Assert.InRange(Ctl<NumericUpDown>(dlg, "numericUpDownY" + n).Bottom, 0, Ctl<Panel>(dlg, "panelBildpunkte").Height));
           // Typed in; it takes effect when the click on the button takes the focus.
           var x0 = Ctl<NumericUpDown>(dlg, "numericUpDownX0");
           x0.Select();
