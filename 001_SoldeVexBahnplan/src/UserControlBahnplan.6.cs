@@ -286,12 +286,12 @@ namespace SoldeVex.Bahnplan
                     else if (this.DevelopersAid["ObjektteilNeu"] != null)
                     {
                         bplObjekt.ObjektteilLoeschen(this.DevelopersAid["ObjektteilNeu"] as BplObjekt.Objektteil);
-                        this.DevelopersAid.Remove("ObjektteilNeu");
                     }
                     else
                     {
                         this.m_bplObjektListe.Remove(bplObjekt);
                     }
+                    this.DevelopersAid.Remove("ObjektteilNeu");
                     this.DevelopersAid.Remove("ObjektNeu");
                     this.DevelopersAid.Remove("ObjektNeu.Geometrietyp");
                     this.DevelopersAid.Remove("ObjektNeu.ToolTip");

@@ -395,6 +395,11 @@ namespace SoldeVex.Tests
       Assert.Empty(Application.OpenForms.OfType<BplDlgToolTipOkCancel>());
       Assert.Equal(0.5, haus.Objektteile[1].Radius);
       Assert.Equal(new Point(600, 100), Pixel(f, Punkte(haus, 1).Single()));
+      // After a part finished with OK, a new object is still dropped by its cancel.
+      Menü(f, "objektNeuToolStripMenuItem", dlg => Ctl<Button>(dlg, "buttonOk").PerformClick());
+      Klick(f, new Point(700, 100));
+      Frame.ToolTip("buttonCancel");
+      Assert.Equal(new[] { haus }, Objekte(f));
       Wähle(f, Punkte(haus)[0]);
       Menü(f, "objektNeuesObjektteilToolStripMenuItem", dlg => Ctl<Button>(dlg, "buttonOk").PerformClick());
       Klick(f, new Point(700, 100));
