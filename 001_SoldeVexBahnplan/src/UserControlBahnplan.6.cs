@@ -692,6 +692,7 @@ namespace SoldeVex.Bahnplan
             // The new part is stored so that a cancel in ObjektNeu_OnEvent deletes just this part.
             this.DevelopersAid["ObjektteilNeu"] = bplObjekt.NeuesObjektteil();
             (this.DevelopersAid["ObjektteilNeu"] as BplObjekt.Objektteil).Objektteilname.Text = dlgObjektNeu.BplObjektteilname;
+            (this.DevelopersAid["ObjektteilNeu"] as BplObjekt.Objektteil).Objektteilart = BplObjektartname.GetArt(dlgObjektNeu.BplObjektartname);
 			this.m_registryEntry.SetValue("Objekte\\NeuesObjektteil\\" + bplObjekt.Objektname.Text, dlgObjektNeu.BplObjektartname);
 
 			// Geometrie erfassen

@@ -139,12 +139,14 @@ namespace SoldeVex.Tests
       Menü(f, "objektNeuesObjektteilToolStripMenuItem", dlg =>
       {
         Ctl<TextBox>(dlg, "textBoxObjektteilname").Text = "Dach";
+        Ctl<ComboBox>(dlg, "comboBoxObjektart").SelectedItem = "Fenster";
         Ctl<Button>(dlg, "buttonOk").PerformClick();
       });
       Klick(f, new Point(500, 100));
       Klick(f, new Point(500, 300));
       Frame.ToolTip("buttonOk");
       Assert.Equal("Dach", haus.Objektteile[1].Objektteilname.Text);
+      Assert.Equal(BplObjektart.Fenster, haus.Objektteile[1].Objektteilart);
       Assert.Equal(new[] { new Point(500, 100), new Point(500, 300) }, Punkte(haus, 1).Select(p => Pixel(f, p)));
       Schließen(f);
     }
