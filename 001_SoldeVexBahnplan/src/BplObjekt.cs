@@ -572,8 +572,7 @@ namespace SoldeVex.Bahnplan
 			/// Copies a part under a new name. Without an explicit name the text before the first
 			/// dot gets a two-digit suffix from the shared counter, e.g. "Mast.03" gives "Mast.01"
 			/// on the first call. The source part must have a label position. Radius and color are
-			/// not copied, and the copied points keep their original owner part as far as this
-			/// constructor shows.
+			/// not copied; the copied points and label point belong to the new part.
 			/// </summary>
 			public Objektteil(BplObjekt bplObjekt, Objektteil objektteil, string name = null)
 			{
@@ -582,13 +581,13 @@ namespace SoldeVex.Bahnplan
 				Objektteilart = objektteil.Objektteilart;
 				Objektteilname.Text = name != null ? name :
 					objektteil.Objektteilname.Text.Split('.')[0] + string.Format(".{0:D2}", Folgenummer++);
-				Objektteilname.Objektpunkt = new BplObjektpunkt(objektteil.Objektteilname.Objektpunkt);
+				Objektteilname.Objektpunkt = new BplObjektpunkt(objektteil.Objektteilname.Objektpunkt, this, objektteil.Objektteilname.Objektpunkt.BplVerbindung);
 
 				Durchfahrtshöhe = objektteil.Durchfahrtshöhe;
 				Überführungshöhe = objektteil.Überführungshöhe;
 
 				for (int i = 0; i < objektteil.Objektpunkte.Count; i++)
-					Objektpunkte.Add(new BplObjektpunkt(objektteil.Objektpunkte[i]));
+					Objektpunkte.Add(new BplObjektpunkt(objektteil.Objektpunkte[i], this, objektteil.Objektpunkte[i].BplVerbindung));
 			}
 
 			public BplObjektpunkt[] ObjektpunkteSelected

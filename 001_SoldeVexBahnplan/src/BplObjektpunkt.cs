@@ -30,15 +30,6 @@ namespace SoldeVex.Bahnplan
     {
     }
 
-    /// <summary>
-    /// Kopie eines Objektpunkts; sie gehört weiter zum Objektteil des Originals.
-    /// </summary>
-    public BplObjektpunkt(BplObjektpunkt bplObjektpunkt)
-      : this(bplObjektpunkt.X, bplObjektpunkt.Y, bplObjektpunkt.H, bplObjektpunkt.m_bplObjektteil,
-        bplObjektpunkt.m_bplVerbindung)
-    {
-    }
-
     public BplObjekt.Objektteil BplObjektteil
     {
       get { return m_bplObjektteil; }

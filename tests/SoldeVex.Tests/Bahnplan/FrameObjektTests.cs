@@ -162,6 +162,8 @@ namespace SoldeVex.Tests
       Assert.Matches("^Wa[0-9][0-9]$", haus.Objektteile[1].Objektteilname.Text);
       Assert.Equal(Punkte(haus)[0].X, Punkte(haus, 1)[1].X, 6);
       Assert.Equal(Punkte(haus)[1].Y - 0.005, Punkte(haus, 1)[1].Y, 6);
+      // The copy's points and its label point belong to the copy, so Punkt löschen finds them there.
+      Assert.All(Punkte(haus, 1).Append(haus.Objektteile[1].Objektteilname.Objektpunkt), p => Assert.Same(haus.Objektteile[1], p.BplObjektteil));
       Schließen(f);
     }
 
