@@ -17,7 +17,7 @@ namespace SoldeVex.Bahnplan
 
     private RegistryEntry m_registryEntry = null;
     private object[] m_userdata;
-    private readonly BplObjektpunkt[] m_objektpunkte;
+    private BplObjektpunkt[] m_objektpunkte;
     private readonly BplObjektpunkt m_zielpunkt;
     /// <summary>
     /// Set while a point's own values are shown, so that they raise no event.
@@ -80,6 +80,13 @@ namespace SoldeVex.Bahnplan
     {
       BplEventArgs args = new BplEventArgs(sender == buttonNext ? "Next" : "Previous", null, m_userdata);
       BplOnEvent?.Invoke(this, args);
+      if (args.Response is BplObjektpunkt punkt)
+      {
+        // The neighbour shown becomes the only point (user data [2], index [3]) X and Y apply to.
+        m_objektpunkte = new BplObjektpunkt[] { punkt };
+        m_userdata[2] = m_objektpunkte;
+        m_userdata[3] = 0;
+      }
       ShowPunkt(args.Response as BplObjektpunkt ?? m_objektpunkte[(int)args.Value]);
     }
 

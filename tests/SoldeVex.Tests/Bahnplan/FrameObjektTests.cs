@@ -203,6 +203,15 @@ namespace SoldeVex.Tests
       Assert.Equal((double)x, punkt.X, 6);
       Menü(f, "objektKoordinatenÄndernToolStripMenuItem", Setze("numericUpDownX", x + 1, "buttonCancel"));
       Assert.Equal((double)x, punkt.X, 6);
+      // After ">" the value typed moves the neighbour shown, not the point selected first.
+      double x0 = Punkte(haus)[0].X;
+      Wähle(f, Punkte(haus)[0]);
+      Menü(f, "objektKoordinatenÄndernToolStripMenuItem", dlg =>
+      {
+        Ctl<Button>(dlg, "buttonNext").PerformClick();
+        Setze("numericUpDownX", x)(dlg);
+      });
+      Assert.Equal(new[] { x0, (double)x }, new[] { Punkte(haus)[0].X, Math.Round(Punkte(haus)[1].X, 6) });
       Schließen(f);
     }
 
