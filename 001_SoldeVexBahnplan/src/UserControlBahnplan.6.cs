@@ -286,12 +286,12 @@ namespace SoldeVex.Bahnplan
                     else if (this.DevelopersAid["ObjektteilNeu"] != null)
                     {
                         bplObjekt.ObjektteilLoeschen(this.DevelopersAid["ObjektteilNeu"] as BplObjekt.Objektteil);
-                        this.DevelopersAid.Remove("ObjektteilNeu");
                     }
                     else
                     {
                         this.m_bplObjektListe.Remove(bplObjekt);
                     }
+                    this.DevelopersAid.Remove("ObjektteilNeu");
                     this.DevelopersAid.Remove("ObjektNeu");
                     this.DevelopersAid.Remove("ObjektNeu.Geometrietyp");
                     this.DevelopersAid.Remove("ObjektNeu.ToolTip");
@@ -692,6 +692,7 @@ namespace SoldeVex.Bahnplan
             // The new part is stored so that a cancel in ObjektNeu_OnEvent deletes just this part.
             this.DevelopersAid["ObjektteilNeu"] = bplObjekt.NeuesObjektteil();
             (this.DevelopersAid["ObjektteilNeu"] as BplObjekt.Objektteil).Objektteilname.Text = dlgObjektNeu.BplObjektteilname;
+            (this.DevelopersAid["ObjektteilNeu"] as BplObjekt.Objektteil).Objektteilart = BplObjektartname.GetArt(dlgObjektNeu.BplObjektartname);
 			this.m_registryEntry.SetValue("Objekte\\NeuesObjektteil\\" + bplObjekt.Objektname.Text, dlgObjektNeu.BplObjektartname);
 
 			// Geometrie erfassen

@@ -139,12 +139,14 @@ namespace SoldeVex.Tests
       Menü(f, "objektNeuesObjektteilToolStripMenuItem", dlg =>
       {
         Ctl<TextBox>(dlg, "textBoxObjektteilname").Text = "Dach";
+        Ctl<ComboBox>(dlg, "comboBoxObjektart").SelectedItem = "Fenster";
         Ctl<Button>(dlg, "buttonOk").PerformClick();
       });
       Klick(f, new Point(500, 100));
       Klick(f, new Point(500, 300));
       Frame.ToolTip("buttonOk");
       Assert.Equal("Dach", haus.Objektteile[1].Objektteilname.Text);
+      Assert.Equal(BplObjektart.Fenster, haus.Objektteile[1].Objektteilart);
       Assert.Equal(new[] { new Point(500, 100), new Point(500, 300) }, Punkte(haus, 1).Select(p => Pixel(f, p)));
       Schließen(f);
     }
@@ -160,6 +162,8 @@ namespace SoldeVex.Tests
       Assert.Matches("^Wa[0-9][0-9]$", haus.Objektteile[1].Objektteilname.Text);
       Assert.Equal(Punkte(haus)[0].X, Punkte(haus, 1)[1].X, 6);
       Assert.Equal(Punkte(haus)[1].Y - 0.005, Punkte(haus, 1)[1].Y, 6);
+      // The copy's points and its label point belong to the copy, so Punkt löschen finds them there.
+      Assert.All(Punkte(haus, 1).Append(haus.Objektteile[1].Objektteilname.Objektpunkt), p => Assert.Same(haus.Objektteile[1], p.BplObjektteil));
       Schließen(f);
     }
 
@@ -199,6 +203,15 @@ namespace SoldeVex.Tests
       Assert.Equal((double)x, punkt.X, 6);
       Menü(f, "objektKoordinatenÄndernToolStripMenuItem", Setze("numericUpDownX", x + 1, "buttonCancel"));
       Assert.Equal((double)x, punkt.X, 6);
+      // After ">" the value typed moves the neighbour shown, not the point selected first.
+      double x0 = Punkte(haus)[0].X;
+      Wähle(f, Punkte(haus)[0]);
+      Menü(f, "objektKoordinatenÄndernToolStripMenuItem", dlg =>
+      {
+        Ctl<Button>(dlg, "buttonNext").PerformClick();
+        Setze("numericUpDownX", x)(dlg);
+      });
+      Assert.Equal(new[] { x0, (double)x }, new[] { Punkte(haus)[0].X, Math.Round(Punkte(haus)[1].X, 6) });
       Schließen(f);
     }
 
@@ -395,6 +408,11 @@ namespace SoldeVex.Tests
       Assert.Empty(Application.OpenForms.OfType<BplDlgToolTipOkCancel>());
       Assert.Equal(0.5, haus.Objektteile[1].Radius);
       Assert.Equal(new Point(600, 100), Pixel(f, Punkte(haus, 1).Single()));
+      // After a part finished with OK, a new object is still dropped by its cancel.
+      Menü(f, "objektNeuToolStripMenuItem", dlg => Ctl<Button>(dlg, "buttonOk").PerformClick());
+      Klick(f, new Point(700, 100));
+      Frame.ToolTip("buttonCancel");
+      Assert.Equal(new[] { haus }, Objekte(f));
       Wähle(f, Punkte(haus)[0]);
       Menü(f, "objektNeuesObjektteilToolStripMenuItem", dlg => Ctl<Button>(dlg, "buttonOk").PerformClick());
       Klick(f, new Point(700, 100));
