@@ -562,14 +562,13 @@ namespace SoldeVex.Bahnplan
                 if (!string.IsNullOrEmpty(paperSize.PaperName))
                     s = paperSize.PaperName + " ";
                 // Label format: the paper name plus a space if present, then "H=" height and "B="
-                // width as whole numbers in invariant culture. Height comes first through index
-                // {1}. 470 builds the same text for the preselection, so the two formats must stay
-                // identical.
-                s += string.Format(CultureInfo.InvariantCulture, "H={1:F0} B={0:F0}", bplpaperSize.Height, bplpaperSize.Width);
+                // width as whole numbers in invariant culture. The preselection below builds the
+                // same text, so the two formats must stay identical.
+                s += string.Format(CultureInfo.InvariantCulture, "H={0:F0} B={1:F0}", bplpaperSize.Height, bplpaperSize.Width);
                 comboBoxPaperSize.Items.Add(new ListBoxObject(s, paperSize));
             }
             // Gesetzte PaperSize ermitteln und selektieren; wird sie nicht gefunden, wird der leere Eintrag ausgewählt.
-            PaperSize defPaperSize = pd.DefaultPageSettings.PaperSize;
+            PaperSize defPaperSize = BplPaperSize.Copy(pd.DefaultPageSettings.PaperSize);
             if (bplPrint?.BplPaperSize != null)
                 defPaperSize = bplPrint.BplPaperSize;
             if (defPaperSize != null)
@@ -579,7 +578,7 @@ namespace SoldeVex.Bahnplan
                 string s = null;
                 if (!string.IsNullOrEmpty(defPaperSize.PaperName))
                     s = defPaperSize.PaperName + " ";
-                s += string.Format(CultureInfo.InvariantCulture, "H={1:F0} B={0:F0}", defPaperSize.Height, defPaperSize.Width);
+                s += string.Format(CultureInfo.InvariantCulture, "H={0:F0} B={1:F0}", defPaperSize.Height, defPaperSize.Width);
                 // -1 from FindStringExact becomes 0, which selects the empty entry.
                 int index = Math.Max(0, comboBoxPaperSize.FindStringExact(s));
                 comboBoxPaperSize.SelectedIndex = index;

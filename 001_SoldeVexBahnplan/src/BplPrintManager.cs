@@ -164,6 +164,12 @@ namespace SoldeVex.Bahnplan
         // A Windows printer's origin is the printable area, not the sheet's corner.
         if (!(bplPrint.PrintDocument.PrintController?.IsPreview ?? false))
           g.TranslateTransform(-e.PageSettings.HardMarginX, -e.PageSettings.HardMarginY);
+        // Mono's preview page is portrait also in landscape: the page is drawn turned onto it.
+        else if (e.PageSettings.Landscape && e.PageBounds.Width < e.PageBounds.Height)
+        {
+          g.TranslateTransform(0, e.PageBounds.Height);
+          g.RotateTransform(-90);
+        }
         Draw(g, bplPrint, r, Inch100thPerMetre);
       }
       e.HasMorePages = false;

@@ -608,6 +608,8 @@ namespace SoldeVex.Bahnplan
       printDialog.UseEXDialog = true;
       if (printDialog.ShowDialog(this) == DialogResult.OK)
         printDialog.Document.Print();
+      // Mono's dialog leaves its print controller on the document that the preview shares.
+      printDialog.Document.PrintController = new StandardPrintController();
     }
 
     private void FilePrintPreview()
@@ -641,6 +643,8 @@ namespace SoldeVex.Bahnplan
         printPreviewDialog.FormClosed += new System.Windows.Forms.FormClosedEventHandler(PrintPreviewDialog_FormClosed);
 
         printPreviewDialog.ShowDialog(this);
+        // Mono's preview leaves its print controller on the document that printing shares.
+        printPreviewDialog.Document.PrintController = new StandardPrintController();
       }
       finally
       {

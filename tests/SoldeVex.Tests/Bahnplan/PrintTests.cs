@@ -59,6 +59,22 @@ namespace SoldeVex.Tests
     }
 
     /// <summary>
+    /// The page that the preview dialog shows, from its own preview; none fails the test.
+    /// </summary>
+    private static Bitmap PreviewPage(FormBahnplan form)
+    {
+      Bitmap page = null;
+      Frame.Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckvorschau", null), dlg =>
+      {
+        PrintPreviewControl control = ((PrintPreviewDialog)dlg).PrintPreviewControl;
+        control.Refresh();
+        page = new Bitmap(((PreviewPageInfo[])Frame.Feld(control, "page_infos")).Single().Image);
+        dlg.Close();
+      });
+      return page;
+    }
+
+    /// <summary>
     /// The tracks run 0.38 m east of the page's centre: at 1:10 that is 148 hundredths of an inch.
     /// Black on their side, nothing on the other.
     /// </summary>
@@ -109,16 +125,19 @@ namespace SoldeVex.Tests
         FormBahnplan form = OpenPlan(main);
         object[] printers = null;
         int papers = 0;
+        string paper = null;
         Bitmap preview = null;
         Frame.Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckerparameter", null), dlg =>
         {
           printers = ((ComboBox)Find(dlg, "comboBoxPrinter")).Items.Cast<object>().ToArray();
           papers = ((ComboBox)Find(dlg, "comboBoxPaperSize")).Items.Count;
+          paper = ((ComboBox)Find(dlg, "comboBoxPaperSize")).Text;
           preview = new Bitmap((Bitmap)Find(dlg, "panelPreview").Tag);
           dlg.DialogResult = DialogResult.OK;
         });
         Assert.Contains("PDF", printers);
         Assert.True(papers > 10);
+        Assert.Equal("A4 H=297 B=210", paper);
         AssertTracksRightOfCentre(preview);
       }
     }
@@ -130,18 +149,22 @@ namespace SoldeVex.Tests
       {
         FormBahnplan form = OpenPlan(main);
         PageSetupOk(form);
-        Bitmap page = null;
-        Frame.Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckvorschau", null), dlg =>
+        AssertTracksRightOfCentre(PreviewPage(form));
+        // A print after the preview gives a PDF; a preview after the print has the page, so its
+        // job went to the screen and none to the printer.
+        string[] before = PdfFiles();
+        Frame.Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Drucken", null), dlg => ((Button)dlg.AcceptButton).PerformClick());
+        Assert.Equal(1, Pages(WaitForPdf(before)));
+        AssertTracksRightOfCentre(PreviewPage(form));
+
+        // Mono's landscape page is portrait, the plan turned on it by a quarter to the left.
+        Frame.Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckerparameter", null), dlg =>
         {
-          PrintDocument document = ((PrintPreviewDialog)dlg).Document;
-          PrintController printController = document.PrintController;
-          var preview = new PreviewPrintController();
-          document.PrintController = preview;
-          document.Print();
-          document.PrintController = printController;
-          page = new Bitmap(preview.GetPreviewPageInfo().Single().Image);
-          dlg.Close();
+          ((RadioButton)Find(dlg, "radioButtonLandscape")).Checked = true;
+          dlg.DialogResult = DialogResult.OK;
         });
+        Bitmap page = PreviewPage(form);
+        page.RotateFlip(RotateFlipType.Rotate90FlipNone);
         AssertTracksRightOfCentre(page);
       }
     }
