@@ -43,6 +43,8 @@ namespace SoldeVex.Bahnplan
         public FormBahnplan Neu()
         {
             var formBahnplan = new FormBahnplan(this);
+            // Mono raises MdiChildActivate only on Activate() and Show(); a switch or a close in the MDI client raises only the plan's Activated.
+            formBahnplan.Activated += (s, e) => BahnplanAktiviert(formBahnplan);
             formBahnplan.Show();
             formBahnplan.WindowState = FormWindowState.Maximized;
             formBahnplan.UserControlBahnplan.BplUpdateWindows();
@@ -76,13 +78,17 @@ namespace SoldeVex.Bahnplan
                 Neu();
         }
 
-        /// <summary>
-        /// The status bar and the scale box show the figures of the plan that becomes active.
-        /// </summary>
         protected override void OnMdiChildActivate(EventArgs e)
         {
             base.OnMdiChildActivate(e);
-            FormBahnplan child = ActiveBahnplan;
+            BahnplanAktiviert(ActiveBahnplan);
+        }
+
+        /// <summary>
+        /// The status bar and the scale box show the figures of the plan that becomes active.
+        /// </summary>
+        private void BahnplanAktiviert(FormBahnplan child)
+        {
             if (child == null)
                 return;
             UserControlBahnplan uc = child.UserControlBahnplan;

@@ -201,15 +201,25 @@ namespace SoldeVex.Tests
     {
       FormMain formMain = Start(1);
       FormBahnplan erster = formMain.ActiveBahnplan;
-      ((ToolStripComboBox)formMain.MainMenuStrip.Items["toolStripComboBoxMaßstab"]).Text = "10";
+      var maßstab = (ToolStripComboBox)formMain.MainMenuStrip.Items["toolStripComboBoxMaßstab"];
+      maßstab.Text = "10";
       string path = Path.Combine(Path.GetTempPath(), "FramePlanTests.Lose.bpl");
       File.WriteAllText(path, Lose, Encoding.GetEncoding("ISO-8859-1"));
       Frame.Answer(() => Frame.Click(formMain, "öffnenToolStripMenuItem"), dlg => ChooseFile(dlg, path));
       Assert.Equal(2, Plan(formMain).BplGleisliste.Length);
       Assert.Equal("FramePlanTests.Lose.bpl", formMain.ActiveBahnplan.Text);
-      // The status bar and the scale box follow the active plan: switched to, and left after a close.
-      ((ToolStripComboBox)formMain.MainMenuStrip.Items["toolStripComboBoxMaßstab"]).Text = "3";
-      erster.Activate();
+      // The status bar and the scale box follow the active plan: switched to with Ctrl+Tab (Mono's MDI
+      // client takes it), and left after a close, of an empty new plan with the menu strip's close button
+      // while the box has the focus, and of the other plan.
+      maßstab.Text = "3";
+      typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(formMain.ActiveBahnplan, new object[] { new Message(), Keys.Control | Keys.Tab });
+      Application.DoEvents();
+      Assert.Same(erster, formMain.ActiveBahnplan);
+      Assert.Equal(new[] { "Gleise 1", "10", "1:10" }, Status(formMain));
+      Frame.Click(formMain, "neuToolStripMenuItem");
+      maßstab.Focus();
+      maßstab.Text = "9";
+      formMain.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.GetType().Name == "ControlBoxMenuItem" && Frame.Feld(i, "type").ToString() == "Close").PerformClick();
       Application.DoEvents();
       Assert.Equal(new[] { "Gleise 1", "10", "1:10" }, Status(formMain));
       erster.UserControlBahnplan.BplIgnoreChanges();
