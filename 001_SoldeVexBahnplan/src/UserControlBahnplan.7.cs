@@ -242,7 +242,7 @@ namespace SoldeVex.Bahnplan
 
                 Koordinaten bplKoordinaten = null;
                 var bplObjektpunkte = bplObjektteil.ObjektpunkteSelected;
-                if (bplObjektpunkte != null)
+                if (bplObjektpunkte.Length != 0)
                 {
                     var bplObjektpunkt = bplObjektpunkte[0];
                     bplKoordinaten = new Koordinaten(bplObjektpunkt.X, bplObjektpunkt.Y, bplObjektpunkt.H);
@@ -265,7 +265,7 @@ namespace SoldeVex.Bahnplan
             {
                 foreach (var objektkoordinaten in bplObjektkoordinatenliste)
                 {
-                    KoordinatenRestaurieren(bplObjektteile, objektkoordinaten);
+                    KoordinatenRestaurieren(new[] { bplObjektteile[bplObjektkoordinatenliste.IndexOf(objektkoordinaten)] }, objektkoordinaten);
                 }
             }
             bplObjektteile[0].BplObjekt.Hilfslinien.Clear();
@@ -635,7 +635,7 @@ namespace SoldeVex.Bahnplan
                 BplObjekt.Objektteil[] bplObjektteile;
                 if (bplObjektteil != null)
                     bplObjektteile = new BplObjekt.Objektteil[] { bplObjektteil };
-                else if ((bplObjektteile = ErmittleSelektierteObjektteile(true)) == null)
+                else if ((bplObjektteile = ErmittleSelektierteObjektteile(true)) != null)
                 {
                     var bplObjektteilliste = new List<BplObjekt.Objektteil>();
                     foreach (var bpozobjektteil in bplObjektteile)
@@ -648,7 +648,7 @@ namespace SoldeVex.Bahnplan
                     bplObjektteil = bplObjektteilliste[0];
                 }
                 else
-                    bplObjektteil = bplObjektteile[0];
+                    return;
 
                 var bplObjektpunkte = bplObjektteil.ObjektpunkteSelected;
                 if (bplObjektpunkte.Length != 0)
