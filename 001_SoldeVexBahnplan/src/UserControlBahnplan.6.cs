@@ -736,8 +736,9 @@ namespace SoldeVex.Bahnplan
 					return; // No Objekt
 			// es sollte genau ein Objektteil selektiert sein
 			BplObjekt.Objektteil[] objektteile = this.ErmittleSelektierteObjektteile();
-			// Null from the lookup means no part is selected. In that case ?. yields null, the
-			// test is false, and execution falls through to the alert.
+			// Null from the lookup means no part is selected; the lookup has already said so.
+			if (objektteile == null)
+				return; // No Objektteil
 			if (objektteile?.Length == 1)
 			{
 				// Einmal selektiertes Objektteil
