@@ -339,7 +339,7 @@ namespace SoldeVex.Bahnplan
 	
 	private void ComboBoxObjektart_Enter(object sender, EventArgs e)
 	{
-		AcceptButton = buttonÄndern;
+		AcceptButton = buttonOk;
 	}
 
 	private void TextBoxObjektteilname_Enter(object sender, EventArgs e)

@@ -287,6 +287,7 @@ namespace SoldeVex.Bahnplan
 						listBoxObjektarten.Items.Add(pair.First);
 				}
 			}
+			dialog.Dispose();
 			EnableObjektartControls();
 		}
 
