@@ -40,9 +40,9 @@ namespace SoldeVex.Mathematics
 
         public static string GradToDezimal(double value, int precision, bool fAlwaysPositiv)
         {
-            // Adds 360 once, so only values from −360 upward come out non-negative; a positive
-            // value comes out 360 higher.
-            if (fAlwaysPositiv) value += 360;
+            // Adds 360 to a negative value once, so values from −360 upward come out
+            // non-negative; a positive value stays as it is.
+            if (fAlwaysPositiv && value < 0) value += 360;
             return String.Format("{0:F" + precision.ToString() + "}", value);
         }
 
@@ -58,7 +58,7 @@ namespace SoldeVex.Mathematics
 
         public static string GradToGMS(double value, int precision, bool fAlwaysPositiv, bool fLeadingZeros)
         {
-            if( fAlwaysPositiv ) value += 360;
+            if( fAlwaysPositiv && value < 0 ) value += 360;
             // The sign is written in front and the magnitude is split, so −0.5 gives "-0°30'"
             // and a carry into the degrees (−12.9999999 to −13°) keeps the sign.
             string sign = value < 0 ? "-" : "";

@@ -12,6 +12,10 @@ namespace SoldeVex.Tests
       Assert.Equal("12°30'0\"", GeoCoordinates.GradToGMS(12.5, 0));
       Assert.Equal("12°30'15.0\"", GeoCoordinates.GradToGMS(12.5041666667, 1, false, true));
       Assert.Equal("7°05'03\"", GeoCoordinates.GradToGMS(7.0841666667, 0, false, true));
+      Assert.Equal("12°30'0\"", GeoCoordinates.GradToGMS(12.5, 0, true));
+      Assert.Equal("347°30'0\"", GeoCoordinates.GradToGMS(-12.5, 0, true));
+      Assert.Equal("12", GeoCoordinates.GradToDezimal(12, 0, true));
+      Assert.Equal("270", GeoCoordinates.GradToDezimal(-90, 0, true));
       Assert.True(GeoCoordinates.GMSToGrad("12°30'15\"", out double grad));
       Assert.Equal(12.5041666667, grad, 9);
       Assert.True(GeoCoordinates.GMSToGrad("-12°30'", out grad));
