@@ -299,10 +299,12 @@ namespace SoldeVex.Mathematics
                         for (int j = 1; j <= ib1; j++)
                         {
                             int k2 = d;
-                            double f1 = mat[k5];
+                            // A band wider than half the order reaches back before the first
+                            // row (k5 below 1); such rows contribute nothing.
+                            double f1 = k5 > 0 ? mat[k5] : 0.0;
 
                             for (int l = 1; l <= Math.Min(j, ib - i); l++, k2++, k5++)
-                                mat[k2] -= f1 * mat[k5];
+                                if (k5 > 0) mat[k2] -= f1 * mat[k5];
 
                             k5 += ib1 - j;
                         }

@@ -55,6 +55,12 @@ namespace SoldeVex.Tests
       Assert.True(Matrizen.CholeskyInverse(mat, abv, new double[3], 2, 5, 3));
       Assert.Equal(new double[] { 1, 2, 3, 4, 5 }, Round(abv, 1));
       Assert.Equal(new[] { 0.176533368, -0.039466806, 0.157867224, -0.03058024, 0.135062729, -0.023087646, 0.11790672, -0.017686008, 0.102652901 }, Round(mat, 1));
+      // Band as wide as the order: Qxx is the full inverse.
+      double[,] q = { { 9, 3, -6, 12 }, { 3, 26, -7, -11 }, { -6, -7, 9, 7 }, { 12, -11, 7, 65 } };
+      double[] band = { 0, 9, 3, -6, 12, 26, -7, -11, 9, 7, 65 };
+      Assert.True(Matrizen.CholeskyInverse(band, new double[5], new double[5], 4, 4, 3));
+      Assert.True(Matrizen.CholeskyInverse(q, 4));
+      Assert.Equal(Round(new[] { q[0, 0], q[0, 1], q[0, 2], q[0, 3], q[1, 1], q[1, 2], q[1, 3], q[2, 2], q[2, 3], q[3, 3] }, 0), Round(band, 1));
       Assert.False(Matrizen.CholeskyInverse(new double[] { 0, 1, 2, 1 }, new double[3], new double[3], 2, 2, 3));
       Assert.False(Matrizen.CholeskyInverse(mat, abv, new double[3], 2, 5, 7));
     }
