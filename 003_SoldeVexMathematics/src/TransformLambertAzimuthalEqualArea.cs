@@ -93,7 +93,8 @@ namespace SoldeVex.Mathematics
 
 			l = L0 + System.Math.Atan2(xU * sinC, (m * pRho) * cosB0q * cosC - (m * m) * yU * sinB0q * sinC);
 			l = l * Transformation.RHO;
-			double B1 = System.Math.Asin(System.Math.Cos(C) * sinB0q + m * yU * System.Math.Sin(C) * cosB0q / pRho);
+			// At the projection centre pRho and sin C are zero and the latitude is the origin's.
+			double B1 = System.Math.Asin(System.Math.Cos(C) * sinB0q + (pRho == 0 ? 0 : m * yU * System.Math.Sin(C) * cosB0q / pRho));
 			double sin2B1 = System.Math.Sin(2 * B1);
 			double sin4B1 = System.Math.Sin(4 * B1);
 			double sin6B1 = System.Math.Sin(6 * B1);
