@@ -663,9 +663,13 @@ namespace SoldeVex.Bahnplan
             // without validation.
             if (DialogResult == DialogResult.OK)
             {
-                // Daten des Formulars lesen und BplPrint übergeben.
-                if ((m_bplPrint = CollectCurrentData()) == null)
+                // Daten des Formulars lesen und BplPrint übergeben. On invalid input m_bplPrint
+                // keeps the input settings, which the printer change handler still reads.
+                BplPrint bplPrint = CollectCurrentData();
+                if (bplPrint == null)
                     e.Cancel = true;
+                else
+                    m_bplPrint = bplPrint;
             }
         }
 

@@ -17,7 +17,8 @@ namespace SoldeVex.Tests
 {
   /// <summary>
   /// Printing through the editor's menu requests, on CUPS with the cups-pdf printer "PDF" as the
-  /// default printer (.ci/run sets it up). Modal dialogs are answered by a timer.
+  /// default printer and a second one, "PDF2" (.ci/run sets them up). Modal dialogs are answered
+  /// by a timer.
   /// </summary>
   public class PrintTests
   {
@@ -127,14 +128,36 @@ namespace SoldeVex.Tests
         int papers = 0;
         string paper = null;
         Bitmap preview = null;
+        string alert = null;
         Frame.Answer(() => form.UserControlBahnplan.BplMenuRequest("Datei/Druckerparameter", null), dlg =>
         {
           printers = ((ComboBox)Find(dlg, "comboBoxPrinter")).Items.Cast<object>().ToArray();
           papers = ((ComboBox)Find(dlg, "comboBoxPaperSize")).Items.Count;
           paper = ((ComboBox)Find(dlg, "comboBoxPaperSize")).Text;
           preview = new Bitmap((Bitmap)Find(dlg, "panelPreview").Tag);
+          // OK with a scale of 0 is refused with an alert; in the dialog left open another
+          // printer can be chosen and taken.
+          ((TextBox)Find(dlg, "textBoxScaleNumber")).Text = "0";
+          using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+          {
+            timer.Tick += (s, e) =>
+            {
+              Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != dlg && f.Modal);
+              if (box == null)
+                return;
+              alert = (string)Frame.Feld(box, "msgbox_text");
+              box.Close();
+            };
+            timer.Start();
+            ((Button)Find(dlg, "buttonOk")).PerformClick();
+          }
+          Assert.True(dlg.Visible);
+          ((TextBox)Find(dlg, "textBoxScaleNumber")).Text = "10";
+          ((ComboBox)Find(dlg, "comboBoxPrinter")).SelectedItem = "PDF2";
           dlg.DialogResult = DialogResult.OK;
         });
+        Assert.NotNull(alert);
+        Assert.Equal("PDF2", ((BplPrintManager)Frame.Feld(form.UserControlBahnplan, "m_bplPrintManager")).BplPrint.PrinterName);
         Assert.Contains("PDF", printers);
         Assert.True(papers > 10);
         Assert.Equal("A4 H=297 B=210", paper);
