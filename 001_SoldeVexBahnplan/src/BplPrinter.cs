@@ -39,9 +39,9 @@ namespace SoldeVex.Bahnplan
 		{
 			Resolution = BplPrinter.Copy(pblPrinter.Resolution);
 			ResolutionValues = BplPrinter.Copy(pblPrinter.ResolutionValues);
-			// This calls the Copy overload for a plain PaperSize, so the size is converted from
-			// hundredths of an inch to millimetres while it is copied.
-			PaperSize = BplPaperSize.Copy(pblPrinter.PaperSize);
+			// A plain PaperSize is converted from hundredths of an inch to millimetres while it is
+			// copied; a BplPaperSize already holds millimetres and is copied unchanged.
+			PaperSize = pblPrinter.PaperSize is BplPaperSize bplPaperSize ? new BplPaperSize(bplPaperSize) : BplPaperSize.Copy(pblPrinter.PaperSize);
 			PaperSource = BplPrinter.Copy(pblPrinter.PaperSource);
 			Margins = BplPrinter.Copy(pblPrinter.Margins);
 		}
