@@ -111,15 +111,16 @@ namespace SoldeVex.Bahnplan
 			int iH, iB;
 			if ((iH = sl.IndexOf("H")) != -1)
 			{
-				// Assumes a token follows H. If H is the last token, the index goes past the end
-				// of the array.
-				Height = sl[iH + 1].ToInt32(Height);
+				// The token after H is the value; H as the last token leaves the height at 0.
+				if (iH + 1 < sl.Length)
+					Height = sl[iH + 1].ToInt32(Height);
 				iFirstFree = Math.Min(iH, iFirstFree);
 			}
 			// B is checked first, and W is looked for only when no B exists.
 			if ((iB = sl.IndexOf("B")) != -1 || (iB = sl.IndexOf("W")) != -1)
 			{
-				Width = sl[iB + 1].ToInt32(Width);
+				if (iB + 1 < sl.Length)
+					Width = sl[iB + 1].ToInt32(Width);
 				iFirstFree = Math.Min(iB, iFirstFree);
 			}
 			// 1000 is the sentinel for "no H, B or W found". That case returns null, unless the
