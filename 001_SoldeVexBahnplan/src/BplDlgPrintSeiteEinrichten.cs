@@ -192,10 +192,10 @@ namespace SoldeVex.Bahnplan
 
 
                 // Zulässige PaperSource einstellen
-                string itemText = (comboBoxPaperSource.SelectedItem as ListBoxObject).ListBoxLabel;
+                string itemText = (comboBoxPaperSource.SelectedItem as ListBoxObject)?.ListBoxLabel;
                 // "(keine Angaben)" is the placeholder added at 495 when the printer reports no
-                // paper sources. For it, and for an empty label, PaperSource stays unset. Both
-                // strings must match exactly.
+                // paper sources. For it, for an empty label and for no selection, PaperSource stays
+                // unset. Both strings must match exactly.
                 if (!string.IsNullOrEmpty(itemText) && itemText != "(keine Angaben)")
                     bplPrint.PaperSource = (comboBoxPaperSource.SelectedItem as ListBoxObject).ItemObject as PaperSource;
 
@@ -1061,7 +1061,7 @@ namespace SoldeVex.Bahnplan
                     int height = (int)(factorP * width);
                     int x = 0;
                     int y = (panelPreview.Height - height) / 2;
-                    Graphics g = panelPreview.CreateGraphics();
+                    Graphics g = e.Graphics;
                     g.DrawImage(bmp, x, y, width, height);
                 }
                 else
@@ -1073,7 +1073,7 @@ namespace SoldeVex.Bahnplan
                     int width = (int)(factorL * height);
                     int x = (panelPreview.Width - width) / 2;
                     int y = 0;
-                    Graphics g = panelPreview.CreateGraphics();
+                    Graphics g = e.Graphics;
                     g.DrawImage(bmp, x, y, width, height);
                 }
             }
@@ -1119,10 +1119,11 @@ namespace SoldeVex.Bahnplan
 
                             // MouseMove stops arriving once the cursor leaves the panel. This 200
                             // ms timer keeps checking and closes the magnifier outside the page.
-                            // Timer_Tick stops it once no magnifier is left.
+                            // Timer_Tick disposes it once its own magnifier is gone.
                             var timer = new Timer
                             {
-                                Interval = 200
+                                Interval = 200,
+                                Tag = m_bplDlgMagnifier
                             };
                             timer.Tick += new EventHandler(Timer_Tick);
                             timer.Start();
@@ -1153,7 +1154,7 @@ namespace SoldeVex.Bahnplan
         /// </summary>
         private void Timer_Tick(object sender, EventArgs e)
         {
-            if (m_bplDlgMagnifier != null)
+            if (m_bplDlgMagnifier != null && m_bplDlgMagnifier == (sender as Timer).Tag)
             {
                 Point pt = (panelPreview).PointToClient(Cursor.Position);
                 // Panel coordinates, the same system as m_rectPagePreview.
@@ -1165,7 +1166,7 @@ namespace SoldeVex.Bahnplan
                 }
             }
             else
-                (sender as Timer).Stop();
+                (sender as Timer).Dispose();
         }
 
         /// <summary>
