@@ -652,6 +652,7 @@ namespace SoldeVex.Bahnplan
       {
         if (printerName != null && printerName != bplPrint.PrinterName)
           PrintUtilities.BplSetDefaultPrinter(printerName);
+        printPreviewDialog.Dispose();
       }
     }
 
@@ -773,16 +774,17 @@ namespace SoldeVex.Bahnplan
           System.Drawing.Graphics g = args[0] as System.Drawing.Graphics;
           System.Drawing.Rectangle rectangle = (Rectangle)args[2];
           // Clip to the page area so the plan cannot draw outside it.
-          g.Clip = new Region(rectangle);
+          g.SetClip(rectangle);
           BplDraw(g, graphTransform, rectangle.X, rectangle.Y, rectangle.Width, rectangle.Height, args[3] as BplOptionen);
 
           Font font = new Font(FontFamily.GenericSansSerif, 6, FontStyle.Regular);
           float bottom = (float)(rectangle.Bottom + 10);
           // Clip widened by 20 units below so the footer drawn 10 units under the page area is not
           // cut off.
-          g.Clip = new Region(new System.Drawing.RectangleF((float)rectangle.X, (float)rectangle.Y, (float)rectangle.Width, (float)rectangle.Height + 20));
+          g.SetClip(new System.Drawing.RectangleF((float)rectangle.X, (float)rectangle.Y, (float)rectangle.Width, (float)rectangle.Height + 20));
           g.DrawString("© 1995-2023 gleisplaner.example", font, Brushes.Black, (float)rectangle.X, bottom, BplGrafik.SfmtLeft);
           g.DrawString(m_filename, font, Brushes.Black, (float)rectangle.Right, bottom, BplGrafik.SfmtRight);
+          font.Dispose();
           break;
       }
     }
