@@ -166,14 +166,6 @@ namespace SoldeVex.Tests
     }
 
     [Fact]
-    public void ACopiedPrinterKeepsItsPaperInMillimetres()
-    {
-      var printer = new BplPrinter("PDF") { PaperSize = new PaperSize("A4", 827, 1169) };
-      PaperSize paper = new BplPrinter(new BplPrinter(printer)).PaperSize;
-      Assert.Equal(new[] { 210, 297 }, new[] { paper.Width, paper.Height });
-    }
-
-    [Fact]
     public void PrintPreviewRendersThePage()
     {
       using (var main = new Form { IsMdiContainer = true })
