@@ -1,7 +1,7 @@
 /* Stand-in for the two Windows system calls SoldeVex.dll makes (kernel32 and winspool.drv are not on
    Linux); SoldeVex.dll.config maps both library names here through Mono's dllmap.
-   - GlobalMemoryStatusEx: fills the struct as MemoryStatus.MEMORYSTATUSEX declares it (nine 32-bit
-     fields) from the system's own counts; a figure past 32 bits saturates.
+   - GlobalMemoryStatusEx: fills Windows' MEMORYSTATUSEX (two 32-bit fields, then seven 64-bit ones), as
+     MemoryStatus.MEMORYSTATUSEX declares it, from the system's own counts.
    - SetDefaultPrinter: makes the named CUPS queue the default (lpoptions -d).
    Build: gcc -shared -fPIC -O2 -o libsoldevex-native.so soldevex-native.c */
 #include <stdint.h>
@@ -14,14 +14,10 @@
 
 typedef struct
 {
-  uint32_t dwLength, dwMemoryLoad, dwTotalPhys, dwAvailPhys, dwTotalPageFile, dwAvailPageFile,
-    dwTotalVirtual, dwAvailVirtual, ullAvailExtendedVirtual;
+  uint32_t dwLength, dwMemoryLoad;
+  uint64_t dwTotalPhys, dwAvailPhys, dwTotalPageFile, dwAvailPageFile, dwTotalVirtual, dwAvailVirtual,
+    ullAvailExtendedVirtual;
 } MEMORYSTATUSEX;
-
-static uint32_t saturate(uint64_t v)
-{
-  return v > UINT32_MAX ? UINT32_MAX : (uint32_t)v;
-}
 
 /* MemAvailable from /proc/meminfo in bytes, or the kernel's free count when it is missing. */
 static uint64_t available_phys(const struct sysinfo *si)
@@ -70,12 +66,12 @@ int GlobalMemoryStatusEx(MEMORYSTATUSEX *status)
   uint64_t usedVirtual = used_virtual();
 
   status->dwMemoryLoad = totalPhys ? (uint32_t)(100 - availPhys * 100 / totalPhys) : 0;
-  status->dwTotalPhys = saturate(totalPhys);
-  status->dwAvailPhys = saturate(availPhys);
-  status->dwTotalPageFile = saturate(totalPhys + si.totalswap * unit);
-  status->dwAvailPageFile = saturate(availPhys + si.freeswap * unit);
-  status->dwTotalVirtual = saturate(totalVirtual);
-  status->dwAvailVirtual = saturate(usedVirtual < totalVirtual ? totalVirtual - usedVirtual : 0);
+  status->dwTotalPhys = totalPhys;
+  status->dwAvailPhys = availPhys;
+  status->dwTotalPageFile = totalPhys + si.totalswap * unit;
+  status->dwAvailPageFile = availPhys + si.freeswap * unit;
+  status->dwTotalVirtual = totalVirtual;
+  status->dwAvailVirtual = usedVirtual < totalVirtual ? totalVirtual - usedVirtual : 0;
   status->ullAvailExtendedVirtual = 0;
   return 1;
 }

@@ -20,13 +20,13 @@ namespace SoldeVex.Utilities
 		{
 			public uint dwLength;
 			public uint dwMemoryLoad;
-			public uint dwTotalPhys;
-			public uint dwAvailPhys;
-			public uint dwTotalPageFile;
-			public uint dwAvailPageFile;
-			public uint dwTotalVirtual;
-			public uint dwAvailVirtual;
-			public uint ullAvailExtendedVirtual;
+			public ulong dwTotalPhys;
+			public ulong dwAvailPhys;
+			public ulong dwTotalPageFile;
+			public ulong dwAvailPageFile;
+			public ulong dwTotalVirtual;
+			public ulong dwAvailVirtual;
+			public ulong ullAvailExtendedVirtual;
 		}
 		
 		[System.Runtime.InteropServices.DllImport("Kernel32.dll")]

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using SoldeVex.Utilities;
 using Xunit;
@@ -19,10 +20,11 @@ namespace SoldeVex.Tests
       Assert.Equal(8, lines.Length);
       Assert.StartsWith("Memory Load: ", lines[0]);
       uint load = uint.Parse(lines[0].Split(' ').Last());
-      uint total = uint.Parse(lines[1].Split(' ').Last());
-      uint avail = uint.Parse(lines[2].Split(' ').Last());
+      ulong total = ulong.Parse(lines[1].Split(' ').Last());
+      ulong avail = ulong.Parse(lines[2].Split(' ').Last());
       Assert.InRange(load, 0u, 100u);
       Assert.True(total > 0 && avail <= total);
+      Assert.Equal(ulong.Parse(File.ReadLines("/proc/meminfo").First().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[1]) * 1024, total);
     }
 
     [Fact]
