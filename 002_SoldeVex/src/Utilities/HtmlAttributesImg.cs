@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace SoldeVex.Utilities
@@ -149,8 +150,10 @@ namespace SoldeVex.Utilities
 							// "<img src=..." starting at 10 and ending at 30, length is 16.
 							int length = end - start - 4;
 							string tag = htmlLine.Substring(start + 4, length);
-							// Splitting on the quote char gives name, value, name, value pairs.
+							// Single-quoted and unquoted values are put in double quotes first, so
+							// that splitting on the quote char gives name, value, name, value pairs.
 							// The name keeps its "=", which Trim removes.
+							tag = Regex.Replace(tag, "=\\s*(?:\"([^\"]*)\"|'([^']*)'|([^\\s\"']+))", m => "=\"" + m.Groups[1].Value + m.Groups[2].Value + m.Groups[3].Value + "\"");
 							string[] tags = tag.Split('"');
 
 							for (int tagIndex = 0 ; tagIndex < tags.Length ; tagIndex++)
@@ -158,11 +161,11 @@ namespace SoldeVex.Utilities
 								string[] styles;
 								string keyword = tags[tagIndex].Trim(new char[] { ' ', '=', ';' });
 
-								if (keyword.Length == 0)
+								// The last part follows the last value, such as the "/" of a
+								// self-closing tag, and has no value of its own.
+								if (keyword.Length == 0 || tagIndex == tags.Length - 1)
 									continue;
 
-								// Assumes every name is followed by a quoted value. Unquoted
-								// attributes shift the pairing.
 								string argument = tags[++tagIndex];
 
 								switch (keyword)

@@ -15,6 +15,7 @@ namespace SoldeVex.Tests
       Assert.True(changed);
       Assert.Equal("&AUML; &nbsp; &x", handler.RemoveHtmlUmlaute("&AUML; &nbsp; &x", out changed));
       Assert.False(changed);
+      Assert.Equal("Tom & Jerry & ä", handler.RemoveHtmlUmlaute("Tom & Jerry & &auml;"));
 
       string encoded = handler.ErsetzeUmlaute("Ærø „Grüße“ 'x' € &auml;", out bool replaced);
       Assert.True(replaced);
@@ -37,6 +38,7 @@ namespace SoldeVex.Tests
           "<a href=\"gross.jpg\"> <img src=\"klein.jpg\" alt=\"Br&uuml;cke\" width=\"120px\"",
           "  style=\"height: 80px; border: 2px solid\"></a>",
           "</flexible_text>",
+          "<img src='unten.jpg' width=40 alt=\"Gleis\"/>",
         });
         var reader = new HtmlAttributesImg(null, null);
 
@@ -50,9 +52,12 @@ namespace SoldeVex.Tests
         Assert.Equal("2", tags[0].Border);
 
         tags = reader.GetTags(file, false);
-        Assert.Equal(2, tags.Length);
+        Assert.Equal(3, tags.Length);
         Assert.Equal("aussen.jpg", tags[0].Src);
         Assert.Null(tags[0].Href);
+        Assert.Equal("unten.jpg", tags[2].Src);
+        Assert.Equal(40, tags[2].Width);
+        Assert.Equal("Gleis", tags[2].Alt);
       }
       finally
       {
