@@ -341,13 +341,15 @@ namespace SoldeVex.Utilities
     public static bool IsInt(string s)
     {
       if (!Str.IsValid(s)) return false;
-        // Signs are allowed anywhere and any number of times, so "1-2" passes here and
-        // Convert.ToInt32 then throws.
+        // Only digits and signs pass the loop; TryParse then takes a single leading sign and a
+        // value within int range, so "1-2", "-" and "99999999999" are no int and Convert.ToInt32
+        // does not throw.
         foreach (char ch in s.ToCharArray())
           if ('0' > ch || ch > '9')
             if (ch != '-' && ch != '+')
               return false;
-      return true;
+      int i;
+      return int.TryParse(s, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out i);
     }
 
     public static int ToInt32(object obj)
@@ -465,20 +467,19 @@ namespace SoldeVex.Utilities
     public static string JSonToAnsi(string s, System.Text.Encoding encoding)
     {
       // Im Json steht z.B. "\u0022" als Unicode im Text
-      // Wir suchen uns den Zeichencode (0x22) raus und Wandeln ihn in Ansi "22"
+      // Wir suchen uns den Zeichencode (0x22) raus und setzen das Zeichen U+0022 dafür ein
       // Entspricht das unserem Umlauten, ersetzen wir den Unicode im Text mit Ansi in diesem Text
       // Visual Studio arbeited intern nur mit Unicode, darum muss man hier etwas tricksen
 
       System.Text.Encoding enc = System.Text.Encoding.Default;
 
-      System.Text.RegularExpressions.MatchCollection matchCollection = Regex.Matches(s, @"\\u.{4}");
+      System.Text.RegularExpressions.MatchCollection matchCollection = Regex.Matches(s, @"\\u[0-9a-fA-F]{4}");
       Hashtable foundEntries = new Hashtable();
       foreach (Match match in matchCollection)
       {
         if (foundEntries[match.Value] == null)
         {
-          byte[] hexToByte = new byte[] { byte.Parse(match.Value.Substring(2), NumberStyles.HexNumber) };
-          s = s.Replace(match.Value, enc.GetString(hexToByte)); // dieser Aufruf benötigt ein Array[]!
+          s = s.Replace(match.Value, ((char)int.Parse(match.Value.Substring(2), NumberStyles.HexNumber)).ToString());
           foundEntries[match.Value] = 1;
         }
       }

@@ -65,6 +65,9 @@ namespace SoldeVex.Tests
       Assert.Equal(12, Str.ToInt32("12", 7));
       Assert.Equal(-3, Str.ToInt32((object)"-3"));
       Assert.Equal(7, Str.ToInt32("1.5", 7));
+      Assert.Equal(7, Str.ToInt32("1-2", 7));
+      Assert.Equal(7, Str.ToInt32("99999999999", 7));
+      Assert.Equal(0, Str.ToInt32((object)"-"));
       Assert.Equal(0, Str.ToInt32((object)null));
       Assert.False(Str.IsInt(" "));
     }
@@ -133,6 +136,7 @@ namespace SoldeVex.Tests
     public void JSonEscapesBecomeCharacters()
     {
       Assert.Equal("sagt \"hallo\"", Str.JSonToAnsi("sagt \\u0022hallo\\u0022", Encoding.UTF8));
+      Assert.Equal("5 \u20ac f\u00fcr \\uZZ12", Str.JSonToAnsi("5 \\u20ac f\\u00fcr \\uZZ12", Encoding.UTF8));
     }
   }
 }
