@@ -44,6 +44,10 @@ namespace SoldeVex.Tests
         Assert.Equal(0, entry.GetValue("Anzahl", 0));
         entry.DeleteSubkey("Grid");
         Assert.Equal(0, entry.GetValue("Grid\\Width", 0));
+        entry.SetValue("Leer\\Wert", 1);
+        entry.Delete("Leer");
+        Assert.Equal(0, entry.GetValue("Leer\\Wert", 0));
+        Assert.Equal("Plan", entry.GetValue("Name", "x"));
         entry.Delete();
         Assert.Equal("x", entry.GetValue("Name", "x"));
       }

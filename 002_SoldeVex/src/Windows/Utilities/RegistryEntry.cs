@@ -50,7 +50,7 @@ namespace SoldeVex.Windows.Utilities
       try
       {
         string regPath = Key(ref entryKey);
-        Registry.CurrentUser.DeleteSubKey(regPath, false);
+        Registry.CurrentUser.DeleteSubKey(regPath + "\\" + entryKey, false);
       }
       catch
       {
@@ -92,7 +92,7 @@ namespace SoldeVex.Windows.Utilities
         RegistryKey key = Registry.CurrentUser.OpenSubKey(regPath, true);
         // Creates the key when it is missing so the first write succeeds.
         if (key == null) key = Registry.CurrentUser.CreateSubKey(regPath);
-        key.SetValue(entryKey, entryValue);
+        using (key) key.SetValue(entryKey, entryValue);
       }
       catch
       {
@@ -143,9 +143,9 @@ namespace SoldeVex.Windows.Utilities
       try
       {
         string regPath = Key(ref entryKey);
-        RegistryKey key = Registry.CurrentUser.OpenSubKey(regPath, false);
         // Returns defaultValue when the key exists but the value name does not.
-        if (key != null) return key.GetValue(entryKey, defaultValue);
+        using (RegistryKey key = Registry.CurrentUser.OpenSubKey(regPath, false))
+          if (key != null) return key.GetValue(entryKey, defaultValue);
       }
       catch
       {
@@ -210,8 +210,11 @@ namespace SoldeVex.Windows.Utilities
               if (propNameArr != null && propNameArr.Length > 0)
                 arrayList.Add(new SoldeVex.Utilities.Pair(subKey1.ToString(), subKey1.GetValue(propNameArr[0])));
             }
+          subKey2.Close();
         }
+        if (subKey1 != null) subKey1.Close();
       }
+      classesRoot.Close();
 
       return arrayList;
     }
