@@ -73,7 +73,8 @@ namespace SoldeVex.Utilities
                         string[] parmArr = aValueStr.Split(';');
                         if (parmArr.Length > 2)
                         {
-                          Assembly assembly = FileUtilities.FindAtTheSameLocation(Assembly.GetCallingAssembly(), parmArr[2]);
+                          Assembly assembly = null;
+                          try { assembly = FileUtilities.FindAtTheSameLocation(Assembly.GetCallingAssembly(), parmArr[2]); } catch (Exception exc) { log.Warn(exc); }
                           if (assembly != null)
                           {
                             Type[] types = assembly.GetExportedTypes();
@@ -82,7 +83,7 @@ namespace SoldeVex.Utilities
                               aValueStr = parmArr[0];
                               foreach (Type t in types)
                                 if (t.Name == aValueStr)
-                                  return Activator.CreateInstance(t);
+                                  try { return Activator.CreateInstance(t); } catch (Exception exc) { log.Warn(exc); }
                             }
                           }
                         }

@@ -213,6 +213,9 @@ namespace SoldeVex.Utilities
 		/// </summary>
 		public static string FindFileAtTheSameLocation(Assembly currentAssembly, string filename)
 		{
+			if (currentAssembly.Location.Length == 0)
+				return null;
+
 			FileInfo assemblyFile = new FileInfo(currentAssembly.Location);
 
 			if (assemblyFile.Exists)

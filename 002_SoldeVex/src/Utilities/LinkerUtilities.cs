@@ -26,9 +26,8 @@ namespace SoldeVex.Utilities
 				int secondsSince1970 = BitConverter.ToInt32(b, i + c_LinkerTimestampOffset);
 				DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0);
 				dt = dt.AddSeconds(secondsSince1970);
-				// Only the whole hours of the local UTC offset are added, so a zone that is offset
-				// by half an hour loses those minutes.
-				dt = dt.AddHours(TimeZone.CurrentTimeZone.GetUtcOffset(dt).Hours);
+				// The local UTC offset is added with its minutes.
+				dt = dt.Add(TimeZone.CurrentTimeZone.GetUtcOffset(dt));
 				return dt;
 			}
 			catch

@@ -30,18 +30,19 @@ namespace SoldeVex.Utilities
       return null;
     }
 
-    public static void BplSetDefaultPrinter(string printerName)
+    public static bool BplSetDefaultPrinter(string printerName)
     {
       try
       {
         // Failure is shown by the false return and the Win32 last error, not by an exception, so
-        // the catch sees only marshalling problems and the result is discarded.
-        SetDefaultPrinter(printerName);
+        // the catch sees only marshalling problems; both give false.
+        return SetDefaultPrinter(printerName);
       }
       catch (Exception error)
       {
         log.Error(error);
       }
+      return false;
     }
 
   } // End of class PrintUtilities

@@ -41,11 +41,11 @@ namespace SoldeVex.Windows.File {
 		}
 		private void AddDirsAndFiles(string startDir) {
 			// Subfolders are searched before this folder's own files, so deeper files come first
-			// in the list.
+			// in the list; a subfolder that cannot be read is passed over.
 			if (m_fRecurse) {
 				string[] dirs = Directory.GetDirectories(startDir);
 				for (int i = 0; dirs != null && i < dirs.Length; i++)
-					AddDirsAndFiles(dirs[i]);
+					try { AddDirsAndFiles(dirs[i]); } catch (UnauthorizedAccessException) { }
 			}
 			// Without patterns all files are taken; each pattern is queried on its own, so a file
 			// matching two patterns is listed twice.

@@ -209,9 +209,10 @@ namespace SoldeVex.Windows.Utilities {
         }
 
         public static DateTime? DateTimeDialog(System.Windows.Forms.Form parentForm, DateTime? dtmOnStartUp, String hintText) {
-            var dialog = new DlgDateTime(dtmOnStartUp, hintText);
-            if (dialog.ShowDialog(parentForm) == DialogResult.OK)
-                return dialog.DateTime;
+            using (var dialog = new DlgDateTime(dtmOnStartUp, hintText)) {
+                if (dialog.ShowDialog(parentForm) == DialogResult.OK)
+                    return dialog.DateTime;
+            }
 
             return null;
         }
@@ -364,14 +365,13 @@ namespace SoldeVex.Windows.Utilities {
                 int size = fVertical ? splitContainer.Height : splitContainer.Width;
                 switch (splitContainer.FixedPanel) {
                     case FixedPanel.Panel1:
-                        int minSize = fVertical ? splitContainer.Panel1.Height : splitContainer.Panel1.Width;
-                        // Panel1 can only grow: the new distance must exceed its current size.
-                        if (splitterDistance > minSize) splitContainer.SplitterDistance = splitterDistance;
+                        int minSize = splitContainer.Panel1MinSize;
+                        // Panel1 keeps at least its minimum size.
+                        if (splitterDistance >= minSize) splitContainer.SplitterDistance = splitterDistance;
                         break;
                     case FixedPanel.Panel2:
-                        int maxSize = fVertical ? splitContainer.Panel2.Height : splitContainer.Panel2.Width;
-                        // Panel2 can only grow: the distance must stay below where Panel2
-                        // currently starts.
+                        int maxSize = splitContainer.Panel2MinSize;
+                        // Panel2 keeps at least its minimum size.
                         if (splitterDistance < (size - maxSize)) splitContainer.SplitterDistance = splitterDistance;
                         break;
                     default:
