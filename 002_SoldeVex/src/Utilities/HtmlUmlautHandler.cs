@@ -129,8 +129,9 @@ namespace SoldeVex.Utilities
         {
           // An '&' that is followed by another one before the semicolon is plain text; the
           // entity starts at the last '&'.
-          sNew.Append(s.Substring(index, s.LastIndexOf('&', end) - index));
-          index = s.LastIndexOf('&', end);
+          int entity = s.LastIndexOf('&', end);
+          sNew.Append(s.Substring(index, entity - index));
+          index = entity;
           int     len = end - index + 1;
           string  sOld = s.Substring(index, len);
           if (m_minUmlCodeLength <= len && len <= m_maxUmlCodeLength
