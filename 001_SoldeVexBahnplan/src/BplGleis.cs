@@ -912,13 +912,11 @@ namespace SoldeVex.Bahnplan
 			{
 				BplGleisTyp bgtypC = Bahnplan.GetGleistyp(gtyp, null);
 				if (bgtypC?.BplGleisgruppe?.Gleisgruppenname == "Märklin.C")
-				{
 					m_bplGleisTyp = bgtyp = bgtypC;
-					if (bgtyp is null)
-					{
-						throw new Exception("Kein Gleistyp für Nummer \"" + gtyp + "\" und Zusatz \"" + gzus + "\"." +
-							Environment.NewLine + "Es fehlt zudem ein Basiseintrag für die C-Gleisnummer (ohne Zusatz).");
-					}
+				if (bgtyp is null)
+				{
+					throw new Exception("Kein Gleistyp für Nummer \"" + gtyp + "\" und Zusatz \"" + gzus + "\"." +
+						Environment.NewLine + "Es fehlt zudem ein Basiseintrag für die C-Gleisnummer (ohne Zusatz).");
 				}
 			}
 			// "selected" is required. "marked" is optional and false when missing.

@@ -36,7 +36,7 @@ namespace SoldeVex.Tests
       Laden();
       Assert.Null(BahnplanKatalog.GetGleistyp("24188", "X"));
       Assert.Equal("24188", Deserialisiert("24188", "X").BplGleisTyp.Nummer);
-      Assert.Null(Deserialisiert("5106", "X").BplGleisTyp);
+      Assert.Contains("\"5106\" und Zusatz \"X\"", Assert.Throws<Exception>(() => Deserialisiert("5106", "X")).Message);
     }
 
     private static BplGleis Deserialisiert(string typ, string zusatz)
