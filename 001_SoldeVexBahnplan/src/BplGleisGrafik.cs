@@ -67,14 +67,14 @@ namespace SoldeVex.Bahnplan
             switch (pt2.Punktart)
             {
                 case BplPunktarten.GERADE:
-                    // Here the end bar and the second helper point are placed at the offset from
-                    // the start, not at the absolute position.
+                    // The end point is given absolutely; (x1, y1) is its offset from the start and
+                    // gives the length.
                     float x1 = (float)pt2.Werteliste[0] - x;
                     float y1 = (float)pt2.Werteliste[1] - y;
-                    bplGleisGrafik = Create(x1, y1, 0d);
+                    bplGleisGrafik = Create(x + x1, y + y1, 0d);
                     bplGleisGrafik.m_hilfspunktliste = new PointF[2];
                     bplGleisGrafik.m_hilfspunktliste[0] = new PointF(x, y);
-                    bplGleisGrafik.m_hilfspunktliste[1] = new PointF(x1, y1);
+                    bplGleisGrafik.m_hilfspunktliste[1] = new PointF(x + x1, y + y1);
                     bplGleisGrafik.m_gleislaenge = Math.Sqrt(x1 * x1 + y1 * y1);
                     bplGleisGrafik.CalculateMaxMin(bplGleisGrafik.m_hilfspunktliste);
                     break;
@@ -91,9 +91,8 @@ namespace SoldeVex.Bahnplan
                     // The angle one spacing step spans; r 100 gives about 14.3 degrees, so a
                     // 30-degree curve gets 2 segments.
                     double pktwinkel = Punktabstand / r * (180d / Math.PI);
-                    // A curve shorter than one spacing gives 0 segments; dividing by it below then
-                    // gives an infinite step angle.
-                    int anzAussen = (int)Math.Abs(alpha / pktwinkel);
+                    // A curve shorter than one spacing still gets 1 segment, from start to end.
+                    int anzAussen = Math.Max(1, (int)Math.Abs(alpha / pktwinkel));
                     bplGleisGrafik.m_hilfspunktliste = new PointF[anzAussen + 1];
                     bplGleisGrafik.m_hilfspunktliste[0] = new PointF(x, y);
                     rbAlpha = alpha / anzAussen / (180d / Math.PI);
@@ -120,7 +119,7 @@ namespace SoldeVex.Bahnplan
                     y2 = y - r * (float)Math.Sin(rbAlpha);
                     bplGleisGrafik = Create(x2, y2, alpha);
                     pktwinkel = Punktabstand / r * (180d / Math.PI);
-                    anzAussen = (int)Math.Abs(alpha / pktwinkel);
+                    anzAussen = Math.Max(1, (int)Math.Abs(alpha / pktwinkel));
                     bplGleisGrafik.m_hilfspunktliste = new PointF[anzAussen + 1];
                     bplGleisGrafik.m_hilfspunktliste[0] = new PointF(x, y);
                     rbAlpha = alpha / anzAussen / (180d / Math.PI);

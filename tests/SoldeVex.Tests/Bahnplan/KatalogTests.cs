@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Xml;
 using SoldeVex.Bahnplan;
@@ -28,6 +29,19 @@ namespace SoldeVex.Tests
       Assert.Equal(new[] { BplPunktarten.ANFANG, BplPunktarten.GERADE, BplPunktarten.LBOGEN }, weiche.BplPunktarten.Select(p => p.Punktart).ToArray());
       Assert.Equal(188.3 + Math.PI * 437.5 * 24.3 / 180, weiche.GetGleisgesamtlaenge(), 3);
       Assert.NotNull(BahnplanKatalog.GetGleistyp("24188", null).BplBildTyp.Image);
+
+      // A type of one's own with its start off the origin and curves shorter than one point spacing: every
+      // branch line ends in the middle of its end bar, the straight one at its given point.
+      BplGleisTyp dreiweg = BplGleisTyp.Create(null, "<Gleis Nummer='1'><Punkt Typ='ANFANG'>10, 20</Punkt>" +
+        "<Punkt Typ='GERADE'>10, 200</Punkt><Punkt Typ='RBOGEN'>3, 360</Punkt><Punkt Typ='LBOGEN'>3, 360</Punkt></Gleis>");
+      Assert.Equal(new PointF(10, 200), dreiweg.GetHilfspunktliste(1).Last());
+      for (int i = 1; i < 4; i++)
+      {
+        PointF[] balken = dreiweg.GetAbschlussbalken(i);
+        PointF ende = dreiweg.GetHilfspunktliste(i).Last();
+        Assert.Equal((balken[0].X + balken[1].X) / 2, ende.X, 3);
+        Assert.Equal((balken[0].Y + balken[1].Y) / 2, ende.Y, 3);
+      }
     }
 
     [Fact]
