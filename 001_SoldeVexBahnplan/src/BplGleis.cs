@@ -742,6 +742,8 @@ namespace SoldeVex.Bahnplan
 					}
 					g.DrawRectangles(stift, new RectangleF[] { BplGrafik.CenteredRectangle(ptD,
 						g.MeasureString(s, bplGleisgrafik.NummerFont), 2) });
+					if (stift != bplGleisgrafik.FramePen)
+						stift.Dispose();
 				}
 				// Längen optional anzeigen
 				if (bplGleisgrafik.DrawLaengen)

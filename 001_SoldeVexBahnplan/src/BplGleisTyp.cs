@@ -110,7 +110,7 @@ namespace SoldeVex.Bahnplan
                 var bplGleisTyp = Create(bplGleisgruppe, nummer, zusatz, bezeichnung, punktartenListe.ToArray(), bplBildTyp, verfuegbar);
                 // Without helper lines the property stays null rather than becoming an empty
                 // array.
-                if (hilfslinien.Count > 0) bplGleisTyp.m_hilfslinien = hilfslinien.ToArray();
+                if (bplGleisTyp != null && hilfslinien.Count > 0) bplGleisTyp.m_hilfslinien = hilfslinien.ToArray();
                 return bplGleisTyp;
             }
             return null;

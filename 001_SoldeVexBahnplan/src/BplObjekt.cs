@@ -243,6 +243,8 @@ namespace SoldeVex.Bahnplan
 					PointF p2 = bplGraphTransform.Scaled(kk.Second.X, kk.Second.Y);
 					graphics.DrawLine(hilfspen, p1, p2);
 				}
+				if (hilfspen != bplObjektgrafik.ObjektePen)
+					hilfspen.Dispose();
 			}
 
 			// Linienfaktor 1 becomes 2; other values are rounded down to an even number by integer
@@ -353,6 +355,11 @@ namespace SoldeVex.Bahnplan
 						brush, pt, (float)Objektname.Drehwinkel, linienfaktor);
 				}
 			}
+			if (pen != bplObjektgrafik.ObjektePen)
+				pen.Dispose();
+			if (brush != Brushes.Black)
+				brush.Dispose();
+			penSelect?.Dispose();
 		}
 
 		public void Serialize(SoldeVex.Utilities.XmlWriter xmlWriter)

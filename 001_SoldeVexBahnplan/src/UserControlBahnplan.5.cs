@@ -894,6 +894,7 @@ namespace SoldeVex.Bahnplan
                     const float radius = 8.0f;
                     RectangleF rectPunkt = new RectangleF(ptPunkt.X - radius, ptPunkt.Y - radius, 2 * radius, 2 * radius);
                     g.DrawEllipse(penRed, rectPunkt);
+                    penRed.Dispose();
                 }
             }
             objPointIndex = gleisTable["Einfügepunkt.MinDistanceIndex"];
@@ -908,6 +909,7 @@ namespace SoldeVex.Bahnplan
                     const float radius = 8.0f;
                     RectangleF rectPunkt = new RectangleF(ptPunkt.X - radius, ptPunkt.Y - radius, 2 * radius, 2 * radius);
                     g.DrawEllipse(penRed, rectPunkt);
+                    penRed.Dispose();
                 }
             }
         }

@@ -78,7 +78,7 @@ namespace SoldeVex.Bahnplan
                 Koordinaten koordSE = bplGraphTransform.Scaled(x + width, y + height);
 
                 // East-West
-                double restNW = koordNW.X % deltaX;
+                double restNW = (koordNW.X % deltaX + deltaX) % deltaX;
                 // Each edge is snapped to a multiple of the spacing, and one extra step is added
                 // on one side. Example with spacing 0.5 (m_gitternetzAbstand 500): X from 1.3 to
                 // 2.7 gives lines at 1.0, 1.5 … 3.0.
@@ -88,7 +88,7 @@ namespace SoldeVex.Bahnplan
                 // North-South
                 restNW = koordNW.Y % deltaX;
                 double deltaNWy = koordNW.Y - restNW + deltaX;
-                restSE = koordSE.Y % deltaX;
+                restSE = (koordSE.Y % deltaX + deltaX) % deltaX;
                 double deltaSEy = koordSE.Y - restSE;
 
 
@@ -108,6 +108,7 @@ namespace SoldeVex.Bahnplan
                     g.DrawLine(penHelp, point1, point2);
                 }
             }
+            penHelp.Dispose();
 
             #endregion
 
@@ -205,8 +206,9 @@ namespace SoldeVex.Bahnplan
                 g.DrawLine(p, pt2, pt3);
                 pt2 = new PointF(pt1.X, pt1.Y + 5.0f);
                 g.DrawLine(Pens.Red, pt2, pt3);
-                pt2 = new PointF(pt1.X, pt1.Y + 50.0f);
+                pt3 = new PointF(pt1.X, pt1.Y + 50.0f);
                 g.DrawLine(p, pt2, pt3);
+                p.Dispose();
 
                 bplGraphTransform.SetGleisbildDrehenParameter(null);
             }
@@ -286,6 +288,9 @@ namespace SoldeVex.Bahnplan
                     pt = pt2;
                 }
             }
+            penMesslinie.Dispose();
+            brushPoint.Dispose();
+            font.Dispose();
 
             #endregion
         }
@@ -360,6 +365,7 @@ namespace SoldeVex.Bahnplan
                                 }
                             }
                         }
+                    font.Dispose();
                 }
             }
         }
