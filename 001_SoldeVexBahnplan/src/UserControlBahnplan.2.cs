@@ -311,13 +311,9 @@ namespace SoldeVex.Bahnplan
 				double hunderterMikrometer = 0.0001;
 				Pair<BplGleis, double?[]>[] gleispunktluecken
 					= ErmittleGleispunktentfernungen(zehnMillimeter, hunderterMikrometer);
-				// Earlier results stay in BahnplanData when no gaps are found; only the alert is
-				// shown.
-				if (gleispunktluecken.Length > 0)
-				{
-					BahnplanData.Gleispunktluecken = gleispunktluecken;
-				}
-				else
+				// Every search replaces the earlier results, so a search that finds no gaps draws none.
+				BahnplanData.Gleispunktluecken = gleispunktluecken;
+				if (gleispunktluecken.Length == 0)
 					FormUtilities.Alert(this, string.Format(
 					  "Es wurden keine Lücken im Gleisbild gefunden, die größer sind als {0:F1}mm und kleiner als {1:F1}mm.",
 						 hunderterMikrometer * 1000, zehnMillimeter * 1000));

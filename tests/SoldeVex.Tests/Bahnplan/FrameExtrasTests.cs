@@ -194,6 +194,18 @@ namespace SoldeVex.Tests
         Assert.Null(lücken[0].Second[0]);
         Frame.Click(formMain, "zeigeGleispunktlückenToolStripMenuItem");
         Assert.False(uc.BplZeigeGleispunktluecken);
+        // The second track laid anew onto the first from the palette: the next search finds no gap,
+        // and none of the earlier one is left to draw.
+        Mouse(uc, "Down", uc.BplGleisliste[1].BplGleisschwerpunkt.X, 100);
+        Mouse(uc, "Up", uc.BplGleisliste[1].BplGleisschwerpunkt.X, 100);
+        Frame.Click(formMain, "loeschenToolStripMenuItem");
+        Mouse(uc, "Down", 100.1883, 100);
+        Mouse(uc, "Up", 100.1883, 100);
+        typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(uc.Controls.Find("tabControlGleise", true)
+          .SelectMany(Alle).OfType<Panel>().Single(p => (p.Tag as Hashtable)?["GleisTyp"] is BplGleisTyp t && t.Nummer == "24188"), new object[] { EventArgs.Empty });
+        Assert.Equal(2, uc.BplGleisliste.Length);
+        Frame.Answer(() => Frame.Click(formMain, "zeigeGleispunktlückenToolStripMenuItem"), dlg => dlg.Close());
+        Assert.Empty(uc.BahnplanData.Gleispunktluecken);
 
         UserControlBahnplan ohne = Open(formMain);
         string meldung = null;
