@@ -331,11 +331,13 @@ namespace SoldeVex.Bahnplan
       int ptanl1nr = pt1.Punktnummer; // 0 = Start, 1 = Ende
       int ptanl2nr = pt2.Punktnummer; // 0 = Start, 1 = Ende
       // anz1 and anz2 are the far ends of the pair (index 1 when the shared point is 0, and the
-      // other way round). Their neighbours are read unchecked, so both far ends must be connected.
+      // other way round). A far end at the end of a line has no neighbour.
       BplGleispunkt anz1 = gleis0.BplGleispunkte[ptanl1nr == 0 ? 1 : 0];
-      anz1.BplAnschlussgleispunkt.BplAnschlussgleispunkt = null;
+      if (anz1.BplAnschlussgleispunkt != null)
+        anz1.BplAnschlussgleispunkt.BplAnschlussgleispunkt = null;
       BplGleispunkt anz2 = gleis1.BplGleispunkte[ptanl2nr == 0 ? 1 : 0];
-      anz2.BplAnschlussgleispunkt.BplAnschlussgleispunkt = null;
+      if (anz2.BplAnschlussgleispunkt != null)
+        anz2.BplAnschlussgleispunkt.BplAnschlussgleispunkt = null;
       // Outer neighbours cross over: gleis0 goes to gleis1's former neighbour and gleis1 to
       // gleis0's.
       BplGleispunkt hptanl1 = anz2.BplAnschlussgleispunkt;
@@ -344,12 +346,23 @@ namespace SoldeVex.Bahnplan
       // relinking.
       pt1.BplAnschlussgleispunkt = null;
       anz1.BplAnschlussgleispunkt = null;
-      hptanl1.BplAnschlussgleispunkt = null;
-      GleisAnfuegen(hptanl1, pt1);
+      if (hptanl1 != null)
+      {
+        hptanl1.BplAnschlussgleispunkt = null;
+        GleisAnfuegen(hptanl1, pt1);
+      }
       pt2.BplAnschlussgleispunkt = null;
       anz2.BplAnschlussgleispunkt = null;
-      hptanl2.BplAnschlussgleispunkt = null;
-      GleisAnfuegen(hptanl2, pt2);
+      if (hptanl2 != null)
+      {
+        hptanl2.BplAnschlussgleispunkt = null;
+        GleisAnfuegen(hptanl2, pt2);
+      }
+      // A track without an outer neighbour is laid on by its far end to the far end of the other.
+      if (hptanl1 == null)
+        GleisAnfuegen(anz2, anz1);
+      else if (hptanl2 == null)
+        GleisAnfuegen(anz1, anz2);
       // Rounded to 4 places; the far ends are joined only if they coincide after the move.
       double dbDist = System.Math.Round(anz1.Entfernung(anz2), 4);
       if (dbDist == 0.0)

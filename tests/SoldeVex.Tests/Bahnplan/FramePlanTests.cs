@@ -176,6 +176,13 @@ namespace SoldeVex.Tests
       gleise[1].Selected = gleise[2].Selected = true; // Ctrl+click
       Frame.Click(formMain, "austauschenToolStripMenuItem");
       Assert.True(gleise[2].BplGleispunkte.Any(p => p.BplAnschlussgleispunkt?.BplGleis == ersatz));
+      // Swap at the end of the line, where the last track has no further neighbour.
+      gleise[2].Selected = false;
+      gleise[3].Selected = true; // Ctrl+click
+      Frame.Click(formMain, "austauschenToolStripMenuItem");
+      Assert.Contains(gleise[3].BplGleispunkte, p => p.BplAnschlussgleispunkt?.BplGleis == gleise[2]);
+      Assert.Contains(gleise[1].BplGleispunkte, p => p.BplAnschlussgleispunkt?.BplGleis == gleise[3]);
+      Assert.Equal(100 + 5 * 0.1883, gleise[1].BplGleispunkte.Max(p => p.X), 3);
       Close(formMain);
     }
 
