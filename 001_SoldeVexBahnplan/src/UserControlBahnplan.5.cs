@@ -716,6 +716,7 @@ namespace SoldeVex.Bahnplan
                         document.Load(filename);
                         XmlNodeList gleisgruppeNodes =
                             document.SelectNodes("/Bahnplan/Gleise/Gleisgruppe");
+                        bool alert = false;
                         foreach (XmlNode gleisgruppeNode in gleisgruppeNodes)
                         {
                             // GleisMarke
@@ -726,7 +727,6 @@ namespace SoldeVex.Bahnplan
                             // is found through its Name attribute, which must equal the file name
                             // of the picture type.
                             string gleisgruppenGleisgruppenName = bplBildTyp.Filename;
-                            bool alert = false;
                             if (gleisgruppenMarke == bplGleisTyp.BplGleisgruppe.Marke &&
                                 gleisgruppenName == bplGleisTyp.BplGleisgruppe.Name)
                             {
@@ -753,14 +753,13 @@ namespace SoldeVex.Bahnplan
                                     }
                                 }
                             }
-                            // A group that does not match throws an error unless it was the
-                            // matching one. Only the matching group saves, so the first
-                            // non-matching group encountered raises the exception.
-                            if (alert)
-                                document.Save(filename);
-                            else
-                                throw new Exception("Der angegebene Gleistyp (" + gleisgruppenGleisgruppenName + ") konnte nicht gefunden werden.");
                         }
+                        // The file is saved once all groups are looked through; only when no
+                        // group holds the picture is it left as it was.
+                        if (alert)
+                            document.Save(filename);
+                        else
+                            throw new Exception("Der angegebene Gleistyp (" + bplBildTyp.Filename + ") konnte nicht gefunden werden.");
                     }
                     else
                         bplBildTyp.Bildpunkte = ptsGleis.ToArray();

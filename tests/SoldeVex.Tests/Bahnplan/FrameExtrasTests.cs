@@ -338,6 +338,9 @@ namespace SoldeVex.Tests
       foreach (string datei in Directory.GetFiles(shipped, "Gleisgruppe*.xml"))
         File.Copy(datei, Path.Combine(kopie, Path.GetFileName(datei)), true);
       string original = File.ReadAllText(Path.Combine(shipped, "Gleisgruppe2-C.xml"));
+      // The copy holds a second group after the one the palette shows.
+      string zweiGruppen = original.Replace("  </Gleise>", "    <Gleisgruppe Marke=\"Märklin\" Name=\"K\" />\n  </Gleise>");
+      File.WriteAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml"), zweiGruppen);
       BplOptionen.SetBahnplanConfigPath(new RegistryEntry(Registry + "Bild"), kopie);
       Mit(Registry + "Bild", formMain =>
       {
@@ -362,7 +365,7 @@ namespace SoldeVex.Tests
         // Abbrechen takes the live change back.
         rechtsklick("buttonCancel");
         Assert.Equal(5.8f, bildTyp.Bildpunkte[0].X);
-        Assert.Equal(original, File.ReadAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml")));
+        Assert.Equal(zweiGruppen, File.ReadAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml")));
         rechtsklick("buttonOk");
         Assert.Contains("<Bildpunkt>  7.5,  20.0</Bildpunkt>", File.ReadAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml")));
         Assert.Equal(original, File.ReadAllText(Path.Combine(shipped, "Gleisgruppe2-C.xml")));
