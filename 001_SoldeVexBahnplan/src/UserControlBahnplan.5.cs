@@ -34,14 +34,14 @@ namespace SoldeVex.Bahnplan
             {
                 List<BplGleis> selgleise = gleisbestand[key] as List<BplGleis>;
                 BplGleis bplgleis = selgleise[0];
-                // A plain piece with two points counts its full length once per copy. Switches
-                // only count the branches that lead to another selected track, and they do so only
-                // for the first piece of each type.
+                // A plain piece with two points counts its full length once per copy. Each switch
+                // only counts the branches that lead to another selected track.
                 if (bplgleis.BplGleisTyp.BplPunktarten.Length == 2)
                     length += selgleise.Count * bplgleis.BplGleisTyp.GetGleisgesamtlaenge();
                 else
                 {
-                    foreach (BplGleispunkt bplPunkt in bplgleis.BplGleispunkte)
+                    foreach (BplGleis bplWeiche in selgleise)
+                    foreach (BplGleispunkt bplPunkt in bplWeiche.BplGleispunkte)
                     {
                         if (bplPunkt.Punktnummer <= 0)
                             continue;
@@ -49,7 +49,7 @@ namespace SoldeVex.Bahnplan
                         if (bplPunkt.BplAnschlussgleispunkt != null)
                             bplNachbar = bplPunkt.BplAnschlussgleispunkt.BplGleis;
                         else
-                            bplNachbar = BplSucheGleisZurPosition(bplPunkt.X, bplPunkt.Y, 0.001, bplgleis);
+                            bplNachbar = BplSucheGleisZurPosition(bplPunkt.X, bplPunkt.Y, 0.001, bplWeiche);
                         if (bplNachbar == null || !bplNachbar.Selected)
                             continue;
                         length += bplgleis.BplGleisTyp.GetGleislaenge(bplPunkt.Punktnummer);

@@ -356,6 +356,18 @@ namespace SoldeVex.Tests
     }
 
     [Fact]
+    public void TheStatusBarShowsTheLengthOfTheSelectedTracks()
+    {
+      FormMain formMain = Frame.Start(Registry);
+      string path = Path.Combine(Path.GetTempPath(), "FramePlanTests.Weichen.bpl");
+      File.WriteAllText(path, Weichen, Encoding.GetEncoding("ISO-8859-1"));
+      formMain.Öffnen(path);
+      // Each of the two switches counts its straight branch, which leads to the other.
+      Assert.Equal(string.Format("2x24611 - Gesamtlänge {0:F4} m", 2 * 0.1883), ((ToolStripItem)Frame.Feld(formMain, "statusLabelAuswahl")).Text);
+      Close(formMain);
+    }
+
+    [Fact]
     public void PrintingThePartsListFromTheMenuPrintsTheWindowsList()
     {
       FormMain formMain = Start(2);
@@ -394,6 +406,18 @@ namespace SoldeVex.Tests
       "<Gleispunkt punktnummer=\"0\"><Koordinaten x=\"100.2883\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt>" +
       "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"100.4766\" y=\"100\" h=\"0\" t=\"90\"/>" +
       "<Hilfspunkte>100.2883/100,100.4766/100</Hilfspunkte></Gleispunkt></Gleis>" +
+      "</Gleise></Gleisbild></Bahnplan>";
+
+    // Two selected switches 24611 whose straight branches meet at (100.1883, 100).
+    private const string Weichen = "<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><Bahnplan><Gleisbild><Gleise>" +
+      "<Gleis typ=\"24611\" selected=\"1\"><Gleisschwerpunkt x=\"100.09\" y=\"100.01\" h=\"0\"/>" +
+      "<Gleispunkt punktnummer=\"0\"><Koordinaten x=\"100\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt>" +
+      "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"100.1883\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt>" +
+      "<Gleispunkt punktnummer=\"2\"><Koordinaten x=\"100.18\" y=\"100.0386\" h=\"0\" t=\"65.7\"/></Gleispunkt></Gleis>" +
+      "<Gleis typ=\"24611\" selected=\"1\"><Gleisschwerpunkt x=\"100.2866\" y=\"99.99\" h=\"0\"/>" +
+      "<Gleispunkt punktnummer=\"0\"><Koordinaten x=\"100.3766\" y=\"100\" h=\"0\" t=\"270\"/></Gleispunkt>" +
+      "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"100.1883\" y=\"100\" h=\"0\" t=\"270\"/></Gleispunkt>" +
+      "<Gleispunkt punktnummer=\"2\"><Koordinaten x=\"100.1966\" y=\"99.9614\" h=\"0\" t=\"245.7\"/></Gleispunkt></Gleis>" +
       "</Gleise></Gleisbild></Bahnplan>";
   }
 }
