@@ -718,33 +718,33 @@ namespace SoldeVex.Bahnplan
 					if (xmlNodeParent != null)
 						{
 						XmlNode xmlNodeSchriftSerifen = xmlNodeParent.SelectSingleNode("schriftSerifen");
-						m_bplOptionen.GleiseSchriftSerifen = xmlNodeSchriftSerifen.Attributes["gleis"].Value == "1";
-						m_bplOptionen.ObjekteSchriftSerifen = xmlNodeSchriftSerifen.Attributes["objekt"].Value == "1";
+						optionen.GleiseSchriftSerifen = xmlNodeSchriftSerifen.Attributes["gleis"].Value == "1";
+						optionen.ObjekteSchriftSerifen = xmlNodeSchriftSerifen.Attributes["objekt"].Value == "1";
 
 						xmlNodeSchriftSerifen = xmlNodeParent.SelectSingleNode("schriftSize");
-						m_bplOptionen.GleiseSchriftSize = Str.ToInt32(xmlNodeSchriftSerifen.Attributes["gleis"].Value);
-						m_bplOptionen.ObjekteSchriftSize = Str.ToInt32(xmlNodeSchriftSerifen.Attributes["objekt"].Value);
-						m_bplOptionen.ObjektteileSchriftSize = Str.ToInt32(xmlNodeSchriftSerifen.Attributes["objektteil"].Value);
+						optionen.GleiseSchriftSize = Str.ToInt32(xmlNodeSchriftSerifen.Attributes["gleis"].Value);
+						optionen.ObjekteSchriftSize = Str.ToInt32(xmlNodeSchriftSerifen.Attributes["objekt"].Value);
+						optionen.ObjektteileSchriftSize = Str.ToInt32(xmlNodeSchriftSerifen.Attributes["objektteil"].Value);
 
 						XmlNode anzeigenNode = xmlNodeParent.SelectSingleNode("anzeigen");
 						if (anzeigenNode != null) // Ein paar Versuche (V1) haben das noch nicht berücksichtigt
 							{
-							m_bplOptionen.ObjektnamenAnzeigen = anzeigenNode.Attributes["objektnamen"].Value == "1";
-							m_bplOptionen.ObjektteilnamenAnzeigen = anzeigenNode.Attributes["objektteilnamen"].Value == "1";
-							m_bplOptionen.ObjektpunkteAnzeigen = anzeigenNode.Attributes["objektpunkte"].Value == "1";
+							optionen.ObjektnamenAnzeigen = anzeigenNode.Attributes["objektnamen"].Value == "1";
+							optionen.ObjektteilnamenAnzeigen = anzeigenNode.Attributes["objektteilnamen"].Value == "1";
+							optionen.ObjektpunkteAnzeigen = anzeigenNode.Attributes["objektpunkte"].Value == "1";
 							}
 
 						XmlNode xmlNodeAnzeigenVon = xmlNodeParent.SelectSingleNode("anzeigenVon");
-						m_bplOptionen.GleisAlsBildAnzeigenAb = Str.ToInt32(xmlNodeAnzeigenVon.Attributes["bilder"].Value);
-						m_bplOptionen.ObjektnamenAnzeigenAb = Str.ToInt32(xmlNodeAnzeigenVon.Attributes["objektnamen"].Value);
-						m_bplOptionen.ObjektteilnamenAnzeigenAb = Str.ToInt32(xmlNodeAnzeigenVon.Attributes["objektteilnamen"].Value);
-						m_bplOptionen.ObjektpunkteAnzeigenAb = Str.ToInt32(xmlNodeAnzeigenVon.Attributes["objektpunkte"].Value);
+						optionen.GleisAlsBildAnzeigenAb = Str.ToInt32(xmlNodeAnzeigenVon.Attributes["bilder"].Value);
+						optionen.ObjektnamenAnzeigenAb = Str.ToInt32(xmlNodeAnzeigenVon.Attributes["objektnamen"].Value);
+						optionen.ObjektteilnamenAnzeigenAb = Str.ToInt32(xmlNodeAnzeigenVon.Attributes["objektteilnamen"].Value);
+						optionen.ObjektpunkteAnzeigenAb = Str.ToInt32(xmlNodeAnzeigenVon.Attributes["objektpunkte"].Value);
 
 						XmlNode nichtAnzeigen = xmlNodeParent.SelectSingleNode("nichtAnzeigen");
 						if (nichtAnzeigen != null)
-							m_bplOptionen.ObjektartenNichtAnzeigen = nichtAnzeigen.Attributes["objektarten"].Value.Split(new char[] { ',' });
+							optionen.ObjektartenNichtAnzeigen = nichtAnzeigen.Attributes["objektarten"].Value.Split(new char[] { ',' });
 						else
-							m_bplOptionen.ObjektartenNichtAnzeigen = null;
+							optionen.ObjektartenNichtAnzeigen = null;
 						}
 					}
 				}

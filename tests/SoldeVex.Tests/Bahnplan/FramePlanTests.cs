@@ -246,6 +246,15 @@ namespace SoldeVex.Tests
       });
       Assert.Contains("keine gültige Bahnplan-Datei", message);
       Assert.Single(formMain.MdiChildren);
+      // Print settings of the first layout (a Faktor node, Optionen without Beschriftung) are the printer's options.
+      string alt = Path.Combine(Path.GetTempPath(), "FramePlanTests.Alt.bpl");
+      File.WriteAllText(alt, Lose.Replace("</Bahnplan>", "<Drucken><Drucker name=\"PDF\"><Seite landscape=\"0\" x=\"100\" y=\"100\" scale=\"10\"/>" +
+        "<Rand left=\"10\" right=\"10\" top=\"10\" bottom=\"10\"/><Resolution art=\"High\" x=\"600\" y=\"600\"/><PaperSize name=\"A4\" w=\"827\" h=\"1169\"/>" +
+        "<Faktor linie=\"1\" schrift=\"1\"/></Drucker><Optionen><schriftSerifen gleis=\"1\" objekt=\"1\"/><schriftSize gleis=\"17\" objekt=\"16\" objektteil=\"15\"/>" +
+        "<anzeigenVon bilder=\"1\" objektnamen=\"2\" objektteilnamen=\"3\" objektpunkte=\"4\"/></Optionen></Drucken></Bahnplan>"), Encoding.GetEncoding("ISO-8859-1"));
+      UserControlBahnplan uc = formMain.Öffnen(alt).UserControlBahnplan;
+      Assert.Equal(17, ((BplPrintManager)Frame.Feld(uc, "m_bplPrintManager")).Optionen.GleiseSchriftSize);
+      Assert.NotEqual(17, ((BplOptionen)Frame.Feld(uc, "m_bplOptionen")).GleiseSchriftSize);
       Close(formMain);
     }
 
