@@ -704,7 +704,7 @@ namespace SoldeVex.Bahnplan
                     List<PointF> ptsGleis = new List<PointF>();
                     foreach (PointF pt in bplBildTyp.Bildpunkte)
                         ptsGleis.Add(new PointF(pt.X, pt.Y));
-                    BplDlgBildtypEditor dlgBildtypEdit =
+                    using BplDlgBildtypEditor dlgBildtypEdit =
                         new BplDlgBildtypEditor(bplGleisTyp);
                     dlgBildtypEdit.RegistryEntry = m_registryEntry;
                     dlgBildtypEdit.BplOnEvent += this.BildtypEditor_OnEvent;

@@ -30,7 +30,7 @@ namespace SoldeVex.Bahnplan
                 if ((bplObjekt = ErmittleSelektiertesObjekt()) == null)
                     return;
                 }
-            var dlg = new BplDlgObjekteigenschaften(
+            using var dlg = new BplDlgObjekteigenschaften(
                                                     bplObjekt,
                                                     BplObjektartname.GetNamensliste());
             ((IExtendedChild) dlg).RegistryEntry = m_registryEntry;
@@ -154,7 +154,7 @@ namespace SoldeVex.Bahnplan
         /// </summary>
         private void MessenMessungNeu()
             {
-            var dlgName = new BplDlgName();
+            using var dlgName = new BplDlgName();
             if (dlgName.ShowDialog() != DialogResult.OK)
                 return;
             m_bplMessung = new BplMessung(m_bplGrafischerIndex, dlgName.BplName);
@@ -248,7 +248,7 @@ namespace SoldeVex.Bahnplan
 
         private void MessenMessungenVerwalten()
             {
-            var dlg =
+            using var dlg =
                 new BplDlgMessungen
                     {
                         RegistryEntry = m_registryEntry,
@@ -291,7 +291,7 @@ namespace SoldeVex.Bahnplan
         /// </summary>
         private void BeschriftungNeu()
             {
-            var dlg = new BplDlgBeschriftung()
+            using var dlg = new BplDlgBeschriftung()
                           {
                               RegistryEntry = m_registryEntry
                           };
@@ -321,7 +321,7 @@ namespace SoldeVex.Bahnplan
 
         private void BeschriftungenVerwalten()
             {
-            var dlg = new BplDlgBeschriftungen()
+            using var dlg = new BplDlgBeschriftungen()
                           {
                               RegistryEntry = m_registryEntry
                           };
