@@ -34,14 +34,14 @@ namespace SoldeVex.Bahnplan
             {
                 List<BplGleis> selgleise = gleisbestand[key] as List<BplGleis>;
                 BplGleis bplgleis = selgleise[0];
-                // A plain piece with two points counts its full length once per copy. Switches
-                // only count the branches that lead to another selected track, and they do so only
-                // for the first piece of each type.
+                // A plain piece with two points counts its full length once per copy. Each switch
+                // only counts the branches that lead to another selected track.
                 if (bplgleis.BplGleisTyp.BplPunktarten.Length == 2)
                     length += selgleise.Count * bplgleis.BplGleisTyp.GetGleisgesamtlaenge();
                 else
                 {
-                    foreach (BplGleispunkt bplPunkt in bplgleis.BplGleispunkte)
+                    foreach (BplGleis bplWeiche in selgleise)
+                    foreach (BplGleispunkt bplPunkt in bplWeiche.BplGleispunkte)
                     {
                         if (bplPunkt.Punktnummer <= 0)
                             continue;
@@ -49,7 +49,7 @@ namespace SoldeVex.Bahnplan
                         if (bplPunkt.BplAnschlussgleispunkt != null)
                             bplNachbar = bplPunkt.BplAnschlussgleispunkt.BplGleis;
                         else
-                            bplNachbar = BplSucheGleisZurPosition(bplPunkt.X, bplPunkt.Y, 0.001, bplgleis);
+                            bplNachbar = BplSucheGleisZurPosition(bplPunkt.X, bplPunkt.Y, 0.001, bplWeiche);
                         if (bplNachbar == null || !bplNachbar.Selected)
                             continue;
                         length += bplgleis.BplGleisTyp.GetGleislaenge(bplPunkt.Punktnummer);
@@ -704,7 +704,7 @@ namespace SoldeVex.Bahnplan
                     List<PointF> ptsGleis = new List<PointF>();
                     foreach (PointF pt in bplBildTyp.Bildpunkte)
                         ptsGleis.Add(new PointF(pt.X, pt.Y));
-                    BplDlgBildtypEditor dlgBildtypEdit =
+                    using BplDlgBildtypEditor dlgBildtypEdit =
                         new BplDlgBildtypEditor(bplGleisTyp);
                     dlgBildtypEdit.RegistryEntry = m_registryEntry;
                     dlgBildtypEdit.BplOnEvent += this.BildtypEditor_OnEvent;
@@ -716,6 +716,7 @@ namespace SoldeVex.Bahnplan
                         document.Load(filename);
                         XmlNodeList gleisgruppeNodes =
                             document.SelectNodes("/Bahnplan/Gleise/Gleisgruppe");
+                        bool alert = false;
                         foreach (XmlNode gleisgruppeNode in gleisgruppeNodes)
                         {
                             // GleisMarke
@@ -726,7 +727,6 @@ namespace SoldeVex.Bahnplan
                             // is found through its Name attribute, which must equal the file name
                             // of the picture type.
                             string gleisgruppenGleisgruppenName = bplBildTyp.Filename;
-                            bool alert = false;
                             if (gleisgruppenMarke == bplGleisTyp.BplGleisgruppe.Marke &&
                                 gleisgruppenName == bplGleisTyp.BplGleisgruppe.Name)
                             {
@@ -753,14 +753,13 @@ namespace SoldeVex.Bahnplan
                                     }
                                 }
                             }
-                            // A group that does not match throws an error unless it was the
-                            // matching one. Only the matching group saves, so the first
-                            // non-matching group encountered raises the exception.
-                            if (alert)
-                                document.Save(filename);
-                            else
-                                throw new Exception("Der angegebene Gleistyp (" + gleisgruppenGleisgruppenName + ") konnte nicht gefunden werden.");
                         }
+                        // The file is saved once all groups are looked through; only when no
+                        // group holds the picture is it left as it was.
+                        if (alert)
+                            document.Save(filename);
+                        else
+                            throw new Exception("Der angegebene Gleistyp (" + bplBildTyp.Filename + ") konnte nicht gefunden werden.");
                     }
                     else
                         bplBildTyp.Bildpunkte = ptsGleis.ToArray();

@@ -194,6 +194,18 @@ namespace SoldeVex.Tests
         Assert.Null(lücken[0].Second[0]);
         Frame.Click(formMain, "zeigeGleispunktlückenToolStripMenuItem");
         Assert.False(uc.BplZeigeGleispunktluecken);
+        // The second track laid anew onto the first from the palette: the next search finds no gap,
+        // and none of the earlier one is left to draw.
+        Mouse(uc, "Down", uc.BplGleisliste[1].BplGleisschwerpunkt.X, 100);
+        Mouse(uc, "Up", uc.BplGleisliste[1].BplGleisschwerpunkt.X, 100);
+        Frame.Click(formMain, "loeschenToolStripMenuItem");
+        Mouse(uc, "Down", 100.1883, 100);
+        Mouse(uc, "Up", 100.1883, 100);
+        typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(uc.Controls.Find("tabControlGleise", true)
+          .SelectMany(Alle).OfType<Panel>().Single(p => (p.Tag as Hashtable)?["GleisTyp"] is BplGleisTyp t && t.Nummer == "24188"), new object[] { EventArgs.Empty });
+        Assert.Equal(2, uc.BplGleisliste.Length);
+        Frame.Answer(() => Frame.Click(formMain, "zeigeGleispunktlückenToolStripMenuItem"), dlg => dlg.Close());
+        Assert.Empty(uc.BahnplanData.Gleispunktluecken);
 
         UserControlBahnplan ohne = Open(formMain);
         string meldung = null;
@@ -326,6 +338,9 @@ namespace SoldeVex.Tests
       foreach (string datei in Directory.GetFiles(shipped, "Gleisgruppe*.xml"))
         File.Copy(datei, Path.Combine(kopie, Path.GetFileName(datei)), true);
       string original = File.ReadAllText(Path.Combine(shipped, "Gleisgruppe2-C.xml"));
+      // The copy holds a second group after the one the palette shows.
+      string zweiGruppen = original.Replace("  </Gleise>", "    <Gleisgruppe Marke=\"Märklin\" Name=\"K\" />\n  </Gleise>");
+      File.WriteAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml"), zweiGruppen);
       BplOptionen.SetBahnplanConfigPath(new RegistryEntry(Registry + "Bild"), kopie);
       Mit(Registry + "Bild", formMain =>
       {
@@ -350,7 +365,7 @@ namespace SoldeVex.Tests
         // Abbrechen takes the live change back.
         rechtsklick("buttonCancel");
         Assert.Equal(5.8f, bildTyp.Bildpunkte[0].X);
-        Assert.Equal(original, File.ReadAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml")));
+        Assert.Equal(zweiGruppen, File.ReadAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml")));
         rechtsklick("buttonOk");
         Assert.Contains("<Bildpunkt>  7.5,  20.0</Bildpunkt>", File.ReadAllText(Path.Combine(kopie, "Gleisgruppe2-C.xml")));
         Assert.Equal(original, File.ReadAllText(Path.Combine(shipped, "Gleisgruppe2-C.xml")));

@@ -176,6 +176,13 @@ namespace SoldeVex.Tests
       gleise[1].Selected = gleise[2].Selected = true; // Ctrl+click
       Frame.Click(formMain, "austauschenToolStripMenuItem");
       Assert.True(gleise[2].BplGleispunkte.Any(p => p.BplAnschlussgleispunkt?.BplGleis == ersatz));
+      // Swap at the end of the line, where the last track has no further neighbour.
+      gleise[2].Selected = false;
+      gleise[3].Selected = true; // Ctrl+click
+      Frame.Click(formMain, "austauschenToolStripMenuItem");
+      Assert.Contains(gleise[3].BplGleispunkte, p => p.BplAnschlussgleispunkt?.BplGleis == gleise[2]);
+      Assert.Contains(gleise[1].BplGleispunkte, p => p.BplAnschlussgleispunkt?.BplGleis == gleise[3]);
+      Assert.Equal(100 + 5 * 0.1883, gleise[1].BplGleispunkte.Max(p => p.X), 3);
       Close(formMain);
     }
 
@@ -239,6 +246,15 @@ namespace SoldeVex.Tests
       });
       Assert.Contains("keine gültige Bahnplan-Datei", message);
       Assert.Single(formMain.MdiChildren);
+      // Print settings of the first layout (a Faktor node, Optionen without Beschriftung) are the printer's options.
+      string alt = Path.Combine(Path.GetTempPath(), "FramePlanTests.Alt.bpl");
+      File.WriteAllText(alt, Lose.Replace("</Bahnplan>", "<Drucken><Drucker name=\"PDF\"><Seite landscape=\"0\" x=\"100\" y=\"100\" scale=\"10\"/>" +
+        "<Rand left=\"10\" right=\"10\" top=\"10\" bottom=\"10\"/><Resolution art=\"High\" x=\"600\" y=\"600\"/><PaperSize name=\"A4\" w=\"827\" h=\"1169\"/>" +
+        "<Faktor linie=\"1\" schrift=\"1\"/></Drucker><Optionen><schriftSerifen gleis=\"1\" objekt=\"1\"/><schriftSize gleis=\"17\" objekt=\"16\" objektteil=\"15\"/>" +
+        "<anzeigenVon bilder=\"1\" objektnamen=\"2\" objektteilnamen=\"3\" objektpunkte=\"4\"/></Optionen></Drucken></Bahnplan>"), Encoding.GetEncoding("ISO-8859-1"));
+      UserControlBahnplan uc = formMain.Öffnen(alt).UserControlBahnplan;
+      Assert.Equal(17, ((BplPrintManager)Frame.Feld(uc, "m_bplPrintManager")).Optionen.GleiseSchriftSize);
+      Assert.NotEqual(17, ((BplOptionen)Frame.Feld(uc, "m_bplOptionen")).GleiseSchriftSize);
       Close(formMain);
     }
 
@@ -349,6 +365,18 @@ namespace SoldeVex.Tests
     }
 
     [Fact]
+    public void TheStatusBarShowsTheLengthOfTheSelectedTracks()
+    {
+      FormMain formMain = Frame.Start(Registry);
+      string path = Path.Combine(Path.GetTempPath(), "FramePlanTests.Weichen.bpl");
+      File.WriteAllText(path, Weichen, Encoding.GetEncoding("ISO-8859-1"));
+      formMain.Öffnen(path);
+      // Each of the two switches counts its straight branch, which leads to the other.
+      Assert.Equal(string.Format("2x24611 - Gesamtlänge {0:F4} m", 2 * 0.1883), ((ToolStripItem)Frame.Feld(formMain, "statusLabelAuswahl")).Text);
+      Close(formMain);
+    }
+
+    [Fact]
     public void PrintingThePartsListFromTheMenuPrintsTheWindowsList()
     {
       FormMain formMain = Start(2);
@@ -387,6 +415,18 @@ namespace SoldeVex.Tests
       "<Gleispunkt punktnummer=\"0\"><Koordinaten x=\"100.2883\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt>" +
       "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"100.4766\" y=\"100\" h=\"0\" t=\"90\"/>" +
       "<Hilfspunkte>100.2883/100,100.4766/100</Hilfspunkte></Gleispunkt></Gleis>" +
+      "</Gleise></Gleisbild></Bahnplan>";
+
+    // Two selected switches 24611 whose straight branches meet at (100.1883, 100).
+    private const string Weichen = "<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><Bahnplan><Gleisbild><Gleise>" +
+      "<Gleis typ=\"24611\" selected=\"1\"><Gleisschwerpunkt x=\"100.09\" y=\"100.01\" h=\"0\"/>" +
+      "<Gleispunkt punktnummer=\"0\"><Koordinaten x=\"100\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt>" +
+      "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"100.1883\" y=\"100\" h=\"0\" t=\"90\"/></Gleispunkt>" +
+      "<Gleispunkt punktnummer=\"2\"><Koordinaten x=\"100.18\" y=\"100.0386\" h=\"0\" t=\"65.7\"/></Gleispunkt></Gleis>" +
+      "<Gleis typ=\"24611\" selected=\"1\"><Gleisschwerpunkt x=\"100.2866\" y=\"99.99\" h=\"0\"/>" +
+      "<Gleispunkt punktnummer=\"0\"><Koordinaten x=\"100.3766\" y=\"100\" h=\"0\" t=\"270\"/></Gleispunkt>" +
+      "<Gleispunkt punktnummer=\"1\"><Koordinaten x=\"100.1883\" y=\"100\" h=\"0\" t=\"270\"/></Gleispunkt>" +
+      "<Gleispunkt punktnummer=\"2\"><Koordinaten x=\"100.1966\" y=\"99.9614\" h=\"0\" t=\"245.7\"/></Gleispunkt></Gleis>" +
       "</Gleise></Gleisbild></Bahnplan>";
   }
 }
