@@ -177,6 +177,7 @@ namespace SoldeVex.Bahnplan
                 RectangleF rectangleE = new RectangleF(pt.X - ellipseSize, pt.Y - ellipseSize, 2.0f * ellipseSize, 2.0f * ellipseSize);
 
                 g.DrawEllipse(penEllipse, rectangleE);
+                penEllipse.Dispose();
             }
 
             #endregion
@@ -288,6 +289,7 @@ namespace SoldeVex.Bahnplan
                     pt = pt2;
                 }
             }
+            penGleiseScaled.Dispose();
             penMesslinie.Dispose();
             brushPoint.Dispose();
             font.Dispose();
