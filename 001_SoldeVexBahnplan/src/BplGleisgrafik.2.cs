@@ -152,5 +152,17 @@ namespace SoldeVex.Bahnplan {
 		/// Schriftart fr Gleisnummern
 		/// </summary>
 		public Font NummerFont { get { return m_nummerFont; } }
+
+		/// <summary>
+		/// Gibt die hier angelegten Zeichenstifte und die Schrift frei; die Stifte des Aufrufers
+		/// (Linienfaktor 1) bleiben.
+		/// </summary>
+		public void Dispose() {
+			if(m_bplOptionen.Linienfaktor != 1) { m_gleisePen.Dispose(); m_balkenPen.Dispose(); }
+			foreach(Pen pen in new[] { m_penGleiseSelected, m_penBalkenSelected, m_penGleiseMarked, m_penBalkenMarked, m_penGleiseKwVermerk,
+				m_penBalkenKwVermerk, m_penGleiseSondergleis, m_penBalkenSondergleis, m_penHilfszeichnungen, m_penFrame })
+				pen.Dispose();
+			m_nummerFont.Dispose();
+		}
 	}
 }

@@ -89,5 +89,15 @@ namespace SoldeVex.Bahnplan {
 		/// Schriftart fr Namen der Objektteile
 		/// </summary>
 		public Font FontObjektteilname { get { return m_fontObjektteilname; } }
+
+		/// <summary>
+		/// Gibt die Schriften und den hier skalierten Zeichenstift frei; der Stift des Aufrufers
+		/// (Linienfaktor 1) bleibt.
+		/// </summary>
+		public void Dispose() {
+			if(m_bplOptionen.Linienfaktor != 1) m_penObjekte.Dispose();
+			m_fontObjektname.Dispose();
+			m_fontObjektteilname.Dispose();
+		}
 	}
 }

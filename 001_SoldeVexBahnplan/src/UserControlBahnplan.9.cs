@@ -290,6 +290,8 @@ namespace SoldeVex.Bahnplan
                 }
             }
             penGleiseScaled.Dispose();
+            bplGleisgrafik.Dispose();
+            bplObjektgrafik.Dispose();
             penMesslinie.Dispose();
             brushPoint.Dispose();
             font.Dispose();
