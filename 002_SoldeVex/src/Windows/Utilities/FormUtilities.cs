@@ -133,7 +133,7 @@ namespace SoldeVex.Windows.Utilities {
         }
 
         /// <summary>
-        /// Despite the flag name, fAddControl being set means the control matches an ignored type
+        /// fIgnore being set means the control matches an ignored type
         /// and is skipped. Matching uses exact type equality, so subclasses of an ignored type are
         /// still added. Children of an ignored control are still collected.
         /// </summary>
@@ -143,17 +143,17 @@ namespace SoldeVex.Windows.Utilities {
                     FindControls(controls, c, typesToIgnore);
             }
 
-            bool fAddControl = false;
+            bool fIgnore = false;
             if (typesToIgnore != null) {
                 Type controlType = parent.GetType();
                 foreach (Type t in typesToIgnore)
                     if (controlType == t) {
-                        fAddControl = true;
+                        fIgnore = true;
                         break;
                     }
             }
 
-            if (!fAddControl)
+            if (!fIgnore)
                 controls.Add(parent);
         }
 
