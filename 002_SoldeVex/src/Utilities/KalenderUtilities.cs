@@ -40,17 +40,17 @@ namespace SoldeVex.Utilities
 				int monatOstern = 3, monatKarfreitag = 3, monatOstermontag = 3;
 				// The result is a March day number, where 32 means 1 April. The single subtraction
 				// of 31 is enough because Easter is never later than 25 April (day 56).
-				int eintagTage = Osterformel(jahr);
-				int karfreitag = eintagTage - 2;
-				int ostermontag = eintagTage + 1;
+				int tagOstern = Osterformel(jahr);
+				int karfreitag = tagOstern - 2;
+				int ostermontag = tagOstern + 1;
 
-				if (eintagTage > 31)
+				if (tagOstern > 31)
 				{
-					eintagTage -= 31;
+					tagOstern -= 31;
 					monatOstern++;
 				}
 
-				m_ostern = string.Format(m_format, eintagTage, monatOstern, jahr, "Ostern");
+				m_ostern = string.Format(m_format, tagOstern, monatOstern, jahr, "Ostern");
 
 				if (karfreitag > 31)
 				{
