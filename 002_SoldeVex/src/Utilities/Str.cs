@@ -24,8 +24,8 @@ namespace SoldeVex.Utilities
       int count = 0;
       if (Str.IsValid(s))
       {
-        int pos_nCount = 0;
-        while ((pos_nCount = s.IndexOf(pattern, pos_nCount) + 1) != 0) count++;
+        int pos = 0;
+        while ((pos = s.IndexOf(pattern, pos) + 1) != 0) count++;
       }
       return count;
     }
@@ -115,13 +115,13 @@ namespace SoldeVex.Utilities
       if (s != null)
       {
         int n = s.Length;
-        string dp2 = string.Format("{0}", ch);
-        string dp = string.Format("{0}{1}", ch, ch);
+        string single = string.Format("{0}", ch);
+        string doubled = string.Format("{0}{1}", ch, ch);
         // One pass of Replace leaves runs behind ("aaaa" becomes "aa"), so it repeats until the
         // length stops changing.
         for (; ; )
         {
-          s = s.Replace(dp, dp2);
+          s = s.Replace(doubled, single);
           if (s.Length == n) break;
           n = s.Length;
         }
