@@ -76,11 +76,11 @@ namespace SoldeVex.Utilities
             return XmlUtilities.XmlTCloseString(m_tagList);
         }
 
-        public string InlineTag(string name, object w1)
+        public string InlineTag(string name, object value)
         {
             // Uses Count, not Count - 1, because inline content sits one level below the innermost
             // open tag.
-            return XmlUtilities.XmlValueString("InlineTag", m_errorCallback, m_tagList.Count, m_nameSpace + name, new object[] { w1 }); 
+            return XmlUtilities.XmlValueString("InlineTag", m_errorCallback, m_tagList.Count, m_nameSpace + name, new object[] { value }); 
         }
 
         public string Output(string name, params object[] objects)

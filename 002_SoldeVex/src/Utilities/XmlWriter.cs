@@ -58,9 +58,9 @@ namespace SoldeVex.Utilities
         m_tw.Flush();
     }
 
-    public void InlineTag(string name, object w1)
+    public void InlineTag(string name, object value)
     {
-      string outputString = XmlUtilities.XmlValueString("InlineTag", m_errorCallback, m_tagList.Count, m_nameSpace + name, w1);
+      string outputString = XmlUtilities.XmlValueString("InlineTag", m_errorCallback, m_tagList.Count, m_nameSpace + name, value);
       if (outputString != null) m_tw.WriteLine(outputString);
     }
 
@@ -82,12 +82,12 @@ namespace SoldeVex.Utilities
       if (outputString != null) m_tw.WriteLine(outputString);
     }
 
-    public void WriteLine(string w1)
+    public void WriteLine(string text)
     {
       // Free text is indented one level deeper than the innermost open tag, so that it sits inside
       // it.
       for (int i = 0; i < m_tagList.Count + 1; ++i) m_tw.Write("\t"); 
-      m_tw.WriteLine(XmlUtilities.Mask(w1));
+      m_tw.WriteLine(XmlUtilities.Mask(text));
     }
 
     public void SerializeFont(Font font)
