@@ -370,9 +370,9 @@ namespace SoldeVex.Windows.Utilities {
                         if (splitterDistance >= minSize) splitContainer.SplitterDistance = splitterDistance;
                         break;
                     case FixedPanel.Panel2:
-                        int maxSize = splitContainer.Panel2MinSize;
+                        int panel2MinSize = splitContainer.Panel2MinSize;
                         // Panel2 keeps at least its minimum size.
-                        if (splitterDistance < (size - maxSize)) splitContainer.SplitterDistance = splitterDistance;
+                        if (splitterDistance < (size - panel2MinSize)) splitContainer.SplitterDistance = splitterDistance;
                         break;
                     default:
                         // Without a fixed panel, the splitter must stay at least 20 px from each
