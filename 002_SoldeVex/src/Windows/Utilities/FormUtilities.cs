@@ -133,7 +133,7 @@ namespace SoldeVex.Windows.Utilities {
         }
 
         /// <summary>
-        /// Despite the flag name, fAddControl being set means the control matches an ignored type
+        /// fIgnore being set means the control matches an ignored type
         /// and is skipped. Matching uses exact type equality, so subclasses of an ignored type are
         /// still added. Children of an ignored control are still collected.
         /// </summary>
@@ -143,17 +143,17 @@ namespace SoldeVex.Windows.Utilities {
                     FindControls(controls, c, typesToIgnore);
             }
 
-            bool fAddControl = false;
+            bool fIgnore = false;
             if (typesToIgnore != null) {
                 Type controlType = parent.GetType();
                 foreach (Type t in typesToIgnore)
                     if (controlType == t) {
-                        fAddControl = true;
+                        fIgnore = true;
                         break;
                     }
             }
 
-            if (!fAddControl)
+            if (!fIgnore)
                 controls.Add(parent);
         }
 
@@ -370,9 +370,9 @@ namespace SoldeVex.Windows.Utilities {
                         if (splitterDistance >= minSize) splitContainer.SplitterDistance = splitterDistance;
                         break;
                     case FixedPanel.Panel2:
-                        int maxSize = splitContainer.Panel2MinSize;
+                        int panel2MinSize = splitContainer.Panel2MinSize;
                         // Panel2 keeps at least its minimum size.
-                        if (splitterDistance < (size - maxSize)) splitContainer.SplitterDistance = splitterDistance;
+                        if (splitterDistance < (size - panel2MinSize)) splitContainer.SplitterDistance = splitterDistance;
                         break;
                     default:
                         // Without a fixed panel, the splitter must stay at least 20 px from each
