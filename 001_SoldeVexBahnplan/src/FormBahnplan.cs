@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using log4net;
-using SoldeVex.Utilities;
 using SoldeVex.Windows.Utilities;
 
 namespace SoldeVex.Bahnplan
@@ -46,7 +45,7 @@ namespace SoldeVex.Bahnplan
             m_userControlBahnplan = new UserControlBahnplan { Dock = DockStyle.Fill };
             Controls.Add(m_userControlBahnplan);
             Controls.Add(m_listViewTeileliste);
-            ((IExtendedChild)m_userControlBahnplan).RegistryEntry = Bahnplan.RegistryEntry;
+            m_userControlBahnplan.RegistryEntry = Bahnplan.RegistryEntry;
             m_userControlBahnplan.BahnplanData.UserControlBahnplan = m_userControlBahnplan;
             m_userControlBahnplan.BahnplanData.Gleisgruppen = Bahnplan.Gleisgruppen;
             m_userControlBahnplan.BplUpdatePanelsGleistypen();
