@@ -161,7 +161,7 @@ namespace SoldeVex.Bahnplan
 
         private void Menu_DropDownOpening(object sender, EventArgs e)
         {
-            Send("OnMenuOpening", new BplEventArgs("OnMenuOpening", (ToolStripMenuItem)sender));
+            Send("OnMenuOpening", new BplEventArgs("OnMenuOpening", sender));
         }
 
         private ToolStripMenuItem Menu(string name, string text, bool fOnMenuOpening = true)
