@@ -144,7 +144,7 @@ namespace SoldeVex.Bahnplan
 
                 case "Selection":
                     var gleise = e.Value as BplGleis[];
-                    statusLabelAuswahl.Text = gleise == null || gleise.Length == 0 ? "" : child.UserControlBahnplan.BplSelectedLength(gleise, out double length);
+                    statusLabelAuswahl.Text = gleise == null || gleise.Length == 0 ? "" : child.UserControlBahnplan.BplSelectedLength(gleise, out _);
                     break;
 
                 case "Objekt":
