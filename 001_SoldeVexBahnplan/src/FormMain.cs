@@ -144,7 +144,7 @@ namespace SoldeVex.Bahnplan
 
                 case "Selection":
                     var gleise = e.Value as BplGleis[];
-                    statusLabelAuswahl.Text = gleise == null || gleise.Length == 0 ? "" : child.UserControlBahnplan.BplSelectedLength(gleise, out double length);
+                    statusLabelAuswahl.Text = gleise == null || gleise.Length == 0 ? "" : child.UserControlBahnplan.BplSelectedLength(gleise, out _);
                     break;
 
                 case "Objekt":
@@ -161,7 +161,7 @@ namespace SoldeVex.Bahnplan
 
         private void Menu_DropDownOpening(object sender, EventArgs e)
         {
-            Send("OnMenuOpening", new BplEventArgs("OnMenuOpening", (ToolStripMenuItem)sender));
+            Send("OnMenuOpening", new BplEventArgs("OnMenuOpening", sender));
         }
 
         private ToolStripMenuItem Menu(string name, string text, bool fOnMenuOpening = true)
