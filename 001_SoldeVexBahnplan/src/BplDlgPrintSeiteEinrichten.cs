@@ -268,14 +268,11 @@ namespace SoldeVex.Bahnplan
         /// <param name="e">Event args.</param>
         private void BplPrint_OnEvent(object sender, BplEventArgs e)
         {
-            var eventArgs = e as BplEventArgs;
-            string kennung = eventArgs.Kennung;
-
-            switch (kennung)
+            switch (e.Kennung)
             {
                 case "Message":
                     // Value is expected to hold the message text as a string.
-                    FormUtilities.Alert(this, eventArgs.Value as string); 
+                    FormUtilities.Alert(this, e.Value as string); 
                     break;
             }
         }
