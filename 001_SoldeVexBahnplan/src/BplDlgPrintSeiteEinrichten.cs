@@ -120,7 +120,7 @@ namespace SoldeVex.Bahnplan
             // The up-down box is read-only and offers only the values 100 down to 2, parsed here
             // as an integer. The setter formats the value as a double.
             get { return Str.ToInt32(domainUpDownMagnifier.Text); }
-            set { domainUpDownMagnifier.Text = Str.ToString((double)value); }
+            set { domainUpDownMagnifier.Text = Str.ToString(value); }
         }
 
         /// <summary>
@@ -621,10 +621,10 @@ namespace SoldeVex.Bahnplan
                 var defMargins = pd.DefaultPageSettings.Margins;
                 margins = new BplMargins
                 (
-                    (float)BplPaperSize.Inch100th2mm * defMargins.Left,
-                    (float)BplPaperSize.Inch100th2mm * defMargins.Right,
-                    (float)BplPaperSize.Inch100th2mm * defMargins.Top,
-                    (float)BplPaperSize.Inch100th2mm * defMargins.Bottom
+                    BplPaperSize.Inch100th2mm * defMargins.Left,
+                    BplPaperSize.Inch100th2mm * defMargins.Right,
+                    BplPaperSize.Inch100th2mm * defMargins.Top,
+                    BplPaperSize.Inch100th2mm * defMargins.Bottom
                 );
             }
             // Shown with one decimal, matching the rounding to one decimal that CollectCurrentData
