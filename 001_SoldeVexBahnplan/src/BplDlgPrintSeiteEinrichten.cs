@@ -193,7 +193,7 @@ namespace SoldeVex.Bahnplan
 
                 // Zulässige PaperSource einstellen
                 string itemText = (comboBoxPaperSource.SelectedItem as ListBoxObject)?.ListBoxLabel;
-                // "(keine Angaben)" is the placeholder added at 495 when the printer reports no
+                // "(keine Angaben)" is the printer handler's placeholder when the printer reports no
                 // paper sources. For it, for an empty label and for no selection, PaperSource stays
                 // unset. Both strings must match exactly.
                 if (!string.IsNullOrEmpty(itemText) && itemText != "(keine Angaben)")
@@ -207,15 +207,15 @@ namespace SoldeVex.Bahnplan
                 if ((comboBoxPrinterResolution.SelectedItem as ListBoxObject)?.ListBoxLabel is string itemText2)
                 {
                     // The compared strings are PrinterResolutionKind names produced by ToString()
-                    // at 429. Every other label, including the "X=... Y=..." form, falls through
-                    // to Custom.
+                    // in the printer handler. Every other label, including the "X=... Y=..." form,
+                    // falls through to Custom.
                     pr.Kind = itemText2 == "Draft" ? PrinterResolutionKind.Draft :
                         itemText2 == "Low" ? PrinterResolutionKind.Low :
                         itemText2 == "Medium" ? PrinterResolutionKind.Medium :
                         itemText2 == "High" ? PrinterResolutionKind.High : PrinterResolutionKind.Custom;
                     if (pr.Kind == PrinterResolutionKind.Custom)
                     {
-                        // Custom labels are built as "X={x} Y={y}" at 426 and 440. Splitting
+                        // Custom labels are built as "X={x} Y={y}" in the printer handler. Splitting
                         // "X=600 Y=600" on '=' and ' ' gives ["X","600","Y","600"], so index 1 is
                         // X and index 3 is Y. Any change to the label format must be made here as
                         // well.
@@ -548,9 +548,10 @@ namespace SoldeVex.Bahnplan
 
             // Papiergrößen aufgrund der voreingestellten Drucker-Einstellungen zu Combobox hinzufügen und voeingestellten Eintrag auswählen.
             comboBoxPaperSize.Items.Clear();
-            // The empty first entry without a PaperSize is the fallback selection, because 471
-            // clamps a failed FindStringExact (-1) to index 0. The box is Sorted, and an empty
-            // label sorts before every other label, so this entry stays at index 0.
+            // The empty first entry without a PaperSize is the fallback selection, because the
+            // preselection below clamps a failed FindStringExact (-1) to index 0. The box is
+            // Sorted, and an empty label sorts before every other label, so this entry stays at
+            // index 0.
             comboBoxPaperSize.Items.Add(new ListBoxObject("", null));
             foreach (PaperSize paperSize in pd.PrinterSettings.PaperSizes)
             {
