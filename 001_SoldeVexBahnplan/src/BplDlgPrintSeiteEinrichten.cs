@@ -204,22 +204,22 @@ namespace SoldeVex.Bahnplan
                 var pr = bplPrint.PrinterResolution = new PrinterResolution();
 
                 // Gewünschte PrinterResoultion einstellen
-                if ((comboBoxPrinterResolution.SelectedItem as ListBoxObject)?.ListBoxLabel is string itemText2)
+                if ((comboBoxPrinterResolution.SelectedItem as ListBoxObject)?.ListBoxLabel is string resolutionLabel)
                 {
                     // The compared strings are PrinterResolutionKind names produced by ToString()
                     // in the printer handler. Every other label, including the "X=... Y=..." form,
                     // falls through to Custom.
-                    pr.Kind = itemText2 == "Draft" ? PrinterResolutionKind.Draft :
-                        itemText2 == "Low" ? PrinterResolutionKind.Low :
-                        itemText2 == "Medium" ? PrinterResolutionKind.Medium :
-                        itemText2 == "High" ? PrinterResolutionKind.High : PrinterResolutionKind.Custom;
+                    pr.Kind = resolutionLabel == "Draft" ? PrinterResolutionKind.Draft :
+                        resolutionLabel == "Low" ? PrinterResolutionKind.Low :
+                        resolutionLabel == "Medium" ? PrinterResolutionKind.Medium :
+                        resolutionLabel == "High" ? PrinterResolutionKind.High : PrinterResolutionKind.Custom;
                     if (pr.Kind == PrinterResolutionKind.Custom)
                     {
                         // Custom labels are built as "X={x} Y={y}" in the printer handler. Splitting
                         // "X=600 Y=600" on '=' and ' ' gives ["X","600","Y","600"], so index 1 is
                         // X and index 3 is Y. Any change to the label format must be made here as
                         // well.
-                        var list = itemText2.Split('=', ' ');
+                        var list = resolutionLabel.Split('=', ' ');
                         // The assignment inside the condition stores the value before it is
                         // tested. Custom resolutions below 100 on either axis are rejected.
                         if ((bplPrint.PrinterResolution.X = Str.ToInt32(list[1])) < 100)
