@@ -895,16 +895,16 @@ namespace SoldeVex.Bahnplan
                 // Rounds down to a multiple of the step. X = 1234.567 with step 10 cm = 0.1 m
                 // gives (int)12345.67 = 12345, so X becomes 1234.5. Because X > 0, the cast toward
                 // zero equals rounding down. The quotient has to fit in the int range.
-                int roundedToZentiMeter = (int)(X / distance);
-                double rest = X - roundedToZentiMeter * distance;
+                int steps = (int)(X / distance);
+                double rest = X - steps * distance;
                 X = X - rest;
                 // Three decimals are millimetres. No preview follows, since the unfocused text box
                 // does not trigger one.
                 textBoxX.Text = Str.ToString(X, 3);
 
                 // Same rounding for Y with the same step.
-                roundedToZentiMeter = (int)(Y / distance);
-                rest = Y - roundedToZentiMeter * distance;
+                steps = (int)(Y / distance);
+                rest = Y - steps * distance;
                 Y = Y - rest;
                 textBoxY.Text = Str.ToString(Y, 3);
 
