@@ -947,8 +947,8 @@ namespace SoldeVex.Bahnplan
             // index 0. Only the centre is taken, and the scale box stays unchanged.
             if (bevent.Response != null)
             {
-                var params1 = bevent.Response as object[];
-                var center = params1[0] as Koordinaten;
+                var response = bevent.Response as object[];
+                var center = response[0] as Koordinaten;
                 textBoxX.Text = Str.ToString(center.X, 3);
                 textBoxY.Text = Str.ToString(center.Y, 3);
                 if (checkBoxAutoPreview.Checked)
