@@ -1154,7 +1154,7 @@ namespace SoldeVex.Bahnplan
         {
             if (m_bplDlgMagnifier != null && m_bplDlgMagnifier == (sender as Timer).Tag)
             {
-                Point pt = (panelPreview).PointToClient(Cursor.Position);
+                Point pt = panelPreview.PointToClient(Cursor.Position);
                 // Panel coordinates, the same system as m_rectPagePreview.
                 if (m_rectPagePreview.HasValue && !((Rectangle)m_rectPagePreview).Contains(pt))
                 {
