@@ -146,19 +146,19 @@ namespace SoldeVex.Bahnplan
                 textBoxBahnplanConfigPath.Text          = m_bahnplanConfigPath = BplOptionen.GetBahnplanConfigPath(Bahnplan.RegistryEntry);
                 checkBoxOpenFileOnStartup.Checked       = m_fOpenFileOnStartup = BplOptionen.GetOpenFileOnStartup(Bahnplan.RegistryEntry, false);
 
-                string      serieLinienfaktoren         = String.Format(CultureInfo.InvariantCulture, "{0:F1}", m_bplOptionen.Linienfaktor);
+                string      faktorText                  = String.Format(CultureInfo.InvariantCulture, "{0:F1}", m_bplOptionen.Linienfaktor);
                 // The factor is formatted with one decimal in invariant culture, and a trailing
                 // ".0" is dropped so the string equals an entry text exactly. For example, 1.0
                 // becomes "1", 10.0 becomes "10" and 0.5 stays "0.5". A value that rounds to none
                 // of the entries, such as 0.04 giving "0", matches no entry.
-                domainLinienfaktor.SelectedItem         = serieLinienfaktoren.Replace(".0", null);
+                domainLinienfaktor.SelectedItem         = faktorText.Replace(".0", null);
                
-                serieLinienfaktoren                     = String.Format(CultureInfo.InvariantCulture, "{0:F1}", m_bplOptionen.SchriftfaktorGleisnummern);
+                faktorText                              = String.Format(CultureInfo.InvariantCulture, "{0:F1}", m_bplOptionen.SchriftfaktorGleisnummern);
                 domainSchriftfaktorGleisnummern.SelectedItem
-                                                        = serieLinienfaktoren.Replace(".0", null);
+                                                        = faktorText.Replace(".0", null);
                
-                serieLinienfaktoren                     = String.Format(CultureInfo.InvariantCulture, "{0:F1}", m_bplOptionen.SchriftfaktorObjekte);
-                domainSchriftfaktorObjekte.SelectedItem = serieLinienfaktoren.Replace(".0", null);
+                faktorText                              = String.Format(CultureInfo.InvariantCulture, "{0:F1}", m_bplOptionen.SchriftfaktorObjekte);
+                domainSchriftfaktorObjekte.SelectedItem = faktorText.Replace(".0", null);
                
                 // Setting one radio button to false would not check the other, so both are
                 // assigned.
