@@ -120,7 +120,7 @@ namespace SoldeVex.Bahnplan
             // The up-down box is read-only and offers only the values 100 down to 2, parsed here
             // as an integer. The setter formats the value as a double.
             get { return Str.ToInt32(domainUpDownMagnifier.Text); }
-            set { domainUpDownMagnifier.Text = Str.ToString((double)value); }
+            set { domainUpDownMagnifier.Text = Str.ToString(value); }
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace SoldeVex.Bahnplan
 
                 // Zulässige PaperSource einstellen
                 string itemText = (comboBoxPaperSource.SelectedItem as ListBoxObject)?.ListBoxLabel;
-                // "(keine Angaben)" is the placeholder added at 495 when the printer reports no
+                // "(keine Angaben)" is the printer handler's placeholder when the printer reports no
                 // paper sources. For it, for an empty label and for no selection, PaperSource stays
                 // unset. Both strings must match exactly.
                 if (!string.IsNullOrEmpty(itemText) && itemText != "(keine Angaben)")
@@ -204,22 +204,22 @@ namespace SoldeVex.Bahnplan
                 var pr = bplPrint.PrinterResolution = new PrinterResolution();
 
                 // Gewünschte PrinterResoultion einstellen
-                if ((comboBoxPrinterResolution.SelectedItem as ListBoxObject)?.ListBoxLabel is string itemText2)
+                if ((comboBoxPrinterResolution.SelectedItem as ListBoxObject)?.ListBoxLabel is string resolutionLabel)
                 {
                     // The compared strings are PrinterResolutionKind names produced by ToString()
-                    // at 429. Every other label, including the "X=... Y=..." form, falls through
-                    // to Custom.
-                    pr.Kind = itemText2 == "Draft" ? PrinterResolutionKind.Draft :
-                        itemText2 == "Low" ? PrinterResolutionKind.Low :
-                        itemText2 == "Medium" ? PrinterResolutionKind.Medium :
-                        itemText2 == "High" ? PrinterResolutionKind.High : PrinterResolutionKind.Custom;
+                    // in the printer handler. Every other label, including the "X=... Y=..." form,
+                    // falls through to Custom.
+                    pr.Kind = resolutionLabel == "Draft" ? PrinterResolutionKind.Draft :
+                        resolutionLabel == "Low" ? PrinterResolutionKind.Low :
+                        resolutionLabel == "Medium" ? PrinterResolutionKind.Medium :
+                        resolutionLabel == "High" ? PrinterResolutionKind.High : PrinterResolutionKind.Custom;
                     if (pr.Kind == PrinterResolutionKind.Custom)
                     {
-                        // Custom labels are built as "X={x} Y={y}" at 426 and 440. Splitting
+                        // Custom labels are built as "X={x} Y={y}" in the printer handler. Splitting
                         // "X=600 Y=600" on '=' and ' ' gives ["X","600","Y","600"], so index 1 is
                         // X and index 3 is Y. Any change to the label format must be made here as
                         // well.
-                        var list = itemText2.Split('=', ' ');
+                        var list = resolutionLabel.Split('=', ' ');
                         // The assignment inside the condition stores the value before it is
                         // tested. Custom resolutions below 100 on either axis are rejected.
                         if ((bplPrint.PrinterResolution.X = Str.ToInt32(list[1])) < 100)
@@ -268,14 +268,11 @@ namespace SoldeVex.Bahnplan
         /// <param name="e">Event args.</param>
         private void BplPrint_OnEvent(object sender, BplEventArgs e)
         {
-            var eventArgs = e as BplEventArgs;
-            string kennung = eventArgs.Kennung;
-
-            switch (kennung)
+            switch (e.Kennung)
             {
                 case "Message":
                     // Value is expected to hold the message text as a string.
-                    FormUtilities.Alert(this, eventArgs.Value as string); 
+                    FormUtilities.Alert(this, e.Value as string); 
                     break;
             }
         }
@@ -551,9 +548,10 @@ namespace SoldeVex.Bahnplan
 
             // Papiergrößen aufgrund der voreingestellten Drucker-Einstellungen zu Combobox hinzufügen und voeingestellten Eintrag auswählen.
             comboBoxPaperSize.Items.Clear();
-            // The empty first entry without a PaperSize is the fallback selection, because 471
-            // clamps a failed FindStringExact (-1) to index 0. The box is Sorted, and an empty
-            // label sorts before every other label, so this entry stays at index 0.
+            // The empty first entry without a PaperSize is the fallback selection, because the
+            // preselection below clamps a failed FindStringExact (-1) to index 0. The box is
+            // Sorted, and an empty label sorts before every other label, so this entry stays at
+            // index 0.
             comboBoxPaperSize.Items.Add(new ListBoxObject("", null));
             foreach (PaperSize paperSize in pd.PrinterSettings.PaperSizes)
             {
@@ -624,10 +622,10 @@ namespace SoldeVex.Bahnplan
                 var defMargins = pd.DefaultPageSettings.Margins;
                 margins = new BplMargins
                 (
-                    (float)BplPaperSize.Inch100th2mm * defMargins.Left,
-                    (float)BplPaperSize.Inch100th2mm * defMargins.Right,
-                    (float)BplPaperSize.Inch100th2mm * defMargins.Top,
-                    (float)BplPaperSize.Inch100th2mm * defMargins.Bottom
+                    BplPaperSize.Inch100th2mm * defMargins.Left,
+                    BplPaperSize.Inch100th2mm * defMargins.Right,
+                    BplPaperSize.Inch100th2mm * defMargins.Top,
+                    BplPaperSize.Inch100th2mm * defMargins.Bottom
                 );
             }
             // Shown with one decimal, matching the rounding to one decimal that CollectCurrentData
@@ -897,16 +895,16 @@ namespace SoldeVex.Bahnplan
                 // Rounds down to a multiple of the step. X = 1234.567 with step 10 cm = 0.1 m
                 // gives (int)12345.67 = 12345, so X becomes 1234.5. Because X > 0, the cast toward
                 // zero equals rounding down. The quotient has to fit in the int range.
-                int roundedToZentiMeter = (int)(X / distance);
-                double rest = X - roundedToZentiMeter * distance;
+                int steps = (int)(X / distance);
+                double rest = X - steps * distance;
                 X = X - rest;
                 // Three decimals are millimetres. No preview follows, since the unfocused text box
                 // does not trigger one.
                 textBoxX.Text = Str.ToString(X, 3);
 
                 // Same rounding for Y with the same step.
-                roundedToZentiMeter = (int)(Y / distance);
-                rest = Y - roundedToZentiMeter * distance;
+                steps = (int)(Y / distance);
+                rest = Y - steps * distance;
                 Y = Y - rest;
                 textBoxY.Text = Str.ToString(Y, 3);
 
@@ -949,8 +947,8 @@ namespace SoldeVex.Bahnplan
             // index 0. Only the centre is taken, and the scale box stays unchanged.
             if (bevent.Response != null)
             {
-                var params1 = bevent.Response as object[];
-                var center = params1[0] as Koordinaten;
+                var response = bevent.Response as object[];
+                var center = response[0] as Koordinaten;
                 textBoxX.Text = Str.ToString(center.X, 3);
                 textBoxY.Text = Str.ToString(center.Y, 3);
                 if (checkBoxAutoPreview.Checked)
@@ -1156,7 +1154,7 @@ namespace SoldeVex.Bahnplan
         {
             if (m_bplDlgMagnifier != null && m_bplDlgMagnifier == (sender as Timer).Tag)
             {
-                Point pt = (panelPreview).PointToClient(Cursor.Position);
+                Point pt = panelPreview.PointToClient(Cursor.Position);
                 // Panel coordinates, the same system as m_rectPagePreview.
                 if (m_rectPagePreview.HasValue && !((Rectangle)m_rectPagePreview).Contains(pt))
                 {
