@@ -416,7 +416,7 @@ namespace SoldeVex.Bahnplan
                     m_mouseButtonUpHandler = TextVerschiebenMouseButtonUp;
                     // The hit radius grows with the scale number. At 3770 it is 10 plan units, so
                     // at 7540 it is 20 units.
-                    var distance = 10.0 * m_bplGraphTransform.ScaleNumber / 3770;
+                    var distance = 10.0 * m_bplGraphTransform.ScaleNumber / Bpl.ScreenResolution;
 
                     // Suche Mittelpunkt
                     var ptStart = m_bplGraphTransform.Scaled(e.X, e.Y);
@@ -473,7 +473,7 @@ namespace SoldeVex.Bahnplan
                 var punkt = m_bplGraphTransform.Scaled(e.X, e.Y);
                 // The selection radius is 15 units at scale number 3770, which is wider than the
                 // label radius.
-                double entfernungbreite = 15.0*m_bplGraphTransform.ScaleNumber/3770.0;
+                double entfernungbreite = 15.0*m_bplGraphTransform.ScaleNumber/Bpl.ScreenResolution;
                 var bplPunkte =
                     m_bplGrafischerIndex.SucheNaechstenPunkt(
                         punkt.X,

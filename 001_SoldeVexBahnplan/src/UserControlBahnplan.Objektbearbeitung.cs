@@ -481,7 +481,7 @@ namespace SoldeVex.Bahnplan
                         hilfslinien.Add(new Pair<Koordinaten, Koordinaten>(hilfslinie.First, hilfslinie.Second));
                     // userdata layout read by OnObjektDrehen: [0] object or part, [1] pivot point,
                     // [2] start azimuth in degrees, [3] snapshot, [4] helper line copies.
-                    bplDlgObjektDrehen.BplSetUserData(new object[] { bplObjekt, bplObjektpunkt, azimut * (180.0 / System.Math.PI), bplObjektkoordinaten, hilfslinien });
+                    bplDlgObjektDrehen.BplSetUserData(new object[] { bplObjekt, bplObjektpunkt, azimut * Bpl.RHO, bplObjektkoordinaten, hilfslinien });
                     if (bplDlgObjektDrehen.ShowDialog(this) == DialogResult.OK)
                         BplNewIndex();
                     else
@@ -515,7 +515,7 @@ namespace SoldeVex.Bahnplan
                     var objekt = userdata[0] as BplObjekt;
                     var objektteil = userdata[0] as BplObjekt.Objektteil;
                     var objektpunkt = userdata[1] as BplObjektpunkt;
-                    fAzimut /= 180.0 / System.Math.PI;
+                    fAzimut /= Bpl.RHO;
                     // The pivot point itself is not moved by the rotation, so its current position
                     // can serve as the centre on every event.
                     var drehpunktX = objektpunkt.X;
@@ -680,7 +680,7 @@ namespace SoldeVex.Bahnplan
                             hilfslinien.Add(new Pair<Koordinaten, Koordinaten>(hilfslinie.First, hilfslinie.Second));
                         // Same userdata layout as ObjektDrehen, with the part at [0] so
                         // OnObjektDrehen rotates only this part.
-                        bplDlgObjektDrehen.BplSetUserData(new object[] { bplObjektteil, bplObjektpunkt, Azimut * (180.0 / System.Math.PI), bplObjektkoordinaten, hilfslinien });
+                        bplDlgObjektDrehen.BplSetUserData(new object[] { bplObjektteil, bplObjektpunkt, Azimut * Bpl.RHO, bplObjektkoordinaten, hilfslinien });
                         if (bplDlgObjektDrehen.ShowDialog(this) == DialogResult.OK)
                             BplNewIndex();
                         else

@@ -151,11 +151,11 @@ namespace SoldeVex.Bahnplan
                     double x = this.m_gleisbildDrehenParameter.X;
                     double y = this.m_gleisbildDrehenParameter.Y;
                     double bplResult = dlg.BplResult;
-                    // 57.29577951308232 is degrees per radian, so this turns the dialog's degrees
+                    // Bpl.RHO is degrees per radian, so this turns the dialog's degrees
                     // into radians. Sine and cosine are worked out once here and handed to every
                     // track, so the loop does no trigonometry. For example, 90° gives 1.5708 rad,
                     // sin 1 and cos 0.
-                    double num1 = bplResult / 57.29577951308232;
+                    double num1 = bplResult / Bpl.RHO;
                     double num2 = Math.Sin(num1);
                     double num3 = Math.Cos(num1);
                     // Every track is rotated, not only the selected ones.

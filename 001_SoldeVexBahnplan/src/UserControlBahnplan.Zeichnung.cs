@@ -118,7 +118,7 @@ namespace SoldeVex.Bahnplan
 
             // On screen one pixel is one unit. For any other page unit, such as printing, the
             // one-pixel width is derived from the transform's current resolution.
-            float width1pixel = (g.PageUnit == GraphicsUnit.Display) ? 1.0f : (float) (bplGraphTransform.BplCurrentResolution / 3770.0);
+            float width1pixel = (g.PageUnit == GraphicsUnit.Display) ? 1.0f : (float) (bplGraphTransform.BplCurrentResolution / Bpl.ScreenResolution);
             float penWidthNetto = m_penGleise.Width;
 
             BplObjektgrafik bplObjektgrafik = 
