@@ -150,17 +150,17 @@ namespace SoldeVex.Bahnplan
                 {
                     double x = this.m_gleisbildDrehenParameter.X;
                     double y = this.m_gleisbildDrehenParameter.Y;
-                    double bplResult = dlg.BplResult;
+                    double drehwinkel = dlg.BplResult;
                     // Bpl.RHO is degrees per radian, so this turns the dialog's degrees
                     // into radians. Sine and cosine are worked out once here and handed to every
                     // track, so the loop does no trigonometry. For example, 90° gives 1.5708 rad,
                     // sin 1 and cos 0.
-                    double num1 = bplResult / Bpl.RHO;
-                    double num2 = Math.Sin(num1);
-                    double num3 = Math.Cos(num1);
+                    double bogen = drehwinkel / Bpl.RHO;
+                    double sinus = Math.Sin(bogen);
+                    double cosinus = Math.Cos(bogen);
                     // Every track is rotated, not only the selected ones.
                     foreach (BplGleis bplGleis in this.m_bplGleisliste)
-                        bplGleis.Drehen(x, y, bplResult, num2, num3);
+                        bplGleis.Drehen(x, y, drehwinkel, sinus, cosinus);
                     BplNewIndex();
                 }
                 this.pictureBoxDraw.Invalidate();
@@ -241,15 +241,15 @@ namespace SoldeVex.Bahnplan
 				else
 					sxMessage += "Klicken Sie nacheinander auf die Punkte, die erzeugt und verbunden werden sollen!"+ Environment.NewLine;
 				sxMessage += "Klicken Sie auf OK, um die Daten zu übernehmen und Abbrechen, um die Erfassung zu verwerfen!";
-				BplDlgToolTipOkCancel dlg2 = new BplDlgToolTipOkCancel();
-				dlg2.BplOnEvent += new BplEventHandler(ObjektNeu_OnEvent);
-				dlg2.Text = sxMessage;
+				BplDlgToolTipOkCancel dlgToolTip = new BplDlgToolTipOkCancel();
+				dlgToolTip.BplOnEvent += new BplEventHandler(ObjektNeu_OnEvent);
+				dlgToolTip.Text = sxMessage;
 				// Der ToolTip-Dlg-Kasten soll oben rechts angezeigt werden (fast)
 				Point ptTemp = new Point(pictureBoxDraw.Left + 200, pictureBoxDraw.Top + 200);
-				dlg2.StartPosition = FormStartPosition.Manual;
-				dlg2.Location = pictureBoxDraw.PointToScreen(ptTemp);
-				dlg2.Show(this); // Modeless
-				this.DevelopersAid["ObjektNeu.ToolTip"] = dlg2;
+				dlgToolTip.StartPosition = FormStartPosition.Manual;
+				dlgToolTip.Location = pictureBoxDraw.PointToScreen(ptTemp);
+				dlgToolTip.Show(this); // Modeless
+				this.DevelopersAid["ObjektNeu.ToolTip"] = dlgToolTip;
 
 				this.m_mouseButtonDownHandler = new UserControlBahnplan.BplMouseButtonDownHandler(ObjektNeuMouseButtonDown);
 				this.m_mouseMoveHandler = new UserControlBahnplan.BplMouseMoveHandler(ObjektNeuMouseMove);
@@ -317,7 +317,7 @@ namespace SoldeVex.Bahnplan
 			// 100000 marks "nothing found". A perpendicular distance of that size or more is never
 			// accepted, and line 315 tests for this same value.
 			double hMin = 100000;
-			double hFußpunkt = 0;
+			double streckenlänge = 0;
 			double tFußpunkt = 0;
 			BplObjekt.Objektteil bplObjektteil = null;
 			int iPoint = 0;
@@ -343,7 +343,7 @@ namespace SoldeVex.Bahnplan
 						{
 							hMin = hAndFHoehen[2];
 							tFußpunkt = hAndFHoehen[1];
-							hFußpunkt = hAndFHoehen[0];
+							streckenlänge = hAndFHoehen[0];
 							bplObjektteil = bplObjektteil1;
 							iPoint = j-1;
 						}
@@ -358,7 +358,7 @@ namespace SoldeVex.Bahnplan
 				// r is the fraction of the way along the segment. The height is interpolated with
 				// the same fraction. For example, a foot 0.3 along a segment 1.2 long gives r =
 				// 0.25, so the new point lies a quarter of the way from koordOld to koordNext.
-				double r = tFußpunkt / hFußpunkt;
+				double r = tFußpunkt / streckenlänge;
 				double x = koordOld.X + r * (koordNext.X - koordOld.X);
 				double y = koordOld.Y + r * (koordNext.Y - koordOld.Y);
 				double h = koordOld.H + r * (koordNext.H - koordOld.H);
@@ -921,16 +921,16 @@ namespace SoldeVex.Bahnplan
 				if (m_bplGrafischerIndex != null)
 				{
 					BplObjektpunkt bplObjektpunktAusgangspunkt = pSelecteds[0];
-					Koordinaten reflexion = new Koordinaten(bplObjektpunktAusgangspunkt.X, bplObjektpunktAusgangspunkt.Y);
+					Koordinaten koordAusgangspunkt = new Koordinaten(bplObjektpunktAusgangspunkt.X, bplObjektpunktAusgangspunkt.Y);
 					// Candidate target points are searched within 0.25 of the first selected
 					// point, using X and Y only.
-					ArrayList punkte = this.m_bplGrafischerIndex.FindBplBaseItems(reflexion.X, reflexion.Y, 0.25);
+					ArrayList punkte = this.m_bplGrafischerIndex.FindBplBaseItems(koordAusgangspunkt.X, koordAusgangspunkt.Y, 0.25);
 					if (punkte.Count > 0)
 					{
 						// 1. Punkte die selektiert wurden fallenlassen
 						// 2. Punkte des gleichen Objektteiles fallenlassen
 						// 3. nächsten Punkt bestimmen.
-						List<BplObjektpunkt> bplPezielpunkte = new List<BplObjektpunkt>();
+						List<BplObjektpunkt> bplZielpunkte = new List<BplObjektpunkt>();
 						foreach (object item in punkte)
 						{
 							BplObjektpunkt bplObjektpunkt = item as BplObjektpunkt;
@@ -942,20 +942,20 @@ namespace SoldeVex.Bahnplan
 									continue;
 								if (bplObjektpunktAusgangspunkt.BplObjektteil == bplObjektpunkt.BplObjektteil)
 									continue;
-								bplPezielpunkte.Add(bplObjektpunkt);
+								bplZielpunkte.Add(bplObjektpunkt);
 							}
 						}
-						if (bplPezielpunkte.Count > 0)
+						if (bplZielpunkte.Count > 0)
 						{
-							pZielpunkt = bplPezielpunkte[0];
-							double distance = reflexion.Distance3D(pZielpunkt.Koordinaten);
-							for (int i=1; i < bplPezielpunkte.Count; i++)
+							pZielpunkt = bplZielpunkte[0];
+							double distance = koordAusgangspunkt.Distance3D(pZielpunkt.Koordinaten);
+							for (int i=1; i < bplZielpunkte.Count; i++)
 							{
-								double distanceTmp = reflexion.Distance3D(bplPezielpunkte[i].Koordinaten);
+								double distanceTmp = koordAusgangspunkt.Distance3D(bplZielpunkte[i].Koordinaten);
 								if (distanceTmp <  distance)
 								{ 
 									distance = distanceTmp;
-									pZielpunkt = bplPezielpunkte[i];
+									pZielpunkt = bplZielpunkte[i];
 								}
 							}
 						}
