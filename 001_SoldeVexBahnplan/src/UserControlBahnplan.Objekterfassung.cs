@@ -315,7 +315,7 @@ namespace SoldeVex.Bahnplan
 		{
 			Koordinaten koordMouse = this.m_bplGraphTransform.Scaled(e.X, e.Y);
 			// 100000 marks "nothing found". A perpendicular distance of that size or more is never
-			// accepted, and line 315 tests for this same value.
+			// accepted, and the test after the loops checks for this same value.
 			double hMin = 100000;
 			double streckenlänge = 0;
 			double tFußpunkt = 0;
