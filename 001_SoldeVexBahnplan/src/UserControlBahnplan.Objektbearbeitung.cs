@@ -692,7 +692,7 @@ namespace SoldeVex.Bahnplan
             }
             catch (Exception ex)
             {
-                FormUtilities.Alert((IWin32Window)this, ex);
+                FormUtilities.Alert(this, ex);
             }
         }
 

@@ -969,7 +969,7 @@ namespace SoldeVex.Bahnplan
 				dlgKoordinaten.BplOnEvent += new BplEventHandler(OnObjektKoordinatenÄndern);
 				((SoldeVex.Utilities.IExtendedChild)dlgKoordinaten).RegistryEntry = this.m_registryEntry;
 				// ...und an den Dialog geben, falls sie bei ONEvent gebraucht wird
-				dlgKoordinaten.BplSetUserData(new object[]{bplObjekt, oldkoord, pSelecteds.ToArray(), (int)0});
+				dlgKoordinaten.BplSetUserData(new object[]{bplObjekt, oldkoord, pSelecteds.ToArray(), 0});
 				if (dlgKoordinaten.ShowDialog(this) == DialogResult.OK)
 				{
 					BplNewIndex();
