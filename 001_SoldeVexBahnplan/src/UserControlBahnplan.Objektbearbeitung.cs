@@ -585,14 +585,14 @@ namespace SoldeVex.Bahnplan
                         var bplHilfslinienliste = userdata[4] as List<Pair<Koordinaten, Koordinaten>>;
                         for (var i = 0; i < bplHilfslinienliste.Count; i++)
                         {
-                            var bplHilsfslinie = bplHilfslinienliste[i];
+                            var bplHilfslinie = bplHilfslinienliste[i];
 
                             var azimutDifferenz1 = 0.0;
                             var entfernung = 0.0;
                             // Angle and distance are taken from the pivot to the original helper
                             // line end in the copies, so the helper line is rebuilt from start
                             // geometry on every event and does not drift.
-                            bplKoordinaten.RichtungswinkelUndEntfernung(bplHilsfslinie.First,
+                            bplKoordinaten.RichtungswinkelUndEntfernung(bplHilfslinie.First,
                                 out azimutDifferenz1, out entfernung);
                             azimutDifferenz1 += fAzimut;
                             var sinus1 = System.Math.Sin(azimutDifferenz1);
@@ -603,7 +603,7 @@ namespace SoldeVex.Bahnplan
                                 drehpunktY + yDifferenz1, 0.0);
 
                             var azimutDifferenz2 = 0.0;
-                            bplKoordinaten.RichtungswinkelUndEntfernung(bplHilsfslinie.Second,
+                            bplKoordinaten.RichtungswinkelUndEntfernung(bplHilfslinie.Second,
                                 out azimutDifferenz2, out entfernung);
                             azimutDifferenz2 += fAzimut;
                             var sinus2 = System.Math.Sin(azimutDifferenz2);
@@ -638,9 +638,9 @@ namespace SoldeVex.Bahnplan
                 else if ((bplObjektteile = ErmittleSelektierteObjektteile(true)) != null)
                 {
                     var bplObjektteilliste = new List<BplObjekt.Objektteil>();
-                    foreach (var bpozobjektteil in bplObjektteile)
-                        if (bpozobjektteil.ObjektpunkteSelected != null && bpozobjektteil.ObjektpunkteSelected.Length != 0)
-                            bplObjektteilliste.Add(bpozobjektteil);
+                    foreach (var objektteil in bplObjektteile)
+                        if (objektteil.ObjektpunkteSelected != null && objektteil.ObjektpunkteSelected.Length != 0)
+                            bplObjektteilliste.Add(objektteil);
                     if (bplObjektteilliste.Count == 0)
                         throw new Exception("Es sind keine Objektteile oder keine Objektpunkte ausgewählt.");
                     else if (bplObjektteilliste.Count > 1)
