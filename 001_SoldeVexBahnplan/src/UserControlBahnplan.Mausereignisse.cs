@@ -802,11 +802,11 @@ namespace SoldeVex.Bahnplan
                         // kann trotzdem erweitert sein, da BplAnschlusspunkt null, wenn von Inselgleis etliche anschlußfähige Gleise in Reichweite.
                         m_bplAnschlusspunkt = null;
                     // Gleisreiter entsprechend Anwahl ändern
-                    List<BplGleis> gleiferliste = new List<BplGleis>();
+                    List<BplGleis> gleisauswahl = new List<BplGleis>();
                     foreach (var bplGleisDummy in m_bplGleisliste)
                         if (bplGleisDummy.Selected)
-                            gleiferliste.Add(bplGleisDummy);
-                    BplOnEvent?.Invoke(this, new BplEventArgs("Selection", gleiferliste.ToArray()));
+                            gleisauswahl.Add(bplGleisDummy);
+                    BplOnEvent?.Invoke(this, new BplEventArgs("Selection", gleisauswahl.ToArray()));
                     List<BplGleis> selektierteGleisliste = new List<BplGleis>();
                     foreach (var bplGleisDummy in m_bplGleisliste)
                         if (bplGleisDummy.Selected)
@@ -912,15 +912,15 @@ namespace SoldeVex.Bahnplan
                 if (pointbefore != null)
                     {
                     var pointafter = new Point(e.X, e.Y);
-                    var pointdelta = (Point) pointbefore;
-                    double dScaleFactorX = (double) (pointdelta.X - pointafter.X)/
+                    var pointstart = (Point) pointbefore;
+                    double dDeltaX = (double) (pointstart.X - pointafter.X)/
                                            m_bplGraphTransform.Scale;
-                    double dScaleFactorY = (double) (pointdelta.Y - pointafter.Y)/
+                    double dDeltaY = (double) (pointstart.Y - pointafter.Y)/
                                            m_bplGraphTransform.Scale;
                     // Y is negated because screen Y points down while plan Y points up.
                     m_bplGraphTransform.MoveCenter(
-                        dScaleFactorX,
-                        -dScaleFactorY);
+                        dDeltaX,
+                        -dDeltaY);
                     DevelopersAid["MoveCenter"] = pointafter;
                     pictureBoxDraw.Invalidate();
                     }
