@@ -330,14 +330,14 @@ namespace SoldeVex.Bahnplan
                 // All four window corners are converted and their extremes taken, so the query box
                 // covers the whole view even if the transform is not axis-aligned.
                 Rectangle rect = bplGraphTransform.WindowExtent;
-                Koordinaten koords = bplGraphTransform.Scaled(rect.X, rect.Y);
-                Koordinaten koordse = bplGraphTransform.Scaled(rect.Right, rect.Y);
-                Koordinaten koordss = bplGraphTransform.Scaled(rect.Right, rect.Bottom);
-                Koordinaten koordsw = bplGraphTransform.Scaled(rect.X, rect.Bottom);
-                double xMin = Math.Min(koordsw.X, koordss.X);
-                double yMin = Math.Min(koords.Y, koordsw.Y);
-                double xMax = Math.Max(koords.X, koordse.X);
-                double yMax = Math.Max(koordse.Y, koordss.Y);
+                Koordinaten koordNW = bplGraphTransform.Scaled(rect.X, rect.Y);
+                Koordinaten koordNE = bplGraphTransform.Scaled(rect.Right, rect.Y);
+                Koordinaten koordSE = bplGraphTransform.Scaled(rect.Right, rect.Bottom);
+                Koordinaten koordSW = bplGraphTransform.Scaled(rect.X, rect.Bottom);
+                double xMin = Math.Min(koordSW.X, koordSE.X);
+                double yMin = Math.Min(koordNW.Y, koordSW.Y);
+                double xMax = Math.Max(koordNW.X, koordNE.X);
+                double yMax = Math.Max(koordNE.Y, koordSE.Y);
 
                 BplGrafischerIndex.Cell[] cells = m_bplGrafischerIndex.FindBplBaseItems(xMin, yMin, xMax, yMax);
                 if (cells != null)
