@@ -82,29 +82,29 @@ namespace SoldeVex.Bahnplan
                 // Each edge is snapped to a multiple of the spacing, and one extra step is added
                 // on one side. Example with spacing 0.5 (m_gitternetzAbstand 500): X from 1.3 to
                 // 2.7 gives lines at 1.0, 1.5 … 3.0.
-                double deltaNW = koordNW.X - restNW;
+                double xNW = koordNW.X - restNW;
                 double restSE = koordSE.X % deltaX;
-                double deltaSE = koordSE.X - restSE + deltaX;
+                double xSE = koordSE.X - restSE + deltaX;
                 // North-South
                 restNW = koordNW.Y % deltaX;
-                double deltaNWy = koordNW.Y - restNW + deltaX;
+                double yNW = koordNW.Y - restNW + deltaX;
                 restSE = (koordSE.Y % deltaX + deltaX) % deltaX;
-                double deltaSEy = koordSE.Y - restSE;
+                double ySE = koordSE.Y - restSE;
 
 
                 // Vertical lines run from the snapped north edge to the snapped south edge.
-                for (double stop = deltaNW; stop <= deltaSE; stop += deltaX)
+                for (double stop = xNW; stop <= xSE; stop += deltaX)
                 {
-                    var point1 = bplGraphTransform.Scaled(stop, deltaNWy);
-                    var point2 = bplGraphTransform.Scaled(stop, deltaSEy);
+                    var point1 = bplGraphTransform.Scaled(stop, yNW);
+                    var point2 = bplGraphTransform.Scaled(stop, ySE);
                     g.DrawLine(penHelp, point1, point2);
                 }
 
                 // Beachten, dass die NW-Koordinate macht ein größeres y hat als die SE-Koordinate:
-                for (double stop = deltaNWy; stop >= deltaSEy; stop -= deltaX)
+                for (double stop = yNW; stop >= ySE; stop -= deltaX)
                 {
-                    var point1 = bplGraphTransform.Scaled(deltaNW, stop);
-                    var point2 = bplGraphTransform.Scaled(deltaSE, stop);
+                    var point1 = bplGraphTransform.Scaled(xNW, stop);
+                    var point2 = bplGraphTransform.Scaled(xSE, stop);
                     g.DrawLine(penHelp, point1, point2);
                 }
             }
