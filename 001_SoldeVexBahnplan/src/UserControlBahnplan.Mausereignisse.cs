@@ -496,13 +496,13 @@ namespace SoldeVex.Bahnplan
                         for (; ; )
                             {
                             // ist an ein zu verbindendes Gleis gekommen
-                            var bplDummy =
+                            var bplAnfuegepunkt =
                                 DevelopersAid["Anschließenmodus.Gleispunkt"] as BplGleispunkt;
-                            if (bplDummy != null && einfuegepunkt != bplDummy)
+                            if (bplAnfuegepunkt != null && einfuegepunkt != bplAnfuegepunkt)
                                 {
                                 GleisAnfuegen(
                                     einfuegepunkt,
-                                    bplDummy);
+                                    bplAnfuegepunkt);
                                 m_bplAnschlusspunkt = null;
                                 formDummy.Hide();
                                 formDummy.Dispose();
