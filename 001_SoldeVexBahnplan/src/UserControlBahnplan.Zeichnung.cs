@@ -82,29 +82,29 @@ namespace SoldeVex.Bahnplan
                 // Each edge is snapped to a multiple of the spacing, and one extra step is added
                 // on one side. Example with spacing 0.5 (m_gitternetzAbstand 500): X from 1.3 to
                 // 2.7 gives lines at 1.0, 1.5 … 3.0.
-                double deltaNW = koordNW.X - restNW;
+                double xNW = koordNW.X - restNW;
                 double restSE = koordSE.X % deltaX;
-                double deltaSE = koordSE.X - restSE + deltaX;
+                double xSE = koordSE.X - restSE + deltaX;
                 // North-South
                 restNW = koordNW.Y % deltaX;
-                double deltaNWy = koordNW.Y - restNW + deltaX;
+                double yNW = koordNW.Y - restNW + deltaX;
                 restSE = (koordSE.Y % deltaX + deltaX) % deltaX;
-                double deltaSEy = koordSE.Y - restSE;
+                double ySE = koordSE.Y - restSE;
 
 
                 // Vertical lines run from the snapped north edge to the snapped south edge.
-                for (double stop = deltaNW; stop <= deltaSE; stop += deltaX)
+                for (double stop = xNW; stop <= xSE; stop += deltaX)
                 {
-                    var point1 = bplGraphTransform.Scaled(stop, deltaNWy);
-                    var point2 = bplGraphTransform.Scaled(stop, deltaSEy);
+                    var point1 = bplGraphTransform.Scaled(stop, yNW);
+                    var point2 = bplGraphTransform.Scaled(stop, ySE);
                     g.DrawLine(penHelp, point1, point2);
                 }
 
                 // Beachten, dass die NW-Koordinate macht ein größeres y hat als die SE-Koordinate:
-                for (double stop = deltaNWy; stop >= deltaSEy; stop -= deltaX)
+                for (double stop = yNW; stop >= ySE; stop -= deltaX)
                 {
-                    var point1 = bplGraphTransform.Scaled(deltaNW, stop);
-                    var point2 = bplGraphTransform.Scaled(deltaSE, stop);
+                    var point1 = bplGraphTransform.Scaled(xNW, stop);
+                    var point2 = bplGraphTransform.Scaled(xSE, stop);
                     g.DrawLine(penHelp, point1, point2);
                 }
             }
@@ -118,7 +118,7 @@ namespace SoldeVex.Bahnplan
 
             // On screen one pixel is one unit. For any other page unit, such as printing, the
             // one-pixel width is derived from the transform's current resolution.
-            float width1pixel = (g.PageUnit == GraphicsUnit.Display) ? 1.0f : (float) (bplGraphTransform.BplCurrentResolution / 3770.0);
+            float width1pixel = (g.PageUnit == GraphicsUnit.Display) ? 1.0f : (float) (bplGraphTransform.BplCurrentResolution / Bpl.ScreenResolution);
             float penWidthNetto = m_penGleise.Width;
 
             BplObjektgrafik bplObjektgrafik = 
@@ -330,14 +330,14 @@ namespace SoldeVex.Bahnplan
                 // All four window corners are converted and their extremes taken, so the query box
                 // covers the whole view even if the transform is not axis-aligned.
                 Rectangle rect = bplGraphTransform.WindowExtent;
-                Koordinaten koords = bplGraphTransform.Scaled(rect.X, rect.Y);
-                Koordinaten koordse = bplGraphTransform.Scaled(rect.Right, rect.Y);
-                Koordinaten koordss = bplGraphTransform.Scaled(rect.Right, rect.Bottom);
-                Koordinaten koordsw = bplGraphTransform.Scaled(rect.X, rect.Bottom);
-                double xMin = Math.Min(koordsw.X, koordss.X);
-                double yMin = Math.Min(koords.Y, koordsw.Y);
-                double xMax = Math.Max(koords.X, koordse.X);
-                double yMax = Math.Max(koordse.Y, koordss.Y);
+                Koordinaten koordNW = bplGraphTransform.Scaled(rect.X, rect.Y);
+                Koordinaten koordNE = bplGraphTransform.Scaled(rect.Right, rect.Y);
+                Koordinaten koordSE = bplGraphTransform.Scaled(rect.Right, rect.Bottom);
+                Koordinaten koordSW = bplGraphTransform.Scaled(rect.X, rect.Bottom);
+                double xMin = Math.Min(koordSW.X, koordSE.X);
+                double yMin = Math.Min(koordNW.Y, koordSW.Y);
+                double xMax = Math.Max(koordNW.X, koordNE.X);
+                double yMax = Math.Max(koordNE.Y, koordSE.Y);
 
                 BplGrafischerIndex.Cell[] cells = m_bplGrafischerIndex.FindBplBaseItems(xMin, yMin, xMax, yMax);
                 if (cells != null)

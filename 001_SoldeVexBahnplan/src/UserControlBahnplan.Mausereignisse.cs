@@ -416,7 +416,7 @@ namespace SoldeVex.Bahnplan
                     m_mouseButtonUpHandler = TextVerschiebenMouseButtonUp;
                     // The hit radius grows with the scale number. At 3770 it is 10 plan units, so
                     // at 7540 it is 20 units.
-                    var distance = 10.0 * m_bplGraphTransform.ScaleNumber / 3770;
+                    var distance = 10.0 * m_bplGraphTransform.ScaleNumber / Bpl.ScreenResolution;
 
                     // Suche Mittelpunkt
                     var ptStart = m_bplGraphTransform.Scaled(e.X, e.Y);
@@ -473,7 +473,7 @@ namespace SoldeVex.Bahnplan
                 var punkt = m_bplGraphTransform.Scaled(e.X, e.Y);
                 // The selection radius is 15 units at scale number 3770, which is wider than the
                 // label radius.
-                double entfernungbreite = 15.0*m_bplGraphTransform.ScaleNumber/3770.0;
+                double entfernungbreite = 15.0*m_bplGraphTransform.ScaleNumber/Bpl.ScreenResolution;
                 var bplPunkte =
                     m_bplGrafischerIndex.SucheNaechstenPunkt(
                         punkt.X,
@@ -496,13 +496,13 @@ namespace SoldeVex.Bahnplan
                         for (; ; )
                             {
                             // ist an ein zu verbindendes Gleis gekommen
-                            var bplDummy =
+                            var bplAnfuegepunkt =
                                 DevelopersAid["Anschließenmodus.Gleispunkt"] as BplGleispunkt;
-                            if (bplDummy != null && einfuegepunkt != bplDummy)
+                            if (bplAnfuegepunkt != null && einfuegepunkt != bplAnfuegepunkt)
                                 {
                                 GleisAnfuegen(
                                     einfuegepunkt,
-                                    bplDummy);
+                                    bplAnfuegepunkt);
                                 m_bplAnschlusspunkt = null;
                                 formDummy.Hide();
                                 formDummy.Dispose();
@@ -802,11 +802,11 @@ namespace SoldeVex.Bahnplan
                         // kann trotzdem erweitert sein, da BplAnschlusspunkt null, wenn von Inselgleis etliche anschlußfähige Gleise in Reichweite.
                         m_bplAnschlusspunkt = null;
                     // Gleisreiter entsprechend Anwahl ändern
-                    List<BplGleis> gleiferliste = new List<BplGleis>();
+                    List<BplGleis> gleisauswahl = new List<BplGleis>();
                     foreach (var bplGleisDummy in m_bplGleisliste)
                         if (bplGleisDummy.Selected)
-                            gleiferliste.Add(bplGleisDummy);
-                    BplOnEvent?.Invoke(this, new BplEventArgs("Selection", gleiferliste.ToArray()));
+                            gleisauswahl.Add(bplGleisDummy);
+                    BplOnEvent?.Invoke(this, new BplEventArgs("Selection", gleisauswahl.ToArray()));
                     List<BplGleis> selektierteGleisliste = new List<BplGleis>();
                     foreach (var bplGleisDummy in m_bplGleisliste)
                         if (bplGleisDummy.Selected)
@@ -912,15 +912,15 @@ namespace SoldeVex.Bahnplan
                 if (pointbefore != null)
                     {
                     var pointafter = new Point(e.X, e.Y);
-                    var pointdelta = (Point) pointbefore;
-                    double dScaleFactorX = (double) (pointdelta.X - pointafter.X)/
+                    var pointstart = (Point) pointbefore;
+                    double dDeltaX = (double) (pointstart.X - pointafter.X)/
                                            m_bplGraphTransform.Scale;
-                    double dScaleFactorY = (double) (pointdelta.Y - pointafter.Y)/
+                    double dDeltaY = (double) (pointstart.Y - pointafter.Y)/
                                            m_bplGraphTransform.Scale;
                     // Y is negated because screen Y points down while plan Y points up.
                     m_bplGraphTransform.MoveCenter(
-                        dScaleFactorX,
-                        -dScaleFactorY);
+                        dDeltaX,
+                        -dDeltaY);
                     DevelopersAid["MoveCenter"] = pointafter;
                     pictureBoxDraw.Invalidate();
                     }
