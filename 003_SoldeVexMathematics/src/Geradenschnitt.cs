@@ -31,24 +31,24 @@ namespace SoldeVex.Mathematics
         {
             try
             {
-                double zaehler1 = m_line1[1].Y - m_line1[0].Y;
-                double zaehler2 = m_line1[1].X - m_line1[0].X;
-                if (Math.Abs(zaehler1) < 1.0E-8)
+                double nenner1 = m_line1[1].Y - m_line1[0].Y;
+                double zaehler1 = m_line1[1].X - m_line1[0].X;
+                if (Math.Abs(nenner1) < 1.0E-8)
                 {
                     return false;
                 }
-                double m1 = zaehler2 / zaehler1;
+                double m1 = zaehler1 / nenner1;
 
-                double zaehler3 = m_line2[1].Y - m_line2[0].Y;
-                double zaehler4 = m_line2[1].X - m_line2[0].X;
-                if (Math.Abs(zaehler3) < 1.0E-8)
+                double nenner2 = m_line2[1].Y - m_line2[0].Y;
+                double zaehler2 = m_line2[1].X - m_line2[0].X;
+                if (Math.Abs(nenner2) < 1.0E-8)
                 {
                     return false;
                 }
-                double m2 = zaehler4 / zaehler3;
+                double m2 = zaehler2 / nenner2;
 
-                double zaehler = m1 - m2;
-                if (Math.Abs(zaehler) < 1.0E-8)
+                double nenner = m1 - m2;
+                if (Math.Abs(nenner) < 1.0E-8)
                 {
                     return false;
                 }
@@ -57,9 +57,9 @@ namespace SoldeVex.Mathematics
                 // b2 is taken from the second point of line 2. Any point on the line gives the
                 // same intercept.
                 double b2 = m_line2[1].X - m2 * m_line2[1].Y;
-                double nenner = b2 - b1;
+                double zaehler = b2 - b1;
                 // Solves m1·y + b1 = m2·y + b2 for y.
-                double y0 = nenner / zaehler;
+                double y0 = zaehler / nenner;
                 double x0 = b1 + m1 * y0;
 
                 m_results = new Coordinates(y0, x0);
