@@ -102,34 +102,34 @@ namespace SoldeVex.Mathematics
                     m_summeVerbesserungsquadrate = summeVerbesserungsquadrate;
                 }
 
-                double d1 = 0.0;
-                double d2 = 0.0;
+                double mittelY = 0.0;
+                double mittelX = 0.0;
 
                 foreach (Coordinates coordinate in m_coordinates)
                 {
-                    d1 += coordinate.Y;
-                    d2 += coordinate.X;
+                    mittelY += coordinate.Y;
+                    mittelX += coordinate.X;
                 }
 
-                d1 /= anz;
-                d2 /= anz;
+                mittelY /= anz;
+                mittelX /= anz;
 
-                double d3 = 0.0;
-                double d4 = 0.0;
-                double d5 = 0.0;
+                double summeXY = 0.0;
+                double summeXX = 0.0;
+                double summeYY = 0.0;
 
                 foreach (Coordinates coordinate in m_coordinates)
                 {
-                    double d7 = coordinate.Y - d1;
-                    double d8 = coordinate.X - d2;
-                    d5 += d7 * d7;
-                    d4 += d8 * d8;
-                    d3 += d8 * d7;
+                    double dy = coordinate.Y - mittelY;
+                    double dx = coordinate.X - mittelX;
+                    summeYY += dy * dy;
+                    summeXX += dx * dx;
+                    summeXY += dx * dy;
                 }
 
                 // Pearson correlation of Y and X, unweighted even when P is given. If all Y or all
-                // X values are equal, d4·d5 is 0 and the result is NaN or infinity.
-                m_korrelationskoeffizient = d3 / Math.Sqrt(d4 * d5);
+                // X values are equal, summeXX·summeYY is 0 and the result is NaN or infinity.
+                m_korrelationskoeffizient = summeXY / Math.Sqrt(summeXX * summeYY);
 
                 return true;
             }
