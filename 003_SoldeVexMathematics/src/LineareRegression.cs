@@ -156,7 +156,6 @@ namespace SoldeVex.Mathematics
             double[] erg = lr.Results;
             if (erg != null)
             {
-                double k = lr.Korrelationskoeffizient;
                 return true;
             }
 

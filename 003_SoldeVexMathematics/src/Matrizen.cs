@@ -181,8 +181,7 @@ namespace SoldeVex.Mathematics
         {
             // Maps a 1-based (i, j) with j ≤ i to a 0-based index in row-packed lower-triangle
             // storage. Example: (3,2) gives 3 + 2 − 1 = 4.
-            int l = i * (i - 1) / 2 + j - 1;
-            return l;
+            return i * (i - 1) / 2 + j - 1;
         }
 
         public static bool UdmInverse(double[] mat, int n, int ng)
