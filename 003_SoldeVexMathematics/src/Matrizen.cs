@@ -34,11 +34,11 @@ namespace SoldeVex.Mathematics
 
             for (int i = 0; i < n; ++i)
             {
-                double d1 = 0.0;
+                double sum = 0.0;
                 for (int j = 0; j < m; ++j)
-                    d1 += A[j, i] * Y[j];
+                    sum += A[j, i] * Y[j];
 
-                ATY[i] = d1;
+                ATY[i] = sum;
             }
 
             return ATY;
@@ -50,11 +50,11 @@ namespace SoldeVex.Mathematics
 
             for (int i = 0; i < n; ++i)
             {
-                double d1 = 0.0;
+                double sum = 0.0;
                 for (int j = 0; j < m; ++j)
-                    d1 += A[j, i] * P[j] * Y[j];
+                    sum += A[j, i] * P[j] * Y[j];
 
-                ATY[i] = d1;
+                ATY[i] = sum;
             }
 
             return ATY;
@@ -72,11 +72,11 @@ namespace SoldeVex.Mathematics
             {
                 for (int k = i; k < n; ++k)
                 {
-                    double d1 = 0.0;
+                    double sum = 0.0;
                     for (int j = 0; j < m; ++j)
-                        d1 += A[j, i] * A[j, k];
+                        sum += A[j, i] * A[j, k];
 
-                    Q[i, k] = Q[k, i] = d1;
+                    Q[i, k] = Q[k, i] = sum;
                 }
             }
 
@@ -91,11 +91,11 @@ namespace SoldeVex.Mathematics
             {
                 for (int k = i; k < n; ++k)
                 {
-                    double d1 = 0.0;
+                    double sum = 0.0;
                     for (int j = 0; j < m; ++j)
-                        d1 += A[j, i] * P[j] * A[j, k];
+                        sum += A[j, i] * P[j] * A[j, k];
 
-                    Q[i, k] = Q[k, i] = d1;
+                    Q[i, k] = Q[k, i] = sum;
                 }
             }
 
