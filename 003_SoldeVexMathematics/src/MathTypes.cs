@@ -159,10 +159,8 @@ namespace SoldeVex.Mathematics
             double dbDY = coordinates.Y - this.Y;
             double dbDX = coordinates.X - this.X;
 
-            double dbDXDX = dbDX * dbDX;
-            double dbDYDY = dbDY * dbDY;
-            double squ13 = dbDXDX + dbDYDY;
-            return squ13 == 0.0 ? 0.0 : Math.Sqrt(squ13);
+            double quad = dbDX * dbDX + dbDY * dbDY;
+            return quad == 0.0 ? 0.0 : Math.Sqrt(quad);
         }
 
         public double Distance(Coordinates coordinates)
@@ -171,8 +169,8 @@ namespace SoldeVex.Mathematics
             double dbDX = coordinates.X - this.X;
             double dbDH = coordinates.H - this.H;
 
-            double squ13 = dbDX * dbDX + dbDY * dbDY + dbDH * dbDH;
-            return squ13 == 0.0 ? 0.0 : Math.Sqrt(squ13);
+            double quad = dbDX * dbDX + dbDY * dbDY + dbDH * dbDH;
+            return quad == 0.0 ? 0.0 : Math.Sqrt(quad);
         }
 
         /// <summary>
