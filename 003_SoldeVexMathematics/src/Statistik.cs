@@ -148,7 +148,7 @@ namespace SoldeVex.Mathematics
                 m_values.Reverse();
 
             double val = m_values[0];
-            double abs = 1;
+            double quotient = 1;
             // The Dixon ratio uses different neighbours by sample size: for n 3–7 (x1−x2)/(x1−xn);
             // for 8–10 the far end moves in by one; for 11–13 the near neighbour is x3; from 14 on
             // both move in. Example: 1, 5, 6 tested for minimum gives (1−5)/(1−6) = 0.8.
@@ -158,30 +158,30 @@ namespace SoldeVex.Mathematics
                 double val2 = m_values[last];
                 // If all values are equal the ratio is 0/0, which is NaN, so no outlier is
                 // reported.
-                abs = (val - val1) / (val - val2);
+                quotient = (val - val1) / (val - val2);
             }
             else if (anz < 11)
             {
                 double val1 = m_values[1];
                 double val2 = m_values[last-1];
-                abs = (val - val1) / (val - val2);
+                quotient = (val - val1) / (val - val2);
             }
             else if (anz < 14)
             {
                 double val1 = m_values[2];
                 double val2 = m_values[last-1];
-                abs = (val - val1) / (val - val2);
+                quotient = (val - val1) / (val - val2);
             }
             else
             {
                 double val1 = m_values[2];
                 double val2 = m_values[last-2];
-                abs = (val - val1) / (val - val2);
+                quotient = (val - val1) / (val - val2);
             }
 
             // Returns the suspect value if its ratio is above the table's critical value,
             // otherwise null.
-            return abs > min ? (double?)m_values[0] : null;
+            return quotient > min ? (double?)m_values[0] : null;
         }
 
         public static string[] ListeAlphaInProzent
