@@ -43,12 +43,12 @@ namespace SoldeVex.Mathematics
 			double cosB = System.Math.Cos(b);
 			double tanB = System.Math.Tan(b);
 
-			double sqrt_v2 = 1 + m_ellipsoid.e2 * m_ellipsoid.e2 * cosB * cosB;
-			double v = System.Math.Sqrt(sqrt_v2);
+			double vv = 1 + m_ellipsoid.e2 * m_ellipsoid.e2 * cosB * cosB;
+			double v = System.Math.Sqrt(vv);
 			double N = m_ellipsoid.c / v;
 
 			double first = N * cosB * l; /* first line */
-			double second = first * cosB * cosB * (sqrt_v2 - tanB * tanB) / 6 * l * l;
+			double second = first * cosB * cosB * (vv - tanB * tanB) / 6 * l * l;
 			double third = first * cosB * cosB * cosB * cosB * (5 - 18 * tanB * tanB + tanB * tanB * tanB * tanB) / 120 * l * l * l * l;
 			// The zone number times a million is placed in front of the easting, so zone 32
 			// easting 500000 gives 32500000.
@@ -61,7 +61,7 @@ namespace SoldeVex.Mathematics
 
 			double n1 = S; /* second line */
 			double n2 = 0.5 * N * cosB * cosB * tanB * l * l;
-			double n3 = 2 * n2 * cosB * cosB * (-4 + 9 * sqrt_v2 - tanB * tanB) / 24 * l * l;
+			double n3 = 2 * n2 * cosB * cosB * (-4 + 9 * vv - tanB * tanB) / 24 * l * l;
 			x = m_maszstab * (n1 + n2 + n3);
 		}
 
