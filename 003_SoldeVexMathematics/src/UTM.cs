@@ -111,12 +111,12 @@ namespace SoldeVex.Mathematics
 			double z6 = zk * z5;
 			double z7 = zk * z6;
 			double z8 = zk * z7;
-			double num1 = -90 * u2 * v6 - 66 * u4 * v2 + 255 * u4 * v4 + u6 * (100 + 84 * v2) + u8 * (88 - 192 * v2);
-			double num2 = -(1385 + v2 * (3633 + v2 * (4095 + 1574 * v2))) * z8 / 40320;
-			double num3 = -4 * u6 + (4 * u4 + 24 * u6) * v2;
-			double num4 = -(61 + v2 * (662 + v2 * (1320 + 720 * v2))) * z7 / 5040;
-			b = b1 - (nk / mk) * tanB1 * (z2 / 2 - (5 + 3 * v2 + u2 * (10 - 4 * u2) - 9 * d2) * z4 / 24 + (61 + 90 * v2 + 298 * u2 + 45 * v4 - 252 * d2 - 3 * u4 + num1) * z6 / 720 + num2);
-			l = (zk - (1 + 2 * v2 + u2) * z3 / 6 + (5 - 2 * u2 + 28 * v2 - 3 * u4 + 8 * d2 + 24 * v4 + num3) * z5 / 120 + num4) / cosB1;
+			double extra6 = -90 * u2 * v6 - 66 * u4 * v2 + 255 * u4 * v4 + u6 * (100 + 84 * v2) + u8 * (88 - 192 * v2);
+			double term8 = -(1385 + v2 * (3633 + v2 * (4095 + 1574 * v2))) * z8 / 40320;
+			double extra5 = -4 * u6 + (4 * u4 + 24 * u6) * v2;
+			double term7 = -(61 + v2 * (662 + v2 * (1320 + 720 * v2))) * z7 / 5040;
+			b = b1 - (nk / mk) * tanB1 * (z2 / 2 - (5 + 3 * v2 + u2 * (10 - 4 * u2) - 9 * d2) * z4 / 24 + (61 + 90 * v2 + 298 * u2 + 45 * v4 - 252 * d2 - 3 * u4 + extra6) * z6 / 720 + term8);
+			l = (zk - (1 + 2 * v2 + u2) * z3 / 6 + (5 - 2 * u2 + 28 * v2 - 3 * u4 + 8 * d2 + 24 * v4 + extra5) * z5 / 120 + term7) / cosB1;
 			b = Converts.ToGrad(b);
 			// Adds back the central meridian of zone t, 6 * (t - 30) - 3 degrees.
 			l = Converts.ToGrad(l) + 6 * (t - 30) - 3;
