@@ -70,8 +70,8 @@ namespace SoldeVex.Mathematics
 			double a = m_ellipsoid.a;
 			double e = m_ellipsoid.e1;
 			double ee = e * e;
-			double eee = ee * ee;
-			double eeee = ee * eee;
+			double e4 = ee * ee;
+			double e6 = ee * e4;
 			double B0 = m_bO / Transformation.RHO;
 			double L0 = m_lO / Transformation.RHO;
 			double sinB0 = System.Math.Sin(B0);
@@ -99,9 +99,9 @@ namespace SoldeVex.Mathematics
 			double sin4B1 = System.Math.Sin(4 * B1);
 			double sin6B1 = System.Math.Sin(6 * B1);
 			// Series from authalic latitude back to geodetic latitude in powers of e².
-			b = B1 + ((ee / 3) + (31 * eee / 180) + (517 * eeee / 5040)) * sin2B1 +
-						 ((23 * eee / 360) + (251 * eeee / 3780)) * sin4B1 +
-						 ((761 * eeee / 45360) * sin6B1);
+			b = B1 + ((ee / 3) + (31 * e4 / 180) + (517 * e6 / 5040)) * sin2B1 +
+						 ((23 * e4 / 360) + (251 * e6 / 3780)) * sin4B1 +
+						 ((761 * e6 / 45360) * sin6B1);
 			b = b * Transformation.RHO;
 		}
 
