@@ -48,8 +48,8 @@ namespace SoldeVex.Mathematics
 
 		public override double Distance(double y1, double x1, double y2, double x2)
 		{
-			double dy = x2 - x1;
-			double dx = y2 - y1;
+			double dx = x2 - x1;
+			double dy = y2 - y1;
 			double quad = dy * dy + dx * dx;
 			// Mercator stretches distances by cosh(northing / a); dividing by it at the mean
 			// northing gives the ground distance.

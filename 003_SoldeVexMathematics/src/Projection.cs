@@ -63,32 +63,30 @@ namespace SoldeVex.Mathematics
 
 		public virtual double Distance(double y1, double x1, double y2, double x2)
 		{
-			// The variable names swap x and y, but the result is still the planar Euclidean
-			// distance.
-			double dy = x2 - x1;
-			double dx = y2 - y1;
+			double dx = x2 - x1;
+			double dy = y2 - y1;
 			double quad = dy * dy + dx * dx;
 			return quad == 0 ? 0 : System.Math.Sqrt(quad);
 		}
 
 		public virtual double Distance3D(double y1, double x1, double y2, double x2, double deltaH)
 		{
-			double dy = x2 - x1;
-			double dx = y2 - y1;
+			double dx = x2 - x1;
+			double dy = y2 - y1;
 			double quad = dy * dy + dx * dx;
 			return quad == 0 && deltaH == 0 ? 0 : System.Math.Sqrt(quad + deltaH * deltaH);
 		}
 
 		public virtual double Direction(double y1, double x1, double y2, double x2)
 		{
-			double dx = y2 - y1;
-			double dy = x2 - x1;
+			double dy = y2 - y1;
+			double dx = x2 - x1;
 			if (System.Math.Abs(dx) < DifferenceLimit && System.Math.Abs(dy) < DifferenceLimit)
 				return 0;
 
 			// Atan2(east, north) measures the bearing clockwise from north; negative results are
 			// moved into 0 to 360 degrees.
-			double direction = System.Math.Atan2(dx, dy) * Transformation.RHO;
+			double direction = System.Math.Atan2(dy, dx) * Transformation.RHO;
 			if (direction < 0)
 				direction += 360;
 			return direction;
@@ -100,15 +98,15 @@ namespace SoldeVex.Mathematics
 		/// <returns>false, wenn Abstand und Richtung bestimmungslos (0/0)</returns>
 		public virtual bool DistanceAndDirection(double y1, double x1, double y2, double x2, out double distance, out double direction)
 		{
-			double dx = y2 - y1;
-			double dy = x2 - x1;
+			double dy = y2 - y1;
+			double dx = x2 - x1;
 			if (System.Math.Abs(dx) < DifferenceLimit && System.Math.Abs(dy) < DifferenceLimit)
 			{
 				distance = direction = 0;
 				return false;
 			}
 
-			direction = System.Math.Atan2(dx, dy) * Transformation.RHO;
+			direction = System.Math.Atan2(dy, dx) * Transformation.RHO;
 
 			if (direction < 0)
 				direction = direction + 360;
