@@ -164,7 +164,7 @@ namespace SoldeVex.Bahnplan
 		{
 			// The picture box reports its size while the designer code lays it out, so the
 			// transform must exist before.
-			m_bplGraphTransform = new BplGraphTransform( 3770 )
+			m_bplGraphTransform = new BplGraphTransform( Bpl.ScreenResolution )
 			{
 				Center = new Koordinaten(100, 100),
 				ScaleNumber = 10

@@ -866,7 +866,7 @@ namespace SoldeVex.Bahnplan
       try
       {
         // Scale is inverse to the scale number, for example 3770 / 87 ≈ 43.3.
-        m_bplGraphTransform.Scale = 3770.0 / m_maßstabszahl;
+        m_bplGraphTransform.Scale = Bpl.ScreenResolution / m_maßstabszahl;
         m_fDrawGraphIndex = this.BahnplanData.ShowGrafischerIndex;
         BplMenuRequest("Ansicht/Teileliste", m_fShowTeileliste);
         BplMenuRequest("Ansicht/Gleislängen", m_fDrawLaengen);

@@ -344,7 +344,7 @@ namespace SoldeVex.Bahnplan
                         if (maßstabszahl.HasValue)
                         {
                             m_maßstabszahl = maßstabszahl.Value;
-                            m_bplGraphTransform.Scale = 3770d / maßstabszahl.Value;
+                            m_bplGraphTransform.Scale = Bpl.ScreenResolution / maßstabszahl.Value;
                             pictureBoxDraw.Invalidate();
                         }
                     }
