@@ -26,7 +26,7 @@ namespace SoldeVex.Bahnplan
 		private DateTime m_dtmChanged = DateTime.Now;
 		private DateTime m_dtmSaved = DateTime.Now;
 
-        private readonly Font m_panelFont = new Font("Arial", (float)11.0, FontStyle.Bold);
+        private readonly Font m_panelFont = new Font("Arial", 11f, FontStyle.Bold);
 
         private readonly Pen m_penGleise = new Pen(Color.Black, 5);
         private readonly Pen m_penBalken = new Pen(Color.Black, 1);

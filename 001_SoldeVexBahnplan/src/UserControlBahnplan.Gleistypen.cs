@@ -379,7 +379,7 @@ namespace SoldeVex.Bahnplan
                                 "Ein neues, gebogenes Gleis erfordert die Angabe des Startpunkts. Das gilt auch für Weichen. Doppelklicken Sie bei diesen Objekten stets auf den zugehörigen Abschlussbalken!");
                     // Without a marked point, only straight pieces may be placed, and they always
                     // start at point 0. Insert and replace modes then join at point 1.
-                    indexObject = (int)0;
+                    indexObject = 0;
                     if (fVerbinden || fErsetzen)
                         objStartpunkt = 1;
                 }
@@ -398,7 +398,7 @@ namespace SoldeVex.Bahnplan
                         // In insert mode without a second marked point, the piece is joined at
                         // whichever of points 0 and 1 was not chosen as the start. For example, a
                         // start of 0 joins at 1, and any other start joins at 0.
-                        objStartpunkt = ((int)indexObject == 0) ? (int)1 : 0;
+                        objStartpunkt = ((int)indexObject == 0) ? 1 : 0;
                     }
                 }
                 // The index is set to -1 when the nearest bar in the panel is an end piece, such
