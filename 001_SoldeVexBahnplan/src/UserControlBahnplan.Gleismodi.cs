@@ -807,8 +807,7 @@ namespace SoldeVex.Bahnplan
     /// </summary>
     private void BplPrint_OnEvent(object sender, BplEventArgs e)
     {
-      string kennung;
-      switch (kennung = e.Kennung)
+      switch (e.Kennung)
       {
         case "":
           break;
@@ -888,12 +887,11 @@ namespace SoldeVex.Bahnplan
         double x = m_bplStartpunkt.X;
         double y = m_bplStartpunkt.Y;
         double h = m_bplStartpunkt.H;
-        int index = -1;
 
         BplGleis firstGleis = m_bplGleisliste[0];
         BplGleispunkt[] gleispunkte = firstGleis.BplGleispunkte;
         // Checks only the first track; the match must be exact on X, Y and H, with no tolerance.
-        for (int i = 0; i < gleispunkte.Length && index == -1; i++)
+        for (int i = 0; i < gleispunkte.Length; i++)
         {
           BplGleispunkt gleispunkt =gleispunkte[i];
           if (gleispunkt.X == x && gleispunkt.Y == y && gleispunkt.H == h)

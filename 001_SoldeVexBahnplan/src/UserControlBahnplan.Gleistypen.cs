@@ -447,8 +447,7 @@ namespace SoldeVex.Bahnplan
                     DevelopersAid.Remove("Ersetzenmodus.KwVermerk");
                     // anschliessend den nachfolgenden Gleispunkt vom zu löschenden altgleis ermitteln
                     BplDlgToolTip dlgToolTip = this.DevelopersAid["Ersetzenmodus"] as BplDlgToolTip;
-                    BplGleispunkt anschlusspunkt = dlgToolTip.BplGleisreihenfolge[1].Tag as BplGleispunkt;
-                    bplAnschlussgleispunkt = anschlusspunkt;
+                    bplAnschlussgleispunkt = dlgToolTip.BplGleisreihenfolge[1].Tag as BplGleispunkt;
                 }
                 BplGleis bplGleis = new BplGleis(this.m_bplUndoManager, bplGleisTyp, bplAnschlusspunkt, startpunkt);
                 m_bplGleisliste.Add(bplGleis);
@@ -771,8 +770,7 @@ namespace SoldeVex.Bahnplan
 
         private void BildtypEditor_OnEvent(object sender, BplEventArgs e)
         {
-            string kennung = e.Kennung;
-            switch(kennung)
+            switch(e.Kennung)
             {
                 case "Bildpunkt":
                     object[] objValues = e.Value as object[];

@@ -153,11 +153,10 @@ namespace SoldeVex.Bahnplan
 
                 case "Objekt/Neues Objektteil":
                     {
-                        BplObjekt? neuesObjektteil = null;
                         // A null value passes null on to the handler. A non-null value that is not
                         // a BplEventArgs throws a NullReferenceException here, which the outer
                         // catch reports as an alert.
-                        ObjektNeuesObjektteil(value == null ? neuesObjektteil : (value as BplEventArgs)!.Value as BplObjekt);
+                        ObjektNeuesObjektteil(value == null ? null : (value as BplEventArgs)!.Value as BplObjekt);
                     }
                     break;
 
@@ -169,8 +168,7 @@ namespace SoldeVex.Bahnplan
 
                 case "Objekt/Umringe schließen":
                     {
-                        BplObjekt? neuesObjektteil = null;
-                        ObjektUmringeSchließen(value == null ? neuesObjektteil : (value as BplEventArgs)!.Value as BplObjekt);
+                        ObjektUmringeSchließen(value == null ? null : (value as BplEventArgs)!.Value as BplObjekt);
                     }
                     break;
 
@@ -180,15 +178,13 @@ namespace SoldeVex.Bahnplan
 
                 case "Objekt/Koordinaten ändern":
                     {
-                        BplObjekt? neuesObjektteil = null;
-                        ObjektKoordinatenÄndern(value == null ? neuesObjektteil : (value as BplEventArgs)!.Value as BplObjekt);
+                        ObjektKoordinatenÄndern(value == null ? null : (value as BplEventArgs)!.Value as BplObjekt);
                     }
                     break;
 
                 case "Objekt/Punkt löschen":
                     {
-                        BplObjekt? neuesObjektteil = null;
-                        ObjektPunktLöschen(value == null ? neuesObjektteil : (value as BplEventArgs)!.Value as BplObjekt);
+                        ObjektPunktLöschen(value == null ? null : (value as BplEventArgs)!.Value as BplObjekt);
                     }
                     break;
 
@@ -198,8 +194,7 @@ namespace SoldeVex.Bahnplan
 
                 case "Objekt/Verschieben":
                     {
-                        BplObjekt? neuesObjektteil = null;
-                        ObjektVerschieben(value == null ? neuesObjektteil : (value as BplEventArgs)!.Value as BplObjekt);
+                        ObjektVerschieben(value == null ? null : (value as BplEventArgs)!.Value as BplObjekt);
                     }
                     break;
 
@@ -209,29 +204,25 @@ namespace SoldeVex.Bahnplan
 
                 case "Objekt/Drehen":
                     {
-                        BplObjekt? neuesObjektteil = null;
-                        ObjektDrehen(value == null ? neuesObjektteil : (value as BplEventArgs)!.Value as BplObjekt);
+                        ObjektDrehen(value == null ? null : (value as BplEventArgs)!.Value as BplObjekt);
                     }
                     break;
 
                 case "Objekt/Objektteil Drehen":
                     {
-                        BplObjekt.Objektteil? objektteil = null;
-                        ObjektteilDrehen(value == null ? objektteil : (value as BplEventArgs)!.Value as BplObjekt.Objektteil);
+                        ObjektteilDrehen(value == null ? null : (value as BplEventArgs)!.Value as BplObjekt.Objektteil);
                     }
                     break;
 
                 case "Objekt/Löschen":
                     {
-                        BplObjekt? neuesObjektteil = null;
-                        ObjektLöschen(value == null ? neuesObjektteil : (value as BplEventArgs)!.Value as BplObjekt, true);
+                        ObjektLöschen(value == null ? null : (value as BplEventArgs)!.Value as BplObjekt, true);
                     }
                     break;
 
                 case "Objekt/Objektteil löschen":
                     {
-                        BplObjekt? neuesObjektteil = null;
-                        ObjektObjektteilLöschen(value == null ? neuesObjektteil : (value as BplEventArgs)!.Value as BplObjekt);
+                        ObjektObjektteilLöschen(value == null ? null : (value as BplEventArgs)!.Value as BplObjekt);
                     }
                     break;
 
@@ -256,8 +247,7 @@ namespace SoldeVex.Bahnplan
 
                 case "Objekt/Eigenschaften":
                     {
-                        BplObjekt? neuesObjektteil = null;
-                        ObjektEigenschaften(value == null ? neuesObjektteil : (value as BplEventArgs)!.Value as BplObjekt);
+                        ObjektEigenschaften(value == null ? null : (value as BplEventArgs)!.Value as BplObjekt);
                     }
                     break;
 

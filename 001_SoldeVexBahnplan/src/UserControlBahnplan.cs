@@ -557,10 +557,9 @@ namespace SoldeVex.Bahnplan
 
 				// Die Messungen
 				//
-				var nMessungCount = m_bplMessungen.Count;
 				// Empty measurement and label lists produce no node. Loading treats an absent node
 				// as an empty list.
-				if (nMessungCount > 0)
+				if (m_bplMessungen.Count > 0)
 					{
 					xmlWriter.OpenTag("Messen");
 					foreach (BplMessung bplMessung in m_bplMessungen)
@@ -571,8 +570,7 @@ namespace SoldeVex.Bahnplan
 
 				// Die Beschriftungen
 				//
-				var nBeschriftenCount = m_bplBeschriftungen.Count;
-				if (nBeschriftenCount > 0)
+				if (m_bplBeschriftungen.Count > 0)
 					{
 					xmlWriter.OpenTag("Beschriften");
 					foreach (BplBeschriftung bplBeschriftung in m_bplBeschriftungen)
