@@ -37,9 +37,9 @@ namespace SoldeVex.Bahnplan
         private readonly Color m_colorHilfszeichnungen = Color.LightSkyBlue;
 
         /// <summary>
-        /// Lower limit for the display scale.
+        /// Upper limit for the scale of the track type pictures in the panels.
         /// </summary>
-        private readonly double m_minimumScale = 0.41;
+        private readonly double m_maximumScale = 0.41;
 
         //--------------------------------------------------------------------------------
 

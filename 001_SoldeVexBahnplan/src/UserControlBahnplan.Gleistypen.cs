@@ -825,9 +825,9 @@ namespace SoldeVex.Bahnplan
             // it.
             if (scale == 0.0)
                 return;
-            // The scale is capped by m_minimumScale so that small pieces are not blown up to fill
+            // The scale is capped by m_maximumScale so that small pieces are not blown up to fill
             // the panel.
-            scale = Math.Min(scale, m_minimumScale);
+            scale = Math.Min(scale, m_maximumScale);
             double x2PlusX1 = scale * (rx2 - rx1);
             double y2PlusY1 = scale * (ry2 - ry1);
             x1 = (float)((double)(panel.Width - x2PlusX1) / 2.0) - 2f;
