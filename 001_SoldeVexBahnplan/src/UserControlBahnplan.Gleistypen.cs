@@ -282,15 +282,15 @@ namespace SoldeVex.Bahnplan
             BplGleisgruppe[] gleisgruppen = BahnplanData.Gleisgruppen;
             for (int i = 0; i < gleisgruppen.Length; i++)
             {
-                BplGleisgruppe bplGeisgruppe = gleisgruppen[i];
-                string gleisgruppenname = bplGeisgruppe.Gleisgruppenname;
+                BplGleisgruppe bplGleisgruppe = gleisgruppen[i];
+                string gleisgruppenname = bplGleisgruppe.Gleisgruppenname;
                 FlowLayoutPanel panelNew = null;
                 foreach (TabPage tabPage in this.tabControlGleise.TabPages)
                 {
                     if (tabPage.Tag == null)
                     {
                         tabPage.Tag = gleisgruppenname;
-                        tabPage.Text = bplGeisgruppe.Titel;
+                        tabPage.Text = bplGleisgruppe.Titel;
                         foreach (Control control in tabPage.Controls)
                             if (control is FlowLayoutPanel)
                             {
@@ -311,7 +311,7 @@ namespace SoldeVex.Bahnplan
                 panelNew.Controls.Clear();
                 panelNew.AutoScroll = false;
                 // alle Panels neu erzeugen
-                foreach (BplGleisTyp bplGleisTyp in bplGeisgruppe.BplGleisTypen)
+                foreach (BplGleisTyp bplGleisTyp in bplGleisgruppe.BplGleisTypen)
                 {
                     Hashtable gleisTable = new Hashtable();
                     Panel panelGleis = new Panel
@@ -475,35 +475,35 @@ namespace SoldeVex.Bahnplan
                 {
                     if (bplAnschlusspunkt != null)
                     {
-                        BplGleispunkt bplAnschlusspunkt2 = null;
-                        foreach (BplGleispunkt bplAnschlusspunkt3 in bplGleis.BplGleispunkte)
+                        BplGleispunkt bplNaechsterAnschlusspunkt = null;
+                        foreach (BplGleispunkt bplGleispunkt in bplGleis.BplGleispunkte)
                         {
                             // A connection point is carried forward only when the new piece has
                             // exactly one free, non-end point. Two free points are also accepted
                             // as long as point 1 is not one of them.
-                            if (bplAnschlusspunkt3.BplAnschlussgleispunkt == null && bplAnschlusspunkt3.KeinEndpunkt)
+                            if (bplGleispunkt.BplAnschlussgleispunkt == null && bplGleispunkt.KeinEndpunkt)
                             {
-                                if (bplAnschlusspunkt2 == null)
-                                    bplAnschlusspunkt2 = bplAnschlusspunkt3;
+                                if (bplNaechsterAnschlusspunkt == null)
+                                    bplNaechsterAnschlusspunkt = bplGleispunkt;
                                 else
                                 {
                                     // es gibt zu viele freie Anschlüsse im neuen Gleismodell
                                     // --> also sollen die neu erzeugten Gleise nicht anschliessend abgefragt werden
-                                    if (bplAnschlusspunkt3.Punktnummer == 1)
+                                    if (bplGleispunkt.Punktnummer == 1)
                                     {
                                         // wenn ein freier Anschluss im letzten Gleispunkt wäre,
                                         // soll dieser nicht verwendet werden; z. B. in BplKurveGeraderLinks
-                                        bplAnschlusspunkt2 = null;
+                                        bplNaechsterAnschlusspunkt = null;
                                         break;
                                     }
                                 }
                             }
                         }
-                        if (bplAnschlusspunkt2 != null)
+                        if (bplNaechsterAnschlusspunkt != null)
                         {
                             BplPunkt[] bplAnschlusspunkte = m_bplGrafischerIndex.SucheNaechstenPunkt(
-                                bplAnschlusspunkt2.X,
-                                bplAnschlusspunkt2.Y,
+                                bplNaechsterAnschlusspunkt.X,
+                                bplNaechsterAnschlusspunkt.Y,
                                 0.001,
                                 bplGleis);
                             // If another track already lies at that free point, no connection
@@ -512,9 +512,9 @@ namespace SoldeVex.Bahnplan
                             if (bplAnschlusspunkte != null && bplAnschlusspunkte.Length > 0)
                                 // es gibt schon ein anderes Gleis an diesem Anschlusspunkt
                                 // --> erfolgt bei Koordinateneingabe
-                                bplAnschlusspunkt2 = null;
+                                bplNaechsterAnschlusspunkt = null;
                         }
-                        this.m_bplAnschlusspunkt = bplAnschlusspunkt2;
+                        this.m_bplAnschlusspunkt = bplNaechsterAnschlusspunkt;
                     }
                 }
                 this.pictureBoxDraw.Invalidate();
@@ -660,10 +660,10 @@ namespace SoldeVex.Bahnplan
             string punktart = fEinfügepunkt ? "Einfügepunkt.MinDistanceIndex" : "MinDistanceIndex";
             if (bplGleisTyp.BplPunktarten[punkt].KeinEndpunkt)
             {
-                const float rdt1 = 10.0f;
+                const float maxAbstand = 10.0f;
                 // A bar is accepted only if the click is within 10 pixels of its centre. A click
                 // further away clears the choice.
-                if (abstand < rdt1)
+                if (abstand < maxAbstand)
                     gleisTable[punktart] = punkt;
                 else
                     gleisTable[punktart] = null;
@@ -715,7 +715,7 @@ namespace SoldeVex.Bahnplan
                         document.Load(filename);
                         XmlNodeList gleisgruppeNodes =
                             document.SelectNodes("/Bahnplan/Gleise/Gleisgruppe");
-                        bool alert = false;
+                        bool fGefunden = false;
                         foreach (XmlNode gleisgruppeNode in gleisgruppeNodes)
                         {
                             // GleisMarke
@@ -725,7 +725,7 @@ namespace SoldeVex.Bahnplan
                             // Within the group that matches by brand and name, the picture element
                             // is found through its Name attribute, which must equal the file name
                             // of the picture type.
-                            string gleisgruppenGleisgruppenName = bplBildTyp.Filename;
+                            string bildtypFilename = bplBildTyp.Filename;
                             if (gleisgruppenMarke == bplGleisTyp.BplGleisgruppe.Marke &&
                                 gleisgruppenName == bplGleisTyp.BplGleisgruppe.Name)
                             {
@@ -733,7 +733,7 @@ namespace SoldeVex.Bahnplan
                                 {
                                     XmlNode bildNode = gleisNode.SelectSingleNode("Bild");
                                     string bildNodeName = bildNode?.Attributes["Name"].Value;
-                                    if (bildNodeName == gleisgruppenGleisgruppenName)
+                                    if (bildNodeName == bildtypFilename)
                                     {
                                         List<XmlNode> childErase = new List<XmlNode>();
                                         foreach (XmlNode childNode in bildNode.SelectNodes("Bildpunkt"))
@@ -748,14 +748,14 @@ namespace SoldeVex.Bahnplan
                                             bildpunkteNode.InnerText = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0,5:F1}, {1,5:F1}", bildpunkt.X, bildpunkt.Y);
                                             bildNode.AppendChild(bildpunkteNode);
                                         }
-                                        alert = true;
+                                        fGefunden = true;
                                     }
                                 }
                             }
                         }
                         // The file is saved once all groups are looked through; only when no
                         // group holds the picture is it left as it was.
-                        if (alert)
+                        if (fGefunden)
                             document.Save(filename);
                         else
                             throw new Exception("Der angegebene Gleistyp (" + bplBildTyp.Filename + ") konnte nicht gefunden werden.");
@@ -828,14 +828,14 @@ namespace SoldeVex.Bahnplan
             // The scale is capped by m_maximumScale so that small pieces are not blown up to fill
             // the panel.
             scale = Math.Min(scale, m_maximumScale);
-            double x2PlusX1 = scale * (rx2 - rx1);
-            double y2PlusY1 = scale * (ry2 - ry1);
-            x1 = (float)((double)(panel.Width - x2PlusX1) / 2.0) - 2f;
-            y1 = (float)((double)(panel.Height - y2PlusY1) / 2.0) - 2f;
-            for (int anzahl = 0; anzahl < bplGleisTyp.BplPunktarten.Length; anzahl++)
+            double breite = scale * (rx2 - rx1);
+            double hoehe = scale * (ry2 - ry1);
+            x1 = (float)((double)(panel.Width - breite) / 2.0) - 2f;
+            y1 = (float)((double)(panel.Height - hoehe) / 2.0) - 2f;
+            for (int punkt = 0; punkt < bplGleisTyp.BplPunktarten.Length; punkt++)
             {
                 // Abschlußbalken zeichnen
-                PointF[] balken = bplGleisTyp.GetAbschlussbalken(anzahl);
+                PointF[] balken = bplGleisTyp.GetAbschlussbalken(punkt);
                 if (balken != null)
                 {
                     float absBx1 = x1 + (float)(scale * (b * balken[0].X + a * balken[0].Y - rx1));
@@ -847,11 +847,11 @@ namespace SoldeVex.Bahnplan
                     float balkenMitteX = (absBx1 + absBx2) / 2.0f;
                     float balkenMitteY = (absBy1 + absBy2) / 2.0f;
                     // diese als Objekt in Struktur speichern
-                    gleisTable["P" + anzahl.ToString()] =
+                    gleisTable["P" + punkt.ToString()] =
                         new PointF(balkenMitteX, balkenMitteY);
                 }
                 PointF[] hilfsmittelpunkte =
-                    bplGleisTyp.GetHilfspunktliste(anzahl);
+                    bplGleisTyp.GetHilfspunktliste(punkt);
                 if (hilfsmittelpunkte != null)
                 {
                     PointF[] hilfspunkteAbsolut = new PointF[hilfsmittelpunkte.Length];
@@ -902,11 +902,11 @@ namespace SoldeVex.Bahnplan
                 if (objPointIndex != null)
                 {
                     PointF ptPunkt = (PointF)objPointIndex;
-                    Pen penRed = new Pen(m_colorAuswahl, 2f);
+                    Pen penAuswahl = new Pen(m_colorAuswahl, 2f);
                     const float radius = 8.0f;
                     RectangleF rectPunkt = new RectangleF(ptPunkt.X - radius, ptPunkt.Y - radius, 2 * radius, 2 * radius);
-                    g.DrawEllipse(penRed, rectPunkt);
-                    penRed.Dispose();
+                    g.DrawEllipse(penAuswahl, rectPunkt);
+                    penAuswahl.Dispose();
                 }
             }
         }
