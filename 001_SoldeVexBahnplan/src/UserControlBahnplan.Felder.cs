@@ -368,9 +368,9 @@ namespace SoldeVex.Bahnplan
 				list.Add(bplGleis.BplTextmittelpunkt);
 			}
 
-			foreach (BplObjekt obj in m_bplObjektListe)
+			foreach (BplObjekt bplObjekt in m_bplObjektListe)
 			{
-				BplObjektpunkt objektpunkt = obj.Objektname.Objektpunkt;
+				BplObjektpunkt objektpunkt = bplObjekt.Objektname.Objektpunkt;
 				if (objektpunkt != null)
 				{
 					if (!fStart)
@@ -391,7 +391,7 @@ namespace SoldeVex.Bahnplan
 					list.Add(objektpunkt);
 				}
 
-				foreach (BplObjekt.Objektteil objektteil in obj.Objektteile)
+				foreach (BplObjekt.Objektteil objektteil in bplObjekt.Objektteile)
 				{
 					objektpunkt = objektteil.Objektteilname.Objektpunkt;
 					if (objektpunkt != null)

@@ -686,10 +686,10 @@ namespace SoldeVex.Bahnplan
       // Defaults are used when no value is stored or it does not have four parts; non-numeric
       // parts make int.Parse throw.
       int left = 20, top = 20, width = 400, height = 600;
-      string getValue = m_registryEntry.GetValue(registryValueSetName, (string)null);
-      if (Str.IsValid(getValue))
+      string bounds = m_registryEntry.GetValue(registryValueSetName, (string)null);
+      if (Str.IsValid(bounds))
       {
-        string[] boundsArray = getValue.Split(new char[] { ',' });
+        string[] boundsArray = bounds.Split(new char[] { ',' });
         if (boundsArray.Length == 4)
         {
           left = int.Parse(boundsArray[0]);

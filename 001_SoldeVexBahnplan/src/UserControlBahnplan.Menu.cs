@@ -520,13 +520,13 @@ namespace SoldeVex.Bahnplan
                     break;
 
                 case "gleisbildMenu":
-                    int bGleiseVorhanden = m_bplGleisliste.Count;
-                    toolStripMenuItem.DropDownItems["gleisbildDrehenToolStripMenuItem"].Enabled = (bGleiseVorhanden > 0);
-                    toolStripMenuItem.DropDownItems["gleisbildVerschiebenToolStripMenuItem"].Enabled = (bGleiseVorhanden > 0);
+                    int nGleiseVorhanden = m_bplGleisliste.Count;
+                    toolStripMenuItem.DropDownItems["gleisbildDrehenToolStripMenuItem"].Enabled = (nGleiseVorhanden > 0);
+                    toolStripMenuItem.DropDownItems["gleisbildVerschiebenToolStripMenuItem"].Enabled = (nGleiseVorhanden > 0);
                     (toolStripMenuItem.DropDownItems["gleisnummernVerschiebenToolStripMenuItem"] as ToolStripMenuItem)!.Checked = m_fGleisnummernVerschieben;
                     var menu = (toolStripMenuItem.DropDownItems["zeigeGleispunktlückenToolStripMenuItem"] as ToolStripMenuItem)!;
                     // Showing gaps between track points only makes sense with at least two tracks.
-                    menu.Enabled = (bGleiseVorhanden > 1);
+                    menu.Enabled = (nGleiseVorhanden > 1);
                     menu.Checked = m_fZeigeGleispunktluecken;
                     break;
 

@@ -419,11 +419,11 @@ namespace SoldeVex.Bahnplan
 				{
 				// The writer wraps the stream and is not disposed separately. Closing the stream
 				// in finally ends the output.
-				System.IO.TextWriter stringtWriter = new StreamWriter(stream, Encoding.GetEncoding("ISO-8859-1"));
+				System.IO.TextWriter textWriter = new StreamWriter(stream, Encoding.GetEncoding("ISO-8859-1"));
 
 				// The declared encoding must match what the writer actually writes for the file to
 				// read back correctly.
-				XmlWriter xmlWriter = new XmlWriter(stringtWriter, "ISO-8859-1");
+				XmlWriter xmlWriter = new XmlWriter(textWriter, "ISO-8859-1");
 
 				var assembly = System.Reflection.Assembly.GetAssembly(this.GetType());
 				// If the build timestamp cannot be read, "?" is written instead of a date.
