@@ -647,9 +647,9 @@ namespace SoldeVex.Bahnplan
                 if (objPoint == null)
                     break;
                 PointF pntPunkt = (PointF)objPoint;
-                float quadrat_x = mea.X - pntPunkt.X;
-                float quadrat_y = mea.Y - pntPunkt.Y;
-                float quadrat_dist = quadrat_x * quadrat_x + quadrat_y * quadrat_y;
+                float dx = mea.X - pntPunkt.X;
+                float dy = mea.Y - pntPunkt.Y;
+                float quadrat_dist = dx * dx + dy * dy;
                 if (punkt == -1 || quadrat_dist < abstand)
                 {
                     punkt = i;
