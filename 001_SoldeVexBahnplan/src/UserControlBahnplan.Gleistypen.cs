@@ -62,7 +62,7 @@ namespace SoldeVex.Bahnplan
             }
             return
                 typen == null ? null :
-                typen.TrimEnd(',') + string.Format(" - Gesamtl\x00E4nge {0:F4} m", length / 1000.0);
+                typen.TrimEnd(',') + string.Format(" - Gesamtlänge {0:F4} m", length / 1000.0);
         }
 
         public void BplBerechneGleislaengen()
