@@ -419,11 +419,11 @@ namespace SoldeVex.Bahnplan
 				{
 				// The writer wraps the stream and is not disposed separately. Closing the stream
 				// in finally ends the output.
-				System.IO.TextWriter stringtWriter = new StreamWriter(stream, Encoding.GetEncoding("ISO-8859-1"));
+				System.IO.TextWriter textWriter = new StreamWriter(stream, Encoding.GetEncoding("ISO-8859-1"));
 
 				// The declared encoding must match what the writer actually writes for the file to
 				// read back correctly.
-				XmlWriter xmlWriter = new XmlWriter(stringtWriter, "ISO-8859-1");
+				XmlWriter xmlWriter = new XmlWriter(textWriter, "ISO-8859-1");
 
 				var assembly = System.Reflection.Assembly.GetAssembly(this.GetType());
 				// If the build timestamp cannot be read, "?" is written instead of a date.
@@ -557,10 +557,9 @@ namespace SoldeVex.Bahnplan
 
 				// Die Messungen
 				//
-				var nMessungCount = m_bplMessungen.Count;
 				// Empty measurement and label lists produce no node. Loading treats an absent node
 				// as an empty list.
-				if (nMessungCount > 0)
+				if (m_bplMessungen.Count > 0)
 					{
 					xmlWriter.OpenTag("Messen");
 					foreach (BplMessung bplMessung in m_bplMessungen)
@@ -571,8 +570,7 @@ namespace SoldeVex.Bahnplan
 
 				// Die Beschriftungen
 				//
-				var nBeschriftenCount = m_bplBeschriftungen.Count;
-				if (nBeschriftenCount > 0)
+				if (m_bplBeschriftungen.Count > 0)
 					{
 					xmlWriter.OpenTag("Beschriften");
 					foreach (BplBeschriftung bplBeschriftung in m_bplBeschriftungen)

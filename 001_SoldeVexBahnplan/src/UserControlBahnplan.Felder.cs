@@ -26,7 +26,7 @@ namespace SoldeVex.Bahnplan
 		private DateTime m_dtmChanged = DateTime.Now;
 		private DateTime m_dtmSaved = DateTime.Now;
 
-        private readonly Font m_panelFont = new Font("Arial", (float)11.0, FontStyle.Bold);
+        private readonly Font m_panelFont = new Font("Arial", 11f, FontStyle.Bold);
 
         private readonly Pen m_penGleise = new Pen(Color.Black, 5);
         private readonly Pen m_penBalken = new Pen(Color.Black, 1);
@@ -37,9 +37,9 @@ namespace SoldeVex.Bahnplan
         private readonly Color m_colorHilfszeichnungen = Color.LightSkyBlue;
 
         /// <summary>
-        /// Lower limit for the display scale.
+        /// Upper limit for the scale of the track type pictures in the panels.
         /// </summary>
-        private readonly double m_minimumScale = 0.41;
+        private readonly double m_maximumScale = 0.41;
 
         //--------------------------------------------------------------------------------
 
@@ -164,7 +164,7 @@ namespace SoldeVex.Bahnplan
 		{
 			// The picture box reports its size while the designer code lays it out, so the
 			// transform must exist before.
-			m_bplGraphTransform = new BplGraphTransform( 3770 )
+			m_bplGraphTransform = new BplGraphTransform( Bpl.ScreenResolution )
 			{
 				Center = new Koordinaten(100, 100),
 				ScaleNumber = 10
@@ -368,9 +368,9 @@ namespace SoldeVex.Bahnplan
 				list.Add(bplGleis.BplTextmittelpunkt);
 			}
 
-			foreach (BplObjekt obj in m_bplObjektListe)
+			foreach (BplObjekt bplObjekt in m_bplObjektListe)
 			{
-				BplObjektpunkt objektpunkt = obj.Objektname.Objektpunkt;
+				BplObjektpunkt objektpunkt = bplObjekt.Objektname.Objektpunkt;
 				if (objektpunkt != null)
 				{
 					if (!fStart)
@@ -391,7 +391,7 @@ namespace SoldeVex.Bahnplan
 					list.Add(objektpunkt);
 				}
 
-				foreach (BplObjekt.Objektteil objektteil in obj.Objektteile)
+				foreach (BplObjekt.Objektteil objektteil in bplObjekt.Objektteile)
 				{
 					objektpunkt = objektteil.Objektteilname.Objektpunkt;
 					if (objektpunkt != null)

@@ -686,10 +686,10 @@ namespace SoldeVex.Bahnplan
       // Defaults are used when no value is stored or it does not have four parts; non-numeric
       // parts make int.Parse throw.
       int left = 20, top = 20, width = 400, height = 600;
-      string getValue = m_registryEntry.GetValue(registryValueSetName, (string)null);
-      if (Str.IsValid(getValue))
+      string bounds = m_registryEntry.GetValue(registryValueSetName, (string)null);
+      if (Str.IsValid(bounds))
       {
-        string[] boundsArray = getValue.Split(new char[] { ',' });
+        string[] boundsArray = bounds.Split(new char[] { ',' });
         if (boundsArray.Length == 4)
         {
           left = int.Parse(boundsArray[0]);
@@ -807,8 +807,7 @@ namespace SoldeVex.Bahnplan
     /// </summary>
     private void BplPrint_OnEvent(object sender, BplEventArgs e)
     {
-      string kennung;
-      switch (kennung = e.Kennung)
+      switch (e.Kennung)
       {
         case "":
           break;
@@ -866,7 +865,7 @@ namespace SoldeVex.Bahnplan
       try
       {
         // Scale is inverse to the scale number, for example 3770 / 87 ≈ 43.3.
-        m_bplGraphTransform.Scale = 3770.0 / m_maßstabszahl;
+        m_bplGraphTransform.Scale = Bpl.ScreenResolution / m_maßstabszahl;
         m_fDrawGraphIndex = this.BahnplanData.ShowGrafischerIndex;
         BplMenuRequest("Ansicht/Teileliste", m_fShowTeileliste);
         BplMenuRequest("Ansicht/Gleislängen", m_fDrawLaengen);
@@ -888,12 +887,11 @@ namespace SoldeVex.Bahnplan
         double x = m_bplStartpunkt.X;
         double y = m_bplStartpunkt.Y;
         double h = m_bplStartpunkt.H;
-        int index = -1;
 
         BplGleis firstGleis = m_bplGleisliste[0];
         BplGleispunkt[] gleispunkte = firstGleis.BplGleispunkte;
         // Checks only the first track; the match must be exact on X, Y and H, with no tolerance.
-        for (int i = 0; i < gleispunkte.Length && index == -1; i++)
+        for (int i = 0; i < gleispunkte.Length; i++)
         {
           BplGleispunkt gleispunkt =gleispunkte[i];
           if (gleispunkt.X == x && gleispunkt.Y == y && gleispunkt.H == h)
