@@ -468,13 +468,13 @@ namespace SoldeVex.Bahnplan
 			if (node != null) 
 				Color = SoldeVex.Windows.Utilities.Colors.ToColor(node.Attributes["color"].Value);
 
-			int byteiseq = 0;
+			int anzahlObjektteile = 0;
 			foreach (XmlNode objektteilNode in xmlNode.SelectNodes("Objektteil"))
 			{
 				// The constructor already created the first part, so the first "Objektteil" node
 				// fills that part and only later nodes create new ones. Loading into an object
 				// that already has points appends them to its last part.
-				if (byteiseq++ > 0)
+				if (anzahlObjektteile++ > 0)
 					NeuesObjektteil();
 
 				if (objektteilNode.Attributes["name"] != null)
