@@ -34,16 +34,16 @@ namespace SoldeVex.Bahnplan
 		/// A deep copy, so editing the copy's objects leaves the source untouched. Each Copy call
 		/// returns null for a null source.
 		/// </summary>
-		public BplPrinter(BplPrinter pblPrinter)
-			: this(pblPrinter.Name)
+		public BplPrinter(BplPrinter bplPrinter)
+			: this(bplPrinter.Name)
 		{
-			Resolution = BplPrinter.Copy(pblPrinter.Resolution);
-			ResolutionValues = BplPrinter.Copy(pblPrinter.ResolutionValues);
+			Resolution = BplPrinter.Copy(bplPrinter.Resolution);
+			ResolutionValues = BplPrinter.Copy(bplPrinter.ResolutionValues);
 			// A plain PaperSize is converted from hundredths of an inch to millimetres while it is
 			// copied; a BplPaperSize already holds millimetres and is copied unchanged.
-			PaperSize = pblPrinter.PaperSize is BplPaperSize bplPaperSize ? new BplPaperSize(bplPaperSize) : BplPaperSize.Copy(pblPrinter.PaperSize);
-			PaperSource = BplPrinter.Copy(pblPrinter.PaperSource);
-			Margins = BplPrinter.Copy(pblPrinter.Margins);
+			PaperSize = bplPrinter.PaperSize is BplPaperSize bplPaperSize ? new BplPaperSize(bplPaperSize) : BplPaperSize.Copy(bplPrinter.PaperSize);
+			PaperSource = BplPrinter.Copy(bplPrinter.PaperSource);
+			Margins = BplPrinter.Copy(bplPrinter.Margins);
 		}
 
 		/// <summary>
