@@ -55,11 +55,11 @@ namespace SoldeVex.Bahnplan
 
         public double Azimut(Koordinaten koordinaten)
         {
-            double obj = koordinaten.X - X;
-            double ortho = koordinaten.Y - Y;
+            double dx = koordinaten.X - X;
+            double dy = koordinaten.Y - Y;
             // Atan2 gets the x difference first, so the angle is measured from the y axis toward
             // x; the result is moved into 0 to 2π.
-            double azimut = Math.Atan2(obj, ortho);
+            double azimut = Math.Atan2(dx, dy);
             if (azimut < 0.0)
                 azimut += 2.0 * Math.PI;
             return azimut;
@@ -108,10 +108,10 @@ namespace SoldeVex.Bahnplan
             double hypEnde = Distance(koordinaten[spitze], koordinaten[anfang]);        // b
             // Law of cosines: base 10, sides 6 and 8 give a foot at 3.6 from point 0 and a height
             // of 4.8.
-            double xEner = (hypEnde * hypEnde - hypAnfang * hypAnfang + entfernung * entfernung) / (2 * entfernung);
+            double xFusspunkt = (hypEnde * hypEnde - hypAnfang * hypAnfang + entfernung * entfernung) / (2 * entfernung);
             // Height is 0 when the foot lies at or past the side length.
-            double hoehe = hypEnde > xEner ? Math.Sqrt(hypEnde * hypEnde - xEner * xEner) : 0.0;
-            return new double[] { entfernung, xEner, hoehe };
+            double hoehe = hypEnde > xFusspunkt ? Math.Sqrt(hypEnde * hypEnde - xFusspunkt * xFusspunkt) : 0.0;
+            return new double[] { entfernung, xFusspunkt, hoehe };
         }
     }
 }
