@@ -32,7 +32,7 @@ namespace SoldeVex.Bahnplan
         {
             BplGleisGrafik neu = new BplGleisGrafik();
             // Converts degrees to radians.
-            winkel /= 180d / Math.PI;
+            winkel /= Bpl.RHO;
             float dx = Balkenbreite * (float)Math.Cos(winkel);
             float dy = Balkenbreite * (float)Math.Sin(winkel);
             neu.m_abschlussbalken = new PointF[2];
@@ -82,7 +82,7 @@ namespace SoldeVex.Bahnplan
                 case BplPunktarten.RBOGEN:
                     double alpha = pt2.Werteliste[0];
                     float r = (float)pt2.Werteliste[1];
-                    double rbAlpha = alpha / (180d / Math.PI);
+                    double rbAlpha = alpha / Bpl.RHO;
                     // Right curve turning about a centre at (x + r, y): for alpha 90 and r 100 the
                     // end lies at (x+100, y+100).
                     float x2 = x - r * (float)(Math.Cos(rbAlpha) - 1d);
@@ -90,12 +90,12 @@ namespace SoldeVex.Bahnplan
                     bplGleisGrafik = Create(x2, y2, alpha);
                     // The angle one spacing step spans; r 100 gives about 14.3 degrees, so a
                     // 30-degree curve gets 2 segments.
-                    double pktwinkel = Punktabstand / r * (180d / Math.PI);
+                    double pktwinkel = Punktabstand / r * Bpl.RHO;
                     // A curve shorter than one spacing still gets 1 segment, from start to end.
                     int anzAussen = Math.Max(1, (int)Math.Abs(alpha / pktwinkel));
                     bplGleisGrafik.m_hilfspunktliste = new PointF[anzAussen + 1];
                     bplGleisGrafik.m_hilfspunktliste[0] = new PointF(x, y);
-                    rbAlpha = alpha / anzAussen / (180d / Math.PI);
+                    rbAlpha = alpha / anzAussen / Bpl.RHO;
                     for (int i = 1; i <= anzAussen; i++)
                     {
                         double beta = i * rbAlpha;
@@ -114,15 +114,15 @@ namespace SoldeVex.Bahnplan
                     // side.
                     alpha = -pt2.Werteliste[0];
                     r = (float)pt2.Werteliste[1];
-                    rbAlpha = alpha / (180d / Math.PI);
+                    rbAlpha = alpha / Bpl.RHO;
                     x2 = x + r * (float)(Math.Cos(rbAlpha) - 1d);
                     y2 = y - r * (float)Math.Sin(rbAlpha);
                     bplGleisGrafik = Create(x2, y2, alpha);
-                    pktwinkel = Punktabstand / r * (180d / Math.PI);
+                    pktwinkel = Punktabstand / r * Bpl.RHO;
                     anzAussen = Math.Max(1, (int)Math.Abs(alpha / pktwinkel));
                     bplGleisGrafik.m_hilfspunktliste = new PointF[anzAussen + 1];
                     bplGleisGrafik.m_hilfspunktliste[0] = new PointF(x, y);
-                    rbAlpha = alpha / anzAussen / (180d / Math.PI);
+                    rbAlpha = alpha / anzAussen / Bpl.RHO;
                     for (int i = 1; i <= anzAussen; i++)
                     {
                         double beta = i * rbAlpha;
@@ -189,7 +189,7 @@ namespace SoldeVex.Bahnplan
                     float a1 = (float)pt2.Werteliste[3];
                     float sx1 = 1f;
                     float sy1 = 1f;
-                    rbAlpha = alpha / (180d / Math.PI);
+                    rbAlpha = alpha / Bpl.RHO;
                     float dx1 = sx1 * a1 * (float)Math.Sin(rbAlpha);
                     float dy1 = sy1 * a1 * (float)Math.Cos(rbAlpha);
                     // Steps back from the given point by length a1 along the direction alpha; that

@@ -110,7 +110,7 @@ namespace SoldeVex.Bahnplan
       Height = yMax - yMin;
       // Azimut stays 0 without koordNach; otherwise koordVon is needed too. Radians turn into
       // degrees, e.g. π/2 gives 90.
-      if (koordNach!=null) Azimut = koordVon.Azimut(koordNach) * (180 / System.Math.PI);
+      if (koordNach!=null) Azimut = koordVon.Azimut(koordNach) * Bpl.RHO;
     }
   }
 }
