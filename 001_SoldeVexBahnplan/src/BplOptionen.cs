@@ -524,10 +524,10 @@ namespace SoldeVex.Bahnplan
 		/// environment variable, then a "Bahnplan" folder under the common application data folder,
 		/// then the folder of the executing assembly.
 		/// </summary>
-		public static string GetBahnplanConfigPath(RegistryEntry m_registryEntry)
+		public static string GetBahnplanConfigPath(RegistryEntry registryEntry)
 		{
 			// An empty registry string counts as unset because ToNull maps it to null.
-			string path = m_registryEntry.GetValue(s_regBahnplanConfigPath, (string)null).ToNull();
+			string path = registryEntry.GetValue(s_regBahnplanConfigPath, (string)null).ToNull();
 			if (path == null)
 			{
 				// An environment variable set to an empty string is returned as is. Only a missing
@@ -552,29 +552,29 @@ namespace SoldeVex.Bahnplan
 			return path;
 		}
 
-		public static void SetBahnplanConfigPath(RegistryEntry m_registryEntry, string bahnplanConfigPath)
+		public static void SetBahnplanConfigPath(RegistryEntry registryEntry, string bahnplanConfigPath)
 		{
-			m_registryEntry.SetValue(s_regBahnplanConfigPath, bahnplanConfigPath);
+			registryEntry.SetValue(s_regBahnplanConfigPath, bahnplanConfigPath);
 		}
 
-		public static bool GetOpenFileOnStartup(RegistryEntry m_registryEntry, bool fOpenFileOnStartup = false)
+		public static bool GetOpenFileOnStartup(RegistryEntry registryEntry, bool fOpenFileOnStartup = false)
 		{
-			return m_registryEntry.GetValue(s_regOpenFileOnStartup, fOpenFileOnStartup);
+			return registryEntry.GetValue(s_regOpenFileOnStartup, fOpenFileOnStartup);
 		}
 
-		public static void SetOpenFileOnStartup(RegistryEntry m_registryEntry, bool fOpenFileOnStartup)
+		public static void SetOpenFileOnStartup(RegistryEntry registryEntry, bool fOpenFileOnStartup)
 		{
-			m_registryEntry.SetValue(s_regOpenFileOnStartup, fOpenFileOnStartup);
+			registryEntry.SetValue(s_regOpenFileOnStartup, fOpenFileOnStartup);
 		}
 
-		public static string GetRecentFilename(RegistryEntry m_registryEntry)
+		public static string GetRecentFilename(RegistryEntry registryEntry)
 		{
-			return m_registryEntry.GetValue(s_regRecentFilename, (string)null);
+			return registryEntry.GetValue(s_regRecentFilename, (string)null);
 		}
 
-		public static void SetRecentFilename(RegistryEntry m_registryEntry, string recentFilename)
+		public static void SetRecentFilename(RegistryEntry registryEntry, string recentFilename)
 		{
-			m_registryEntry.SetValue(s_regRecentFilename, recentFilename);
+			registryEntry.SetValue(s_regRecentFilename, recentFilename);
 		}
 
 		private static readonly string s_regRoot = @"Optionen\";
