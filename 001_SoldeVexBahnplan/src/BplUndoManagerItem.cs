@@ -25,16 +25,16 @@ public class BplUndoManagerItem : BplUndoManagerBaseItem
         m_undoText = ((m_type == BplUndoType.Create ? "Delete " : "Recreate ") + " -> ") + m_object;
     }
 
-    public BplUndoManagerItem(BplUndoType type, int[] slIdList) : base(type)
+    public BplUndoManagerItem(BplUndoType type, int[] idList) : base(type)
     {
-        m_object = slIdList;
+        m_object = idList;
         m_undoText = ("Anzahl der " + (m_type == BplUndoType.CreatedIdList ? "importierten " : "gelöschten ")) +
-                     " Objekte: " + slIdList.Length;
+                     " Objekte: " + idList.Length;
     }
 
-    public BplUndoManagerItem(BplUndoType type, object[] slObjectList) : base(type)
+    public BplUndoManagerItem(BplUndoType type, object[] objectList) : base(type)
     {
-        m_object = slObjectList;
+        m_object = objectList;
         switch (type)
         {
             case BplUndoType.TrackSplit:
