@@ -163,7 +163,7 @@ namespace SoldeVex.Bahnplan
 				PointF[] hilfspunktliste = m_bplGleisTyp.GetHilfspunktliste(punktnummer);
 				int iLast = hilfspunktliste.Length - 1;
 				PointF pt = hilfspunktliste[iLast];
-				// Hilfspunkte are stored in millimetres in the catalogue type and divided by Mmtom
+				// Hilfspunkte are stored in millimetres in the catalogue type and divided by M2mm
 				// to get plan units. The last point is the far end of this branch, seen from point
 				// 0.
 				float xH = pt.X / (float)Bpl.M2mm;
