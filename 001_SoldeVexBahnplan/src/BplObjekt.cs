@@ -135,7 +135,7 @@ namespace SoldeVex.Bahnplan
 		{
 			double xsum = 0;
 			double ysum = 0;
-			int n1 = 0;
+			int nSumme = 0;
 
 			foreach (Objektteil bplObjektteil in m_bplObjektteile)
 			{
@@ -147,7 +147,7 @@ namespace SoldeVex.Bahnplan
 
 					xsum += bplObjektpunkt.X;
 					ysum += bplObjektpunkt.Y;
-					n1++;
+					nSumme++;
 
 					int n = bplObjektteil.Objektpunkte.Count;
 					if (n > 1)
@@ -164,7 +164,7 @@ namespace SoldeVex.Bahnplan
 
 							xsum += bplObjektpunkt.X;
 							ysum += bplObjektpunkt.Y;
-							n1++;
+							nSumme++;
 						}
 						x /= n - 1;
 						y /= n - 1;
@@ -178,8 +178,8 @@ namespace SoldeVex.Bahnplan
 			// The object label sits at the mean of all points that were summed for the part
 			// labels, so every part's last point is excluded here too. With no points at all
 			// nothing is set.
-			if (n1 > 0 && (Objektname.Objektpunkt == null | fForced))
-				Objektname.Objektpunkt = new BplObjektpunkt(xsum / n1, ysum / n1, 0, m_bplObjektteile[0]);
+			if (nSumme > 0 && (Objektname.Objektpunkt == null | fForced))
+				Objektname.Objektpunkt = new BplObjektpunkt(xsum / nSumme, ysum / nSumme, 0, m_bplObjektteile[0]);
 		}
 
 		public void Draw(BplObjektgrafik bplObjektgrafik, BplGraphTransform bplGraphTransform)
@@ -272,10 +272,10 @@ namespace SoldeVex.Bahnplan
 					}
 					else
 					{
-						int n1 = objektteil.Objektpunkte.Count;
-						if (n1 > 1)
+						int nPunkte = objektteil.Objektpunkte.Count;
+						if (nPunkte > 1)
 						{
-							for (int i = 1; i < n1; i++)
+							for (int i = 1; i < nPunkte; i++)
 							{
 								BplObjektpunkt bplObjektpunktNext = objektteil.Objektpunkte[i];
 
@@ -305,9 +305,9 @@ namespace SoldeVex.Bahnplan
 										penSelect = new Pen(bplObjektgrafik.ColorSelection, 2f * objektpunktePen.Width);
 									// The selection ring is twice the size of the normal marker:
 									// radius 6 instead of 3.
-									float d1 = 2f * d;
-									float d21 = 2f * d2;
-									graphics.DrawEllipse(penSelect, p2.X - d1, p2.Y - d1, d21, d21);
+									float dAuswahl = 2f * d;
+									float d2Auswahl = 2f * d2;
+									graphics.DrawEllipse(penSelect, p2.X - dAuswahl, p2.Y - dAuswahl, d2Auswahl, d2Auswahl);
 								}
 								else if (fObjektpunkteAnzeigen)
 									graphics.DrawEllipse(objektpunktePen, p2.X - d, p2.Y - d, d2, d2);
@@ -323,9 +323,9 @@ namespace SoldeVex.Bahnplan
 					{
 						if (penSelect == null)
 							penSelect = new Pen(bplObjektgrafik.ColorSelection, 2f * objektpunktePen.Width);
-						float d1 = 2f * d;
-						float d21 = 2f * d2;
-						graphics.DrawEllipse(penSelect, p1.X - d1, p1.Y - d1, d21, d21);
+						float dAuswahl = 2f * d;
+						float d2Auswahl = 2f * d2;
+						graphics.DrawEllipse(penSelect, p1.X - dAuswahl, p1.Y - dAuswahl, d2Auswahl, d2Auswahl);
 					}
 					else if (fObjektpunkteAnzeigen)
 						graphics.DrawEllipse(objektpunktePen, p1.X - d, p1.Y - d, d2, d2);
