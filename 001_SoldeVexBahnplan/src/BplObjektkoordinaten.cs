@@ -93,10 +93,10 @@ namespace SoldeVex.Bahnplan
         // Readers must treat the last entry apart from the outline points.
         if (objektteil.Objektteilname.Objektpunkt != null)
         {
-          Koordinaten koordinaten1 = objektteil.Objektteilname.Objektpunkt.Koordinaten;
+          Koordinaten namenskoordinaten = objektteil.Objektteilname.Objektpunkt.Koordinaten;
           double r = 0, e = 0;
-          koordVon?.RichtungswinkelUndEntfernung(koordinaten1, out r, out e);
-          koordinaten.Add(new Hybridkoordinaten(koordinaten1, r, e));
+          koordVon?.RichtungswinkelUndEntfernung(namenskoordinaten, out r, out e);
+          koordinaten.Add(new Hybridkoordinaten(namenskoordinaten, r, e));
         }
         else koordinaten.Add(null);
       }
