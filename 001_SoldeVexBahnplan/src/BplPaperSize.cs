@@ -46,21 +46,21 @@ namespace SoldeVex.Bahnplan
 
 			// Converts hundredths of an inch to whole millimetres. An A4 width of 827 becomes 827
 			// / 3.937 ≈ 210.06, which rounds to 210.
-			int Width = (int)Math.Round(psSource.Width / BplPaperSize.MM2Inch100th, 0);
-			int Height = (int)Math.Round(psSource.Height / BplPaperSize.MM2Inch100th, 0);
+			int width = (int)Math.Round(psSource.Width / BplPaperSize.MM2Inch100th, 0);
+			int height = (int)Math.Round(psSource.Height / BplPaperSize.MM2Inch100th, 0);
 
 			BplPaperSize bpsRet = new BplPaperSize()
 			{
 				PaperName = psSource.PaperName,
 				RawKind = psSource.RawKind,
-				Height = Height,
-				Width = Width
+				Height = height,
+				Width = width
 			};
 
 			if (fExchangeWH != null && fExchangeWH.Value)
 			{
-				bpsRet.Height = Width;
-				bpsRet.Width = Height;
+				bpsRet.Height = width;
+				bpsRet.Width = height;
 			}
 
 			return bpsRet;
@@ -74,21 +74,21 @@ namespace SoldeVex.Bahnplan
 			// Converts millimetres to whole hundredths of an inch. 210 mm becomes 826.77, which
 			// rounds to 827. Because of rounding, a value converted there and back need not return
 			// unchanged.
-			int Width = (int)Math.Round(bpsSource.Width * BplPaperSize.MM2Inch100th, 0);
-			int Height = (int)Math.Round(bpsSource.Height * BplPaperSize.MM2Inch100th, 0);
+			int width = (int)Math.Round(bpsSource.Width * BplPaperSize.MM2Inch100th, 0);
+			int height = (int)Math.Round(bpsSource.Height * BplPaperSize.MM2Inch100th, 0);
 
 			PaperSize psRet = new PaperSize()
 			{
 				PaperName = bpsSource.PaperName,
 				RawKind = bpsSource.RawKind,
-				Height = Height,
-				Width = Width
+				Height = height,
+				Width = width
 			};
 
 			if (fExchangeWH != null && fExchangeWH.Value)
 			{
-				psRet.Height = Width;
-				psRet.Width = Height;
+				psRet.Height = width;
+				psRet.Width = height;
 			}
 
 			return psRet;
@@ -103,8 +103,8 @@ namespace SoldeVex.Bahnplan
 			if (string.IsNullOrEmpty(paperSize))
 				return null;
 
-			int Height = 0;
-			int Width = 0;
+			int height = 0;
+			int width = 0;
 			// Splitting on both ' ' and '=' makes "H=297" and "H 297" produce the same tokens.
 			string[] sl = paperSize.Split(' ', '=');
 			int iFirstFree = 1000;
@@ -113,32 +113,32 @@ namespace SoldeVex.Bahnplan
 			{
 				// The token after H is the value; H as the last token leaves the height at 0.
 				if (iH + 1 < sl.Length)
-					Height = sl[iH + 1].ToInt32(Height);
+					height = sl[iH + 1].ToInt32(height);
 				iFirstFree = Math.Min(iH, iFirstFree);
 			}
 			// B is checked first, and W is looked for only when no B exists.
 			if ((iB = sl.IndexOf("B")) != -1 || (iB = sl.IndexOf("W")) != -1)
 			{
 				if (iB + 1 < sl.Length)
-					Width = sl[iB + 1].ToInt32(Width);
+					width = sl[iB + 1].ToInt32(width);
 				iFirstFree = Math.Min(iB, iFirstFree);
 			}
 			// 1000 is the sentinel for "no H, B or W found". That case returns null, unless the
 			// string has more than 1000 tokens.
 			if (iFirstFree < sl.Length)
 			{
-				string PaperName = null;
+				string paperName = null;
 				// A name token followed by a double space adds an empty token, and that yields an
 				// extra space inside the name.
 				for (int i = 0; i < iFirstFree; i++)
-					PaperName += sl[i] + ' ';
-				PaperName = PaperName?.TrimEnd();
+					paperName += sl[i] + ' ';
+				paperName = paperName?.TrimEnd();
 				PaperSize ps = new PaperSize()
 				{
-					PaperName = PaperName,
+					PaperName = paperName,
 					RawKind = 0,
-					Height = Height,
-					Width = Width
+					Height = height,
+					Width = width
 				};
 				return ps;
 			}
