@@ -4,29 +4,29 @@ using System.Drawing.Drawing2D;
 namespace SoldeVex.Bahnplan {
 //-----------------------------------------------------------------------------
 // Bahnplan
-// Grafik-Klasse fr Gleisbilder
+// Grafik-Klasse für Gleisbilder
 
 	/// <summary>
-	/// Grafik-Klasse fr Gleisbilder
+	/// Grafik-Klasse für Gleisbilder
 	/// </summary>
 	public class BplGleisgrafik : BplGrafik {
-		private readonly Pen m_gleisePen;							// Pen fr Gleise
-		private readonly Pen m_balkenPen;							// Pen fr Balkenverbindungen
-		private readonly Font m_nummerFont;							// Font fr Gleisnummern
-		private readonly Pen m_penGleiseSelected;					// Pen fr Gleise im selektierten Zustand
-		private readonly Pen m_penBalkenSelected;					// Pen fr Balkenverbindungen im selektierten Zustand
-		private readonly Pen m_penGleiseMarked;						// Pen fr Gleise im markierten Zustand
-		private readonly Pen m_penBalkenMarked;						// Pen fr Balkenverbindungen im markierten Zustand
-		private readonly Pen m_penGleiseKwVermerk;					// Pen fr Gleise im Kreuzweiche-Vermerk
-		private readonly Pen m_penBalkenKwVermerk;					// Pen fr Balkenverbindungen im Kreuzweiche-Vermerk
-		private readonly Pen m_penGleiseSondergleis;				// Pen fr Gleise im Sondergleis-Vermerk
-		private readonly Pen m_penBalkenSondergleis;				// Pen fr Balkenverbindungen im Sondergleis-Vermerk
-		private readonly Pen m_penHilfszeichnungen;					// Pen fr Hilfszeichnungen
-		private readonly Pen m_penFrame;							// Pen fr Frame
+		private readonly Pen m_gleisePen;							// Pen für Gleise
+		private readonly Pen m_balkenPen;							// Pen für Balkenverbindungen
+		private readonly Font m_nummerFont;							// Font für Gleisnummern
+		private readonly Pen m_penGleiseSelected;					// Pen für Gleise im selektierten Zustand
+		private readonly Pen m_penBalkenSelected;					// Pen für Balkenverbindungen im selektierten Zustand
+		private readonly Pen m_penGleiseMarked;						// Pen für Gleise im markierten Zustand
+		private readonly Pen m_penBalkenMarked;						// Pen für Balkenverbindungen im markierten Zustand
+		private readonly Pen m_penGleiseKwVermerk;					// Pen für Gleise im Kreuzweiche-Vermerk
+		private readonly Pen m_penBalkenKwVermerk;					// Pen für Balkenverbindungen im Kreuzweiche-Vermerk
+		private readonly Pen m_penGleiseSondergleis;				// Pen für Gleise im Sondergleis-Vermerk
+		private readonly Pen m_penBalkenSondergleis;				// Pen für Balkenverbindungen im Sondergleis-Vermerk
+		private readonly Pen m_penHilfszeichnungen;					// Pen für Hilfszeichnungen
+		private readonly Pen m_penFrame;							// Pen für Frame
 		/// <summary>
 		/// Set only in the constructor; the initializer value is always overwritten.
 		/// </summary>
-		private readonly bool m_fDrawLaengen = false;				// Gleislngen anzeigen
+		private readonly bool m_fDrawLaengen = false;				// Gleislängen anzeigen
 		private readonly BplOptionen m_bplOptionen;					// Grafikoptionen
 
 		/// <summary>
@@ -34,13 +34,13 @@ namespace SoldeVex.Bahnplan {
 		/// them.
 		/// </summary>
 		public bool Bildvorrangmodus = false;						// Bearbeitungsmodus: === Bildvorrang ===
-		public bool GleisnummernVerschieben = false;				// Steuerung getrennter Mausmodus fr Gleisnummern und Gleise
+		public bool GleisnummernVerschieben = false;				// Steuerung getrennter Mausmodus für Gleisnummern und Gleise
 
 		/// <summary>
 		/// Konstruktor
 		/// </summary>
 		public BplGleisgrafik(Graphics graphics, float flDpiFaktor, Pen penGleise, Pen penBalken, bool fDrawLaengen, Color colorSelection, Color colorMarked, Color colorHilfszeichnungen, Color colorSondergleise, BplOptionen optionen) : base(graphics) {
-			// Zeichenstifte anlegen mit Linienfaktor zoomabhngig vergren
+			// Zeichenstifte anlegen mit Linienfaktor zoomabhängig vergrößern
 			if(optionen.Linienfaktor == 1) { m_gleisePen = penGleise; m_balkenPen = penBalken; }
 			else{
 				// Pens are only created here when the line factor is not 1; with factor 1 the
@@ -50,10 +50,10 @@ namespace SoldeVex.Bahnplan {
 				m_balkenPen = new Pen(penBalken.Color, optionen.Linienfaktor * penBalken.Width);
 			}
 
-			m_fDrawLaengen = fDrawLaengen;								// Gleislngen anzeigen
+			m_fDrawLaengen = fDrawLaengen;								// Gleislängen anzeigen
 			m_bplOptionen = optionen;									// Grafikoptionen
 
-			// Font fr Gleisnummern anlegen
+			// Font für Gleisnummern anlegen
 			float flFontSize = flDpiFaktor * optionen.SchriftfaktorGleisnummern * optionen.GleiseSchriftSize;
 			// Only a generic serif or sans-serif family is used, so the actual face depends on the
 			// system's font mapping.
@@ -63,93 +63,93 @@ namespace SoldeVex.Bahnplan {
 			// zero factor or size makes this constructor throw.
 			m_nummerFont = new Font(fontFamily, flFontSize, FontStyle.Regular);
 
-			// Farbwerte fr weitere Zeichenstifte aus Selection- und Marked-Color ableiten
-			m_penGleiseSelected = new Pen(colorSelection, m_gleisePen.Width);	// Pen fr Gleise im selektierten Zustand
-			m_penBalkenSelected = new Pen(colorSelection, m_balkenPen.Width);	// Pen fr Balkenverbindungen im selektierten Zustand
-			m_penGleiseMarked = new Pen(colorMarked, m_gleisePen.Width);		// Pen fr Gleise im markierten Zustand
-			m_penBalkenMarked = new Pen(colorMarked, m_balkenPen.Width);		// Pen fr Balkenverbindungen im markierten Zustand
-			m_penGleiseKwVermerk = new Pen(Color.DarkGray, m_gleisePen.Width);	// Pen fr Gleise im Kreuzweiche-Vermerk
-			m_penBalkenKwVermerk = new Pen(Color.DarkGray, m_balkenPen.Width);	// Pen fr Balkenverbindungen im Kreuzweiche-Vermerk
-			m_penGleiseSondergleis = new Pen(colorSondergleise, m_gleisePen.Width);	// Pen fr Gleise im Sondergleis-Vermerk
-			m_penBalkenSondergleis = new Pen(colorSondergleise, m_balkenPen.Width);	// Pen fr Balkenverbindungen im Sondergleis-Vermerk
+			// Farbwerte für weitere Zeichenstifte aus Selection- und Marked-Color ableiten
+			m_penGleiseSelected = new Pen(colorSelection, m_gleisePen.Width);	// Pen für Gleise im selektierten Zustand
+			m_penBalkenSelected = new Pen(colorSelection, m_balkenPen.Width);	// Pen für Balkenverbindungen im selektierten Zustand
+			m_penGleiseMarked = new Pen(colorMarked, m_gleisePen.Width);		// Pen für Gleise im markierten Zustand
+			m_penBalkenMarked = new Pen(colorMarked, m_balkenPen.Width);		// Pen für Balkenverbindungen im markierten Zustand
+			m_penGleiseKwVermerk = new Pen(Color.DarkGray, m_gleisePen.Width);	// Pen für Gleise im Kreuzweiche-Vermerk
+			m_penBalkenKwVermerk = new Pen(Color.DarkGray, m_balkenPen.Width);	// Pen für Balkenverbindungen im Kreuzweiche-Vermerk
+			m_penGleiseSondergleis = new Pen(colorSondergleise, m_gleisePen.Width);	// Pen für Gleise im Sondergleis-Vermerk
+			m_penBalkenSondergleis = new Pen(colorSondergleise, m_balkenPen.Width);	// Pen für Balkenverbindungen im Sondergleis-Vermerk
 
 			// The auxiliary pen keeps a fixed width of 1 and ignores the line factor, so tangents
 			// stay thin at any zoom.
-			m_penHilfszeichnungen = new Pen(colorHilfszeichnungen, 1.0f);								// Pen fr Hilfszeichnungen
+			m_penHilfszeichnungen = new Pen(colorHilfszeichnungen, 1.0f);								// Pen für Hilfszeichnungen
 			// The frame takes its width from the unscaled caller's beam pen, not from the scaled
 			// one, so the line factor does not thicken it.
-			m_penFrame = new Pen(Color.Goldenrod, penBalken.Width) {DashStyle = DashStyle.Dot};		// Pen fr Frame
+			m_penFrame = new Pen(Color.Goldenrod, penBalken.Width) {DashStyle = DashStyle.Dot};		// Pen für Frame
 		}
 
 		public BplOptionen Optionen { get { return m_bplOptionen; } }
 
 		/// <summary>
-		/// Zeichenstift fr Gleise
+		/// Zeichenstift für Gleise
 		/// </summary>
 		public Pen GleisePen { get { return m_gleisePen; } }
 
 		/// <summary>
-		/// Zeichenstift fr Balkenverbindungen
+		/// Zeichenstift für Balkenverbindungen
 		/// </summary>
 		public Pen BalkenPen { get { return m_balkenPen; } }
 
 		/// <summary>
-		/// Zeichenstift fr Gleise im selektierten Zustand
+		/// Zeichenstift für Gleise im selektierten Zustand
 		/// </summary>
 		public Pen GleisePenSelected { get { return m_penGleiseSelected; } }
 
 		/// <summary>
-		/// Zeichenstift fr Balkenverbindungen im selektierten Zustand
+		/// Zeichenstift für Balkenverbindungen im selektierten Zustand
 		/// </summary>
 		public Pen BalkenPenSelected { get { return m_penBalkenSelected; } }
 
 		/// <summary>
-		/// Zeichenstift fr Gleise im markierten Zustand
+		/// Zeichenstift für Gleise im markierten Zustand
 		/// </summary>
 		public Pen GleisePenMarked { get { return m_penGleiseMarked; } }
 
 		/// <summary>
-		/// Zeichenstift fr Balkenverbindungen im markierten Zustand
+		/// Zeichenstift für Balkenverbindungen im markierten Zustand
 		/// </summary>
 		public Pen BalkenPenMarked { get { return m_penBalkenMarked; } }
 
 		/// <summary>
-		/// Zeichenstift fr Gleise im Kreuzweiche-Vermerk
+		/// Zeichenstift für Gleise im Kreuzweiche-Vermerk
 		/// </summary>
 		public Pen GleisePenKwVermerk { get { return m_penGleiseKwVermerk; } }
 
 		/// <summary>
-		/// Zeichenstift fr Balkenverbindungen im Kreuzweiche-Vermerk
+		/// Zeichenstift für Balkenverbindungen im Kreuzweiche-Vermerk
 		/// </summary>
 		public Pen BalkenPenKwVermerk { get { return m_penBalkenKwVermerk; } }
 
 		/// <summary>
-		/// Zeichenstift fr Gleise im Sondergleis-Vermerk
+		/// Zeichenstift für Gleise im Sondergleis-Vermerk
 		/// </summary>
 		public Pen GleisePenSondergleis { get { return m_penGleiseSondergleis; } }
 
 		/// <summary>
-		/// Zeichenstift fr Balkenverbindungen im Sondergleis-Vermerk
+		/// Zeichenstift für Balkenverbindungen im Sondergleis-Vermerk
 		/// </summary>
 		public Pen BalkenPenSondergleis { get { return m_penBalkenSondergleis; } }
 
 		/// <summary>
-		/// Zeichenstift fr Tangenten, usw.
+		/// Zeichenstift für Tangenten, usw.
 		/// </summary>
 		public Pen TangentePen { get { return m_penHilfszeichnungen; } }
 
 		/// <summary>
-		/// Zeichenstift fr Gleisbild-Rahmen
+		/// Zeichenstift für Gleisbild-Rahmen
 		/// </summary>
 		public Pen FramePen { get { return m_penFrame; } }
 
 		/// <summary>
-		/// Gleislngen zeichnen true | false
+		/// Gleislängen zeichnen true | false
 		/// </summary>
 		public bool DrawLaengen { get { return m_fDrawLaengen; } }
 
 		/// <summary>
-		/// Schriftart fr Gleisnummern
+		/// Schriftart für Gleisnummern
 		/// </summary>
 		public Font NummerFont { get { return m_nummerFont; } }
 

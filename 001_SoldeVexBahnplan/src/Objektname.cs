@@ -7,7 +7,7 @@ namespace SoldeVex.Bahnplan {
 // Text-Namen
 
 	/// <summary>
-	/// Verwaltung von Namen fr Objektarten
+	/// Verwaltung von Namen für Objektarten
 	/// </summary>
 	public class BplObjektartname {
 		/// <summary>
@@ -17,7 +17,7 @@ namespace SoldeVex.Bahnplan {
 		private readonly static Hashtable m_hashtable;
 
 		static BplObjektartname() {
-			// Hashtabelle mit den Objektarten und ihren Namen fllen
+			// Hashtabelle mit den Objektarten und ihren Namen füllen
 			m_hashtable = new Hashtable();
 			m_hashtable[BplObjektart.Unbestimmt] = "Unbestimmt";
 			m_hashtable[BplObjektart.Hauswand] = "Hauswand";
@@ -33,7 +33,7 @@ namespace SoldeVex.Bahnplan {
 		}
 
 		/// <summary>
-		/// Namen fr eine Objektart-Id lesen
+		/// Namen für eine Objektart-Id lesen
 		/// </summary>
 		/// <param name="bplObjektart">Objektart, deren Namen gesucht ist</param>
 		public static string GetName(BplObjektart bplObjektart) {
@@ -42,7 +42,7 @@ namespace SoldeVex.Bahnplan {
 		}
 
 		/// <summary>
-		/// Objektart fr einen Namen lesen
+		/// Objektart für einen Namen lesen
 		/// </summary>
 		/// <param name="name">Name der Objektart, deren ObjektId gesucht ist</param>
 		public static BplObjektart GetArt(string name) {
@@ -70,12 +70,12 @@ namespace SoldeVex.Bahnplan {
 	/// </summary>
 	public class BplObjektname {
 		public string Text;										// Name
-		public BplObjektpunkt Objektpunkt;						// Objektpunkt dafr
+		public BplObjektpunkt Objektpunkt;						// Objektpunkt dafür
 		public double Drehwinkel;								// Drehwinkel
 	}
 
 	/// <summary>
-	/// Text-Namen fr Objektteile
+	/// Text-Namen für Objektteile
 	/// </summary>
 	public class BplObjektteilname : BplObjektname { }
 }
