@@ -133,14 +133,13 @@ namespace SoldeVex.Bahnplan
 				for (int i = 0; i < iFirstFree; i++)
 					paperName += sl[i] + ' ';
 				paperName = paperName?.TrimEnd();
-				PaperSize ps = new PaperSize()
+				return new PaperSize()
 				{
 					PaperName = paperName,
 					RawKind = 0,
 					Height = height,
 					Width = width
 				};
-				return ps;
 			}
 			return null;
 		}

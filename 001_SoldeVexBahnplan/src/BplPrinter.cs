@@ -73,25 +73,23 @@ namespace SoldeVex.Bahnplan
 		{
 			if (prSource == null)
 				return null;
-			PrinterResolution prRet = new PrinterResolution()
+			return new PrinterResolution()
 			{
 				Kind = prSource.Kind,
 				X = prSource.X,
 				Y = prSource.Y
 			};
-			return prRet;
 		}
 
 		public static PaperSource Copy(PaperSource psSource)
 		{
 			if (psSource == null)
 				return null;
-			PaperSource psRet = new PaperSource()
+			return new PaperSource()
 			{
 				SourceName = psSource.SourceName,
 				RawKind = psSource.RawKind
 			};
-			return psRet;
 		}
 
 		public static BplMargins Copy(BplMargins mgSource)
