@@ -124,7 +124,7 @@ namespace SoldeVex.Bahnplan
     /// <summary>
     /// The leaf cells that overlap the box.
     /// </summary>
-    public Cell[] FindBplBaseItems(double xMin, double yMin, double xMax, double yMax)
+    public Cell[] FindCells(double xMin, double yMin, double xMax, double yMax)
     {
       List<Cell> zellen = new List<Cell>();
       SammleZellen(m_wurzel, Math.Max(xMin, m_wurzel.XMin), Math.Max(yMin, m_wurzel.YMin),

@@ -339,7 +339,7 @@ namespace SoldeVex.Bahnplan
                 double xMax = Math.Max(koords.X, koordse.X);
                 double yMax = Math.Max(koordse.Y, koordss.Y);
 
-                BplGrafischerIndex.Cell[] cells = m_bplGrafischerIndex.FindBplBaseItems(xMin, yMin, xMax, yMax);
+                BplGrafischerIndex.Cell[] cells = m_bplGrafischerIndex.FindCells(xMin, yMin, xMax, yMax);
                 if (cells != null)
                 {
                     Font font = new Font("Arial", 6.0f);
