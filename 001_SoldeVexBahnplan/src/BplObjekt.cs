@@ -287,7 +287,7 @@ namespace SoldeVex.Bahnplan
 									RUEResult rüe = bplObjektpunkt.RichtungswinkelUndEntfernung(bplObjektpunktNext);
 									// The segment length is shown multiplied by 1000 with one
 									// decimal place.
-									string s = Str.ToString(rüe.Strecke * 1000, 1);
+									string s = Str.ToString(rüe.Strecke * Bpl.M2mm, 1);
 									// The text runs along the segment. Angles between 90 and 270
 									// are turned by 180 so that the text is never upside down. For
 									// example, a bearing of 100 gives 190, which becomes 370.
