@@ -93,10 +93,10 @@ namespace SoldeVex.Bahnplan
         // Readers must treat the last entry apart from the outline points.
         if (objektteil.Objektteilname.Objektpunkt != null)
         {
-          Koordinaten koordinaten1 = objektteil.Objektteilname.Objektpunkt.Koordinaten;
+          Koordinaten namenskoordinaten = objektteil.Objektteilname.Objektpunkt.Koordinaten;
           double r = 0, e = 0;
-          koordVon?.RichtungswinkelUndEntfernung(koordinaten1, out r, out e);
-          koordinaten.Add(new Hybridkoordinaten(koordinaten1, r, e));
+          koordVon?.RichtungswinkelUndEntfernung(namenskoordinaten, out r, out e);
+          koordinaten.Add(new Hybridkoordinaten(namenskoordinaten, r, e));
         }
         else koordinaten.Add(null);
       }
@@ -110,7 +110,7 @@ namespace SoldeVex.Bahnplan
       Height = yMax - yMin;
       // Azimut stays 0 without koordNach; otherwise koordVon is needed too. Radians turn into
       // degrees, e.g. π/2 gives 90.
-      if (koordNach!=null) Azimut = koordVon.Azimut(koordNach) * (180 / System.Math.PI);
+      if (koordNach!=null) Azimut = koordVon.Azimut(koordNach) * Bpl.RHO;
     }
   }
 }

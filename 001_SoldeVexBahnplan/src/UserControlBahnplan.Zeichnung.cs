@@ -339,7 +339,7 @@ namespace SoldeVex.Bahnplan
                 double xMax = Math.Max(koordNW.X, koordNE.X);
                 double yMax = Math.Max(koordNE.Y, koordSE.Y);
 
-                BplGrafischerIndex.Cell[] cells = m_bplGrafischerIndex.FindBplBaseItems(xMin, yMin, xMax, yMax);
+                BplGrafischerIndex.Cell[] cells = m_bplGrafischerIndex.FindCells(xMin, yMin, xMax, yMax);
                 if (cells != null)
                 {
                     Font font = new Font("Arial", 6.0f);
